@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace ByteDance.Union
+{
+    public interface INativeAdListener
+    {
+        void OnError(int code, string message);
+        void OnNativeAdLoad(AndroidJavaObject list , NativeAd ad);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EZDontDestory : MonoBehaviour
+{
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}

@@ -1,0 +1,138 @@
+/*
+ * Routes string-keyed messages to listeners kept in two dictionaries: one holds delegates that
+ * take a string, the other holds delegates that take a GameObject. The SendMessage overloads all
+ * funnel into SendMessage_M, which picks the dictionary by the runtime type of the payload. A
+ * listener must be registered before the message is sent, and a message with no listener under its
+ * key is ignored.
+ */
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class EZMessageT : MelroNia.EZSingletonMono<EZMessageT>
+{
+	private EZMessageT()
+	{
+	}
+
+	/// <summary>
+	/// Only string keys are kept, and only when dt is OnlyString or MultiDelegete; anything else is
+	/// ignored. A second registration under the same key multicasts, so one send runs both
+	/// delegates, and registering the same delegate twice makes it run twice.
+	/// </summary>
+	public void RegisterEvent_M<T1, T2>(T1 eventType, T2 delegete, DelegeteType dt)
+	{
+		if (eventType is string && (dt == DelegeteType.OnlyString || dt == DelegeteType.MultiDelegete) && eventType is string)
+		{
+			string key = eventType as string;
+			MessageDelegate messageDelegate;
+			if (delegete is MessageDelegate)
+			{
+				messageDelegate = (delegete as MessageDelegate);
+				if (!this.eventListeners.ContainsKey(key))
+				{
+					this.eventListeners.Add(key, messageDelegate);
+				}
+				else
+				{
+					this.eventListeners[key] = (MessageDelegate)Delegate.Combine(this.eventListeners[key], messageDelegate);
+				}
+			}
+			else if (delegete is MessageDelegateCar)
+			{
+				MessageDelegateCar messageDelegate2 = delegete as MessageDelegateCar;
+				if (!this.eventListenersCar.ContainsKey(key))
+				{
+					this.eventListenersCar.Add(key, messageDelegate2);
+				}
+				else
+				{
+					this.eventListenersCar[key] = (MessageDelegateCar)Delegate.Combine(this.eventListenersCar[key], messageDelegate2);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// A string payload goes to eventListeners and a GameObject payload goes to eventListenersCar.
+	/// A null payload, any other payload type, or a non-string id does nothing.
+	/// </summary>
+	public void SendMessage_M<T1, T2>(T1 eventID, T2 dataContent)
+	{
+		if (eventID is string)
+		{
+			if (dataContent is string)
+			{
+				string m = eventID as string;
+				string m2 = dataContent as string;
+				if (this.eventListeners.ContainsKey(m))
+				{
+					this.eventListeners[m](m2);
+				}
+			}
+			else if (dataContent is GameObject)
+			{
+				string m3 = eventID as string;
+				GameObject m4 = dataContent as GameObject;
+				if (this.eventListenersCar.ContainsKey(m3))
+				{
+					this.eventListenersCar[m3](m4);
+				}
+			}
+		}
+	}
+
+	public void SendMessage(string message, string value)
+	{
+		this.SendMessage_M<string, string>(message, value);
+	}
+
+	public void SendMessage(TypeOfMessage message, string value)
+	{
+		// The enum member's name becomes the key, so it reaches listeners registered under that
+		// same string.
+		this.SendMessage_M<string, string>(message.ToString(), value);
+	}
+
+	public void SendMessage(string message, GameObject value)
+	{
+		this.SendMessage_M<string, GameObject>(message, value);
+	}
+
+	/// <summary>
+	/// The whole entry for the key is removed, so every delegate combined under it goes; method
+	/// only picks which dictionary is touched.
+	/// </summary>
+	public void RemoveEvent_M<T1, T2>(T1 eventID, T2 method)
+	{
+		if (eventID is string)
+		{
+			if (method is MessageDelegate)
+			{
+				string key = eventID as string;
+				if (this.eventListeners.ContainsKey(key))
+				{
+					this.eventListeners.Remove(key);
+				}
+			}
+			else if (method is MessageDelegateCar)
+			{
+				string key2 = eventID as string;
+				if (this.eventListenersCar.ContainsKey(key2))
+				{
+					this.eventListenersCar.Remove(key2);
+				}
+			}
+		}
+	}
+
+	public Action<GameObject> act;
+
+	public Dictionary<string, MessageDelegate> eventListeners = new Dictionary<string, MessageDelegate>();
+
+	public Dictionary<string, MessageDelegateCar> eventListenersCar = new Dictionary<string, MessageDelegateCar>();
+
+	public delegate void MessageDelegate(string m_message);
+
+	public delegate void MessageDelegateCar(GameObject car);
+}

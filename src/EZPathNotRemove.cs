@@ -1,0 +1,9 @@
+/*
+ * Marker: EZPathRemoveMeshRender skips children carrying it along with their subtrees.
+ */
+using UnityEngine;
+
+public class EZPathNotRemove : MonoBehaviour
+{
+    
+}

@@ -1,0 +1,58 @@
+using MelroNia;
+using TabToySpace.MelroNia;
+using UnityEngine;
+
+public class GanTanHaoManager : MonoBehaviour
+{
+	bool isOver;
+	// Use this for initialization
+	void Start()
+	{
+		GlobalData.Instance.CurrencyChangeEvent += CurrencyChangeEventFunc;
+
+		CanShowMe(GlobalData.Instance.saveDomain.currency.money);
+
+
+	}
+
+	void CurrencyChangeEventFunc(string m, string d)
+	{
+		CanShowMe(m);
+	}
+	private void CanShowMe(string m)
+	{
+		isOver = true;
+		ItemBuildUIDomain tempBuildItemOver = null;
+		foreach (var i in GlobalData.Instance.saveDomain.buildDict.Values)
+		{
+			if (i.isBuildDone == false)
+			{
+				tempBuildItemOver = i;
+				isOver = false;
+				break;
+			}
+		}
+		if (isOver)
+		{
+			gameObject.SetActive(false);
+			GlobalData.Instance.CurrencyChangeEvent -= CurrencyChangeEventFunc;
+		}
+		else
+		{
+			System.Numerics.BigInteger num = EZNumber.DeserializeNumber(m);
+			var cost = EZSingleton<EZTable>.Instance
+							.GameTable.BuildCanavsConfigDataByid[tempBuildItemOver.idK].cost;
+			System.Numerics.BigInteger cost3 = EZNumber.DeserializeNumber(cost);
+			if (num >= cost3)
+			{
+				gameObject.SetActive(true);
+			}
+			else
+			{
+				gameObject.SetActive(false);
+			}
+		}
+
+
+	}
+}

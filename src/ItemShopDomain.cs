@@ -1,0 +1,11 @@
+using System;
+[Serializable]
+public class ItemShopDomain {
+
+    public int idK;
+    public float lv;
+    public string piPei = "";
+
+
+
+}

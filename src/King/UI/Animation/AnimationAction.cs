@@ -1,0 +1,10 @@
+namespace King.UI.Animation
+{
+    public enum AnimationAction
+    {
+        Move,
+        Rotate,
+        Scale,
+        Fade
+    }
+}

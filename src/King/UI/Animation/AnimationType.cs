@@ -1,0 +1,12 @@
+namespace King.UI.Animation
+{
+    public enum AnimationType
+    {
+        Undefined,
+        Show,
+        Hide,
+        Loop,
+        Punch,
+        State
+    }
+}

@@ -1,0 +1,9 @@
+namespace King.UI.Animation
+{
+    public enum ButtonAnimationType
+    {
+        Punch,
+        State,
+        Animator
+    }
+}

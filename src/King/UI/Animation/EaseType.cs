@@ -1,0 +1,8 @@
+namespace King.UI.Animation
+{
+    public enum EaseType
+    {
+        Ease,
+        AnimationCurve
+    }
+}

@@ -1,0 +1,7 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class Machine7:MachineBase,IMachine//机器人7
+    {
+
+    }

@@ -1,0 +1,51 @@
+using DG.Tweening;
+using Gameplay.Scripts.Logic;
+using UnityEngine;
+
+public class Machine9_:MachineCallbackBase, IConversionVariable//机器人9工位
+    {
+        public void Machine9_Init_M()
+        {
+            EZMessageT.Instance.RegisterEvent_M<string, EZMessageT.MessageDelegateCar>(
+                Transformation_M<MachineType>(machineProperty.DetailMachineType), //通信内容
+                GetTarget_M, //获取目标物体
+                DelegeteType.SINGULAR
+            );
+            EZMessageT.Instance.RegisterEvent_M<string, EZMessageT.MessageDelegateCar>(Transformation_M<TypeOfMessage>(TypeOfMessage.AppointMachine), GetAppointMachine_M, DelegeteType.SINGULAR);
+        }
+        public void GetTarget_M(GameObject go)
+        {
+            car = go;
+        }
+
+
+        public void GetAppointMachine_M(GameObject go)
+        {
+            appointMachine = go;
+        }
+
+        public void SetParents_M(GameObject parent)//设置父对象
+        {
+            car.transform.SetParent(parent.transform);
+        }
+        
+        public void CarMoveX_M(float pos)
+        {
+            car.transform.DOLocalMoveX(pos, 0.5f);
+        }
+        public void CarMoveY_M(float pos)
+        {
+            car.transform.DOLocalMoveY(pos, 0.8f);
+        }
+
+        public void End_M()
+        {
+            car.GetComponent<CarMove>().progressSpeedInSall = ProgressSpeedInSall.Max;
+            car.GetComponent<CarMove>().isRun = "运动";
+            machineBase.MachineIsOccupied="未占用";
+        }
+
+        public void SetMachineState_M()
+        {
+        }
+    }

@@ -1,0 +1,8 @@
+namespace MelroNia
+{
+    public enum AssetType
+    {
+        Resource,
+        AssetBundle,
+    }
+}

@@ -1,0 +1,9 @@
+namespace MelroNia
+{
+    [System.Serializable]
+    public struct CanReachTimes
+    {
+        public string TargetGroupOrArea;
+        public int Count;
+    }
+}

@@ -1,0 +1,9 @@
+namespace MelroNia
+{
+    public enum EZAssetBundleName
+    {
+        XlsxBytes,
+        ItemIcon,
+        UIPrefab
+    }
+}

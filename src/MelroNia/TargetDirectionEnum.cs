@@ -1,0 +1,10 @@
+namespace MelroNia
+{
+    public enum TargetDirectionEnum
+    {
+        XP,
+        XN,
+        ZP,
+        ZN,
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+[Serializable]
+public class MusicDomain {
+    public bool musicOn;
+
+    public bool fxOn;
+    public MusicDomain() {
+        musicOn = true;
+        fxOn = true;
+    }
+
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class RandomMaterial : MonoBehaviour
+{
+    public List<Material> RenderMaterialList = new List<Material>();
+    public int RenderMaterialCount;
+
+    private void Awake()
+    {
+        RenderMaterialCount = RenderMaterialList.Count;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public class SceneDomain {
+    public int sceneNum;
+
+    public SceneDomain() {
+        sceneNum = 1;
+    }
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SecondFitnessRoom : RoomAnimBase
+{
+    void Start()
+    {
+        Init("");
+    } 
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SecondaryEntranceAnim : RoomAnimBase
+{
+    void Start()
+    {
+        Init("zhamen"); 
+    }
+}

@@ -1,0 +1,56 @@
+using MelroNia;
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// 专门管理拿取目标点，主要为Takeoff，并且会让接下来的对象也触发
+/// </summary>
+[DefaultExecutionOrder(100)]
+public class TargetTakeOffGroup : TargetGroup
+{
+    TargetTakePoint minTarget;
+    protected override TargetBase GetEmptyOrMinTarget()
+    {
+        minTarget = null;
+        if (IsQueue == false)
+        {
+            targetList.Clear();
+            //通过信号判断
+            foreach (var t in TargetList)
+            {
+                if (t.IsEmpty && t.LinkTarget.IsEmpty == false)
+                {
+                    targetList.Add(t);
+                }
+            }
+            if (targetList.Count > 0)
+            {
+                minTarget = targetList[Random.Range(0, targetList.Count)] as TargetTakePoint;
+                minTarget.IsEmpty = false;
+                minTarget.LinkObject.NextAction += minTarget.SetEmptyTrue;//拿过后替换节点空为true
+            }
+        }
+
+        return minTarget;
+    }
+
+    protected override int GetTotalAICount()
+    {
+        int allCount = 0;
+        foreach (var t in TargetList)
+        {
+            allCount += t.LinkTarget.IsEmpty ? 1 : 0;
+        }
+
+        if (hasLinkTargetGroup && linkGroupMustPass.DependOnNext)
+        {
+            foreach (var t in linkGroupMustPass.NextTargetGroupList)
+            {
+                allCount += t.TotalAICount;
+            }
+        }
+        return allCount;
+    }
+
+    List<TargetBase> targetList = new List<TargetBase>();
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class WardrobeBase : RoomAnimBase
+{
+    private void Start()
+    {
+        Init("OAndCWardrobe");
+    }
+}

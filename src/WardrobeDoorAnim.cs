@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class WardrobeDoorAnim : RoomAnimBase
+{
+    void Start()
+    {
+        Init("OAndCDoorChangeType");
+    }
+}

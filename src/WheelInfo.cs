@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public struct WheelInfo
+{
+    public float zoomAmount;
+}
