@@ -77,7 +77,7 @@ namespace UnityEngine
                 var l = new List<MemberInfo>();
                 for (var b = t; b != null && b != typeof(object); b = b.BaseType)
                     foreach (var f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (!f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serial.SerializableType(f.FieldType)
+                        if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serial.SerializableType(f.FieldType)
                             && !(typeof(Object).IsAssignableFrom(f.FieldType)))
                             l.Add(f);
                 return l;

@@ -26,7 +26,7 @@ namespace UnityEngine
             if (cache.TryGetValue(type, out var r)) return r;
             var l = new List<FieldInfo>();
             for (var t = type; t != null && t != typeof(object) && t.Assembly != engine; t = t.BaseType)
-                l.InsertRange(0, t.GetFields(Inst).Where(f => !f.IsInitOnly && !f.IsNotSerialized && !f.IsLiteral
+                l.InsertRange(0, t.GetFields(Inst).Where(f => !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsLiteral
                     && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && SerializableType(f.FieldType)));
             return cache[type] = l.ToArray();
         }
