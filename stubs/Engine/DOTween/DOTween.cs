@@ -52,8 +52,9 @@ namespace DG.Tweening
         public static int Kill(object targetOrId, bool complete = false)
         {
             int n = 0;
+            if (targetOrId == null) return 0;
             foreach (var t in tweens.ToArray())
-                if (t.active && t.sequence == null && (Equals(t.target, targetOrId) || Equals(t.id, targetOrId))) { t.Kill(complete); n++; }
+                if (t.active && t.sequence == null && (ReferenceEquals(t.target, targetOrId) || (t.id != null && t.id.Equals(targetOrId)))) { t.Kill(complete); n++; }
             return n;
         }
 

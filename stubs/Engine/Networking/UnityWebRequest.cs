@@ -138,7 +138,6 @@ namespace UnityEngine.Networking
             error = result.error;
             if (downloadHandler != null) downloadHandler.received = result.body;
             isDone = true;
-            op.progress = 1;
             op.Complete();
         }
 

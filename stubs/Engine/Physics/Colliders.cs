@@ -18,8 +18,8 @@ namespace UnityEngine
                 for (int i = 0; i < 8; i++)
                 {
                     var p = transform.TransformPoint(c + new Vector3((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z));
-                    min = i == 0 ? p : Vector3.Min(min, p);
-                    max = i == 0 ? p : Vector3.Max(max, p);
+                    min = i == 0 ? p : new Vector3(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y), Mathf.Min(min.z, p.z));
+                    max = i == 0 ? p : new Vector3(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y), Mathf.Max(max.z, p.z));
                 }
                 return new Bounds((min + max) * 0.5f, max - min);
             }
