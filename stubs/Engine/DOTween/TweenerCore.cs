@@ -42,8 +42,7 @@ namespace DG.Tweening.Core
         }
         public override void Apply(TweenerCore<float, float, FloatOptions> t, float p)
         {
-            float v = t.startValue + t.changeValue * p;
-            t.setter(t.plugOptions.snapping ? (float)Math.Round(v) : v);
+            t.setter(t.startValue + t.changeValue * p);
         }
     }
 
@@ -157,7 +156,7 @@ namespace DG.Tweening.Core
 namespace DG.Tweening.Plugins.Options
 {
     public interface IPlugOptions { }
-    public struct FloatOptions : IPlugOptions { internal bool snapping; }
+    public struct FloatOptions : IPlugOptions { }
     public struct VectorOptions : IPlugOptions { internal AxisConstraint axisConstraint; internal bool snapping; }
     public struct QuaternionOptions : IPlugOptions { internal RotateMode rotateMode; internal Quaternion startRotation; }
     public struct StringOptions : IPlugOptions { internal bool richTextEnabled; internal ScrambleMode scrambleMode; }

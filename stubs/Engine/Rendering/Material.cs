@@ -6,6 +6,7 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        internal Renderer owner;
 
         internal Material() { }
         public Material(Shader shader) { this.shader = shader; }

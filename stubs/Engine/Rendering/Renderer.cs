@@ -9,15 +9,17 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public Material sharedMaterial { get => _shared; set { _shared = value; _material = null; } }
 
-        // As in Unity, reading material gives this renderer its own copy of the shared material.
+        // As in Unity, reading material gives this renderer its own copy of the shared material
+        // (a clone of the renderer makes its own copy again).
         public Material material
         {
             get
             {
-                if (_material == null)
+                if (_material == null || _material.owner != this)
                 {
                     _material = _shared != null ? new Material(_shared) : new Material((Shader)null) { name = "Default-Material" };
                     _material.name += " (Instance)";
+                    _material.owner = this;
                     _shared = _material;
                 }
                 return _material;
