@@ -148,14 +148,7 @@ namespace UnityEngine
             var ray = cam != null ? cam.ScreenPointToRay(screenPoint)
                 : new Ray(new Vector3(screenPoint.x, screenPoint.y, -100f), new Vector3(0f, 0f, 1f));
             if (!new Plane(-rect.forward, rect.position).Raycast(ray, out float enter)) return false;
-            var d = ray.GetPoint(enter) - rect.position;
-            float sx = 1f, sy = 1f;
-            for (Transform t = rect; t != null; t = t.parent)
-            {
-                sx *= t.localScale.x;
-                sy *= t.localScale.y;
-            }
-            localPoint = new Vector2(Vector3.Dot(d, rect.right) / sx, Vector3.Dot(d, rect.up) / sy);
+            localPoint = rect.InverseTransformPoint(ray.GetPoint(enter));
             return true;
         }
     }

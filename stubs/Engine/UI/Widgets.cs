@@ -1,5 +1,5 @@
-// Stands in for UnityEngine.UI (Graphic, Image, Text, Selectable, Button, Slider, GraphicRaycaster) and
-// UnityEngine.CanvasGroup: the state the code sets and reads back; nothing is drawn.
+// Stands in for UnityEngine.UI (Graphic, Image, Text, Selectable, Button, Slider, GraphicRaycaster),
+// UnityEngine.CanvasGroup and Canvas.worldCamera: the state the code sets and reads back; nothing is drawn.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -58,6 +58,12 @@ namespace UnityEngine.UI
 
 namespace UnityEngine
 {
+    public partial class Canvas
+    {
+        /// <summary>The camera a screen-space-camera canvas is seen through (null: an overlay canvas).</summary>
+        public Camera worldCamera { get; set; }
+    }
+
     public sealed class CanvasGroup : Behaviour
     {
         private float m_Alpha = 1f;
