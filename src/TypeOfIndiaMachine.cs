@@ -44,5 +44,32 @@ public enum TypeOfIndiaMachine
     Machine9_1 = 41,
     Machine9_2 = 42,
     Machine9_3 = 43,
-    Machine9_4 = 44
+    Machine9_4 = 44,
+    // the stands by work step: step k is stand Machine<k/4+1>_<k%4+1>
+    Cleaning_MachiningSurface_0 = 9,
+    Degumming_3 = 12,
+    Cleaning_ExtraDegreasingAgent_4 = 13,
+    Couture_7 = 16,
+    Cleaning_upperSurfaceOfClothes_11 = 20,
+    Couture_12 = 21,
+    Cleaning_Uparts1_15 = 24,
+    Printing_16 = 25,
+    Cleaning_SleeveWelting_19 = 28,
+    Cleaning_sleeveSurface_20 = 29,
+    Couture_23 = 32,
+    Cleaning_Collar_27 = 36,
+    Printing_28 = 37,
+    Cleaning_cuffs_31 = 40,
+    Cleaning_cuffs_32 = 41,
+    Completed_35 = 44,
+    // MachineNIn21: the bound below which a machine comes before machine N+1
+    Machine1In21 = Machine2,
+    Machine2In21 = Machine3,
+    Machine3In21 = Machine4,
+    Machine4In21 = Machine5,
+    Machine5In21 = Machine6,
+    Machine6In21 = Machine7,
+    Machine7In21 = Machine8,
+    Machine8In21 = Machine9,
+    Machine9In36 = Machine9_4
 }

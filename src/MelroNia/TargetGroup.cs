@@ -64,7 +64,7 @@ namespace MelroNia
             // Only a must-pass link that depends on the next step can hold the AI back. If every
             // downstream group is full and marked, the group flags itself IsConnectFull and
             // returns null instead of a spot.
-            if (hasLinkTargetGroup && DependOnNext && linkGroupMustPass.MustPassPhase == LinkGroupMustPass.MustPass.Must)
+            if (hasLinkTargetGroup && DependOnNext && linkGroupMustPass.MustPassPhase == MustPassPhaseEnum.Must)
             {
                 if (!IsLinkFullAndMark)
                 {

@@ -1715,6 +1715,7 @@ namespace TabToySpace
         SceneChangeDesTop2,
         SceneChangeDesTop3,
         SceneChangeDesTop4,
-        SceneChangetxtTogoBuy
+        SceneChangetxtTogoBuy,
+        无
     }
 }

@@ -100,6 +100,8 @@ namespace Gameplay.Scripts.Logic
 
             return str;
         }
+
+        public string Transformation_M<T1>(T1 t1) => Transformation(t1);
     }
 
 }

@@ -1,0 +1,6 @@
+public enum AreaMachineBuildState
+{
+    unBuild,
+    Build,
+    AreaMaching,
+}

@@ -1,0 +1,10 @@
+/*
+ * Guide arrow places (TalkData.arrowPos).
+ */
+public enum ArrowPosEnum
+{
+    JIQI,
+    GENGYISHI,
+    PARKLOT,
+    ZHAKOU,
+}

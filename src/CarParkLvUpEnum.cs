@@ -1,0 +1,5 @@
+public enum CarParkLvUpEnum
+{
+    CarSpawnTime,
+    PassengerSpawnTime,
+}

@@ -1,0 +1,6 @@
+public enum DelegeteType
+{
+    SINGULAR,
+    OnlyString,
+    MultiDelegete,
+}

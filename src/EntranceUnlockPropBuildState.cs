@@ -1,0 +1,5 @@
+public enum EntranceUnlockPropBuildState
+{
+    EntrancePropUnBuild,
+    EntrancePropBuild,
+}

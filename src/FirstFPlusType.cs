@@ -1,0 +1,5 @@
+public enum FirstFPlusType
+{
+    firstFPlus,
+    firstFPlus1,
+}

@@ -1,0 +1,5 @@
+public enum FirstLoungePlusType
+{
+    firstLoungePlus,
+    firstLoungePlus1,
+}

@@ -1,0 +1,5 @@
+public enum FitnessAnimEnum
+{
+    First,
+    Second,
+}

@@ -1,0 +1,6 @@
+public enum GuidStepDesEnum
+{
+    CarParkFollow,
+    WorkerFollow,
+    Machine,
+}

@@ -1,0 +1,6 @@
+/*
+ * Marks the machine components of the first map's production line.
+ */
+public interface IMachine
+{
+}

@@ -1,0 +1,5 @@
+public enum IndiaFirstLoungePlusBuildState
+{
+    IndiafirstLoungePlusUnBuild,
+    IndiafirstLoungePlusBuild,
+}

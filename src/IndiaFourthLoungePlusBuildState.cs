@@ -1,0 +1,5 @@
+public enum IndiaFourthLoungePlusBuildState
+{
+    IndiaFourthLoungePlusUnBuild,
+    IndiaFourthLoungePlusBuild,
+}

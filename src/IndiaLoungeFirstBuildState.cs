@@ -1,0 +1,5 @@
+public enum IndiaLoungeFirstBuildState
+{
+    IndiaLoungeFirstUnBuild,
+    IndiaLoungeFirstBuild,
+}

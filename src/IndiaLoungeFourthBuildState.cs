@@ -1,0 +1,5 @@
+public enum IndiaLoungeFourthBuildState
+{
+    IndiaLoungeFourthUnBuild,
+    IndiaLoungeFourthBuild,
+}

@@ -1,0 +1,5 @@
+public enum IndiaLoungeSecondBuildState
+{
+    IndiaLoungeSecondUnBuild,
+    IndiaLoungeSecondBuild,
+}

@@ -1,0 +1,5 @@
+public enum IndiaLoungeThirdBuildState
+{
+    IndiaLoungeThirdUnBuild,
+    IndiaLoungeThirdBuild,
+}

@@ -1,0 +1,5 @@
+public enum IndiaParkCloseTree
+{
+    ParkAreaTreeUnBuild,
+    ParkAreaTreeBuild,
+}

@@ -1,0 +1,5 @@
+public enum IndiaParkOpenParking
+{
+    ParkAreaParkingUnBuild,
+    ParkAreaParkingBuild,
+}

@@ -1,0 +1,5 @@
+public enum IndiaSecondLoungePlusBuildState
+{
+    IndiaSecondLoungePlusUnBuild,
+    IndiaSecondLoungePlusBuild,
+}

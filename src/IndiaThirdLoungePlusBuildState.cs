@@ -1,0 +1,5 @@
+public enum IndiaThirdLoungePlusBuildState
+{
+    IndiaThirdLoungePlusUnBuild,
+    IndiaThirdLoungePlusBuild,
+}

@@ -1,0 +1,5 @@
+public enum LocalTypeEnum
+{
+    CHINESE,
+    ENGLISH,
+}

@@ -1,0 +1,6 @@
+public enum LvUpTargetEnum
+{
+    Entrance,
+    GymRoom,
+    RestRoom,
+}

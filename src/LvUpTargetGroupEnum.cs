@@ -1,0 +1,5 @@
+public enum LvUpTargetGroupEnum
+{
+    Wardrobe,
+    CarPark,
+}

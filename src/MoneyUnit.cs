@@ -1,0 +1,36 @@
+/*
+ * Money suffixes by power of 1000 (1 = thousands ... 30).
+ */
+public enum MoneyUnit
+{
+    K = 1,
+    M,
+    B,
+    T,
+    aa,
+    bb,
+    cc,
+    dd,
+    ee,
+    ff,
+    gg,
+    hh,
+    ii,
+    jj,
+    kk,
+    ll,
+    mm,
+    nn,
+    oo,
+    pp,
+    qq,
+    rr,
+    ss,
+    tt,
+    uu,
+    vv,
+    ww,
+    xx,
+    yy,
+    zz,
+}

@@ -1,0 +1,10 @@
+/*
+ * Phase of a must-pass group of the visitors' route.
+ */
+public enum MustPassPhaseEnum
+{
+    Middle,
+    Must,
+    Block,
+    SelfConnectIsFull,
+}

@@ -1,0 +1,5 @@
+public enum ParkAreaType
+{
+    Parking1,
+    Parking2,
+}

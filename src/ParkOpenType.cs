@@ -1,0 +1,5 @@
+public enum ParkOpenType
+{
+    ParkOpen1,
+    ParkOpen2,
+}

@@ -1,0 +1,5 @@
+public enum PoleType
+{
+    Left,
+    Right,
+}

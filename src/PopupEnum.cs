@@ -1,0 +1,7 @@
+/*
+ * Popup keys (PopupData.type).
+ */
+public enum PopupEnum
+{
+    touzizhe,
+}

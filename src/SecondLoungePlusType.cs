@@ -1,0 +1,5 @@
+public enum SecondLoungePlusType
+{
+    secondLoungePlus,
+    secondLoungePlus1,
+}

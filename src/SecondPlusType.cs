@@ -1,0 +1,5 @@
+public enum SecondPlusType
+{
+    secondPlus,
+    secondPlus1,
+}

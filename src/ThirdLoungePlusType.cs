@@ -1,0 +1,5 @@
+public enum ThirdLoungePlusType
+{
+    thirdLoungePlus,
+    thirdLoungePlus1,
+}
