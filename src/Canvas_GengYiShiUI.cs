@@ -5,7 +5,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using MelroNia;
-using BigNumberCalculator;
 
 public class Canvas_GengYiShiUI : MonoBehaviour
 {

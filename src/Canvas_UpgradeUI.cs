@@ -7,7 +7,6 @@ using UnityEngine.EventSystems;
 using TMPro;
 using DG.Tweening;
 using MelroNia;
-using EZog;
 using UnityEngine.Events;
 
 public class Canvas_UpgradeUI : MonoBehaviour

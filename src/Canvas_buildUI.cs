@@ -1,13 +1,6 @@
-using Robot;
 using System.Collections.Generic;
 using UnityEngine;
 using MelroNia;
-public class ItemBuildUIDomain
-{
-    public int idK;// 序号
-    public bool isCanClick;//能否 可点击
-}
-
 public class Canvas_buildUI : MelroNia.EZSingletonMono<Canvas_buildUI>
 {
     public Transform content;

@@ -6,7 +6,6 @@ using TMPro;
 using MelroNia;
 using System.Numerics;
 using DG.Tweening;
-using Extensions;
 using TabToySpace;
 using TabToySpace.MelroNia;
 

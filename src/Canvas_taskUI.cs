@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using TMPro;
-using Extensions;
 using MelroNia;
 using TabToySpace;
 using TabToySpace.MelroNia;

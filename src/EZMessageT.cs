@@ -16,13 +16,13 @@ public class EZMessageT : MelroNia.EZSingletonMono<EZMessageT>
 	}
 
 	/// <summary>
-	/// Only string keys are kept, and only when dt is OnlyString or MultiDelegete; anything else is
-	/// ignored. A second registration under the same key multicasts, so one send runs both
-	/// delegates, and registering the same delegate twice makes it run twice.
+	/// Only string keys are kept, whatever dt is. A second registration under the same key
+	/// multicasts, so one send runs both delegates, and registering the same delegate twice makes
+	/// it run twice.
 	/// </summary>
-	public void RegisterEvent_M<T1, T2>(T1 eventType, T2 delegete, DelegeteType dt)
+	public void RegisterEvent_M<T1, T2>(T1 eventType, T2 delegete, DelegeteType dt = DelegeteType.SINGULAR)
 	{
-		if (eventType is string && (dt == DelegeteType.OnlyString || dt == DelegeteType.MultiDelegete) && eventType is string)
+		if (eventType is string)
 		{
 			string key = eventType as string;
 			MessageDelegate messageDelegate;

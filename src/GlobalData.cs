@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Numerics;
 using System.Runtime.CompilerServices;
-using Core.Hotfix.Utility;
 using Core.Utilities;
 using MelroNia;
 using TabToySpace;

@@ -44,7 +44,7 @@ public class ItemShopUI : MonoBehaviour, Core.Utilities.IRewardAdCallBack
 			dataSave.lv += dataC.effect;
 			UpdateUI(dataC);
 			string typeKing = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.Deskey);
-			typeKing = TypeOfMessage.UpdateProgressTime + typeKing.GetGongXuNumBgString();
+			typeKing = TypeOfMessage.UpdateProgressTime.ToString() + typeKing.GetGongXuNumBgString();
 			EZMessageT.Instance.SendMessage(TypeOfMessage.UpdateProgressTime, "");
 
 			return;
@@ -61,7 +61,7 @@ public class ItemShopUI : MonoBehaviour, Core.Utilities.IRewardAdCallBack
 			dataSave.lv += dataC.effect;
 			UpdateUI(dataC);
 			string typeKing = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.Deskey);
-			typeKing = TypeOfMessage.UpdateProgressTime + typeKing.GetGongXuNumBgString();
+			typeKing = TypeOfMessage.UpdateProgressTime.ToString() + typeKing.GetGongXuNumBgString();
 			EZMessageT.Instance.SendMessage(typeKing, "");
 		}
 	}
@@ -161,7 +161,7 @@ public class ItemShopUI : MonoBehaviour, Core.Utilities.IRewardAdCallBack
 		dataSave.lv += dataC.effect;
 		UpdateUI(dataC);
 		string typeKing = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.Deskey);
-		typeKing = TypeOfMessage.UpdateProgressTime + typeKing.GetGongXuNumBgString();
+		typeKing = TypeOfMessage.UpdateProgressTime.ToString() + typeKing.GetGongXuNumBgString();
 		EZMessageT.Instance.SendMessage(TypeOfMessage.UpdateProgressTime, "");
 		EZNetworkUtil.Instance.PostAD(100 + dataC.ID, 1, 1, 0, "", 1);
 	}

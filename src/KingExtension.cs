@@ -24,7 +24,7 @@ public static class KingExtension
 		tmp.text = str;
 	}
 
-	public static int GetGongXuNumBgString(string name3)
+	public static int GetGongXuNumBgString(this string name3)
 	{
 		// The substring checks run in order and the first hit wins, so a name containing two stage
 		// words gets the lower number. A name with no match returns -1.
@@ -67,7 +67,7 @@ public static class KingExtension
 	/// This is the inverse of GetGongXuNumBgString for 1 to 9; any other number returns the string
 	/// no.
 	/// </summary>
-	public static string GetGongXuNameBgNum(int num)
+	public static string GetGongXuNameBgNum(this int num)
 	{
 		if (num == 1)
 		{
@@ -104,7 +104,7 @@ public static class KingExtension
 		return (num != 9) ? "no" : "性能";
 	}
 
-	public static Sprite GetRightPicRecruit(string path2)
+	public static Sprite GetRightPicRecruit(this string path2)
 	{
 		string path3 = "ui/招聘市场icon/" + path2;
 		return MelroNia.EZSingletonMono<EZResource>.Instance.LoadRes<Sprite>(path3, false);
