@@ -150,6 +150,14 @@ public static partial class Scenes
         var copter = Add<Animator>("Helicopter", heli.transform);
         Add<Animator>("fj", copter.transform);
 
+        // Made before RecordManager (the same execution order), whose Awake starts the tutorial that moves the camera.
+        var ctrl = Add<BoxCollider>("CameraCtrlt");
+        ctrl.transform.localScale = new Vector3(1, 1, 600);
+        var cc = ctrl.gameObject.AddComponent<CameraCtrlt>();
+        cc.sizeList = new[] { 200, 260, 320, 380, 440 }.Select(w => new CamSize { center = 10, size = w }).ToList();
+        cc.MaxExtand = 20;
+        cc.jumpSpeed = 1;
+        cc.AudioListener = listener.transform;
         Add<GlobalData>("GlobalData").HelipPos = heli.transform;
         Add<RecordManager>("RecordManager");
         Add<UIManagerK>("UIManagerK").guidHideObj = home;
@@ -160,13 +168,6 @@ public static partial class Scenes
         gm.camPosJumpList = new[] { ("camMachine", -30), ("camPark", 0), ("camGate", 30), ("camWardrobe", 60) }
             .Select(p => { var t = Go(p.Item1, world).transform; t.position = new Vector3(p.Item2, 0, 40); return t; }).ToList();
 
-        var ctrl = Add<BoxCollider>("CameraCtrlt");
-        ctrl.transform.localScale = new Vector3(1, 1, 600);
-        var cc = ctrl.gameObject.AddComponent<CameraCtrlt>();
-        cc.sizeList = new[] { 200, 260, 320, 380, 440 }.Select(w => new CamSize { center = 10, size = w }).ToList();
-        cc.MaxExtand = 20;
-        cc.jumpSpeed = 1;
-        cc.AudioListener = listener.transform;
         Add<EZCamera>("EZCamera").MainCamera = cam;
         Add<EZPath>("EZPath").targetGroupMgr = Add<TargetGroupManager>("TargetGroups", world);
         Add<TestSound>("TestSound");
