@@ -111,8 +111,13 @@ public static partial class Scenes
             ("btnData", CanvasTypeK.DATAGET), ("btnAD", CanvasTypeK.Canavs_AD) })
             Btn<BtnSound>(home.transform, name, type);
         Go("taskDoneDotPic", home.transform.Find("btnTask"));
-        Btn<BtnPopup>(home.transform, "adCoinObj", CanvasTypeK.POPUP).popupKey = PopupEnum.touzizhe;
-        Btn<BtnPopup>(home.transform, "adDiaObj", CanvasTypeK.POPUP).popupKey = Parse<PopupEnum>("zuanshi");
+        // The ad icons, hidden until GlobalData's timers show them.
+        var adCoin = Btn<BtnPopup>(home.transform, "adCoinObj", CanvasTypeK.POPUP);
+        adCoin.popupKey = PopupEnum.touzizhe;
+        var adDia = Btn<BtnPopup>(home.transform, "adDiaObj", CanvasTypeK.POPUP);
+        adDia.popupKey = Parse<PopupEnum>("zuanshi");
+        adCoin.gameObject.SetActive(false);
+        adDia.gameObject.SetActive(false);
 
         var flow = Add<Canvas_FlowIcon>("Canvas_FlowIcon", gui);
         flow.iconList = Enumerable.Range(1, 5).Select(i =>
@@ -149,6 +154,9 @@ public static partial class Scenes
         heli.transform.position = new Vector3(60, 0, 20);
         var copter = Add<Animator>("Helicopter", heli.transform);
         Add<Animator>("fj", copter.transform);
+        var heliTap = Add<BoxCollider>("feijiClickObj", copter.transform).gameObject;
+        heliTap.AddComponent<ClickItemManager>().clickName = "直升机";
+        home.GetComponent<ShouYeCanvasUI>().feijiClickObj = heliTap;
 
         // Made before RecordManager (the same execution order), whose Awake starts the tutorial that moves the camera.
         var ctrl = Add<BoxCollider>("CameraCtrlt");
