@@ -28,18 +28,18 @@ namespace TabToySpace
 		// ITableSerializable
 		public void Deserialize(TableReader reader)
 		{
-			uint tag;
-			while( reader.ReadTag( out tag ) )
+			uint tag = 0;
+			while( reader.ReadTag( ref tag ) )
 			{
 				switch(tag)
 				{
-					case 131072: reader.ReadInt32(out ID); break;
-					case 655361: reader.ReadEnum<LocalEnum>(out sceneName); break;
-					case 655362: reader.ReadEnum<LocalEnum>(out des); break;
-					case 131075: reader.ReadInt32(out GetBeiShu); break;
-					case 524292: reader.ReadString(out BuyCost); break;
-					case 655365: reader.ReadEnum<LocalEnum>(out DesTop); break;
-					case 524294: reader.ReadString(out sceneLevelName); break;
+					case 131072: reader.ReadInt32(ref ID); break;
+					case 655361: reader.ReadEnum<LocalEnum>(ref sceneName); break;
+					case 655362: reader.ReadEnum<LocalEnum>(ref des); break;
+					case 131075: reader.ReadInt32(ref GetBeiShu); break;
+					case 524292: reader.ReadString(ref BuyCost); break;
+					case 655365: reader.ReadEnum<LocalEnum>(ref DesTop); break;
+					case 524294: reader.ReadString(ref sceneLevelName); break;
 
 
 					// Unknown tags go to SkipFiled, so rows with extra columns still load.

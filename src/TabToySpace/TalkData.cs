@@ -43,26 +43,26 @@ namespace TabToySpace
 		// ITableSerializable
 		public void Deserialize(TableReader reader)
 		{
-			uint tag;
-			while( reader.ReadTag( out tag ) )
+			uint tag = 0;
+			while( reader.ReadTag( ref tag ) )
 			{
 				switch(tag)
 				{
-					case 131072: reader.ReadInt32(out id); break;
-					case 524289: reader.ReadString(out nameTalker); break;
-					case 524290: reader.ReadString(out wordsDes); break;
-					case 131075: reader.ReadInt32(out headPicID); break;
-					case 131076: reader.ReadInt32(out delayTimeFinger); break;
-					case 589829: reader.ReadBool(out isAutoSkip); break;
-					case 131078: reader.ReadInt32(out autoSkipTime); break;
-					case 589831: reader.ReadBool(out isShowFinger); break;
-					case 589832: reader.ReadBool(out isShowArrow); break;
-					case 524297: reader.ReadString(out fingerPointName); break;
-					case 524298: reader.ReadString(out showUICanvas); break;
-					case 524299: reader.ReadString(out arrowPos); break;
-					case 589836: reader.ReadBool(out isOver); break;
-					case 655373: reader.ReadEnum<LocalEnum>(out localKey); break;
-					case 589838: reader.ReadBool(out isHideDialog); break;
+					case 131072: reader.ReadInt32(ref id); break;
+					case 524289: reader.ReadString(ref nameTalker); break;
+					case 524290: reader.ReadString(ref wordsDes); break;
+					case 131075: reader.ReadInt32(ref headPicID); break;
+					case 131076: reader.ReadInt32(ref delayTimeFinger); break;
+					case 589829: reader.ReadBool(ref isAutoSkip); break;
+					case 131078: reader.ReadInt32(ref autoSkipTime); break;
+					case 589831: reader.ReadBool(ref isShowFinger); break;
+					case 589832: reader.ReadBool(ref isShowArrow); break;
+					case 524297: reader.ReadString(ref fingerPointName); break;
+					case 524298: reader.ReadString(ref showUICanvas); break;
+					case 524299: reader.ReadString(ref arrowPos); break;
+					case 589836: reader.ReadBool(ref isOver); break;
+					case 655373: reader.ReadEnum<LocalEnum>(ref localKey); break;
+					case 589838: reader.ReadBool(ref isHideDialog); break;
 
 
 					// Unrecognized tags are skipped, and the loop goes on to read the rest of the
