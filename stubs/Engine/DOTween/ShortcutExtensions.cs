@@ -29,6 +29,30 @@ namespace DG.Tweening
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform target, float endValue, float duration)
             => V(target, () => target.localScale, x => target.localScale = x, new Vector3(endValue, endValue, endValue), duration, AxisConstraint.None, false);
 
+        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform target, Vector3 endValue, float duration)
+            => V(target, () => target.localScale, x => target.localScale = x, endValue, duration, AxisConstraint.None, false);
+
+        // Punches: the value swings about where it was when the tween starts, toward punch first, vibrato
+        // times over the duration, each swing smaller (back swings scaled by elasticity), and ends where it began.
+        static Tweener Punch(Transform target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 punch, float duration, int vibrato, float elasticity)
+        {
+            var origin = Vector3.zero;
+            var t = DOTween.Make(target, () => 0f, p =>
+            {
+                float f = p >= 1 ? 0 : Mathf.Sin(p * Mathf.PI * vibrato) * (1 - p);
+                setter(origin + punch * (f < 0 ? f * elasticity : f));
+            }, 1f, duration, FloatPlug.I);
+            t.specialStartup = tw => origin = getter();
+            return t;
+        }
+
+        public static Tweener DOPunchPosition(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1, bool snapping = false)
+            => Punch(target, () => target.localPosition, x => target.localPosition = x, punch, duration, vibrato, elasticity);
+        public static Tweener DOPunchRotation(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1)
+            => Punch(target, () => target.localRotation.eulerAngles, x => target.localRotation = Quaternion.Euler(x), punch, duration, vibrato, elasticity);
+        public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1)
+            => Punch(target, () => target.localScale, x => target.localScale = x, punch, duration, vibrato, elasticity);
+
         public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
             => DOTween.Make(target, () => target.rotation, x => target.rotation = x, endValue, duration, QuaternionPlug.I, new QuaternionOptions { rotateMode = mode });
 
