@@ -54,7 +54,11 @@ namespace UnityEngine
         }
 
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
+        // A key pressed through the player is held for that one frame.
+        public static bool GetKey(KeyCode key) => keysDown.Contains(key);
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
         public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
+        // The player has no wheel.
+        public static Vector2 mouseScrollDelta => Vector2.zero;
     }
 }
