@@ -1,0 +1,87 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// Rewarded ads through the ad SDK stand-in, and the launch report to the stats backend.
+public class AdsTests : IDisposable
+{
+    readonly string dir = Path.Combine(Path.GetTempPath(), "ads-" + Guid.NewGuid().ToString("N"));
+
+    public AdsTests()
+    {
+        StandIn.Reset();
+        Directory.CreateDirectory(dir);
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("WEB_HOSTS", null);
+        StandIn.Reset();
+        Directory.Delete(dir, true);
+    }
+
+    static int FreePort()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    // Frames until done, with real time for the HTTP round trips (10 s at most).
+    static void StepUntil(Func<bool> done)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!done() && clock.Elapsed < TimeSpan.FromSeconds(10)) { StandIn.Step(); Thread.Sleep(5); }
+    }
+
+    [Fact]
+    public void StartReportReachesTheStatsServer()
+    {
+        int port = FreePort();
+        var exe = Path.Combine(AppContext.BaseDirectory, OperatingSystem.IsWindows() ? "StatsServer.exe" : "StatsServer");
+        var psi = new ProcessStartInfo(exe, port.ToString()) { RedirectStandardOutput = true, UseShellExecute = false };
+        using var server = Process.Start(psi);
+        try
+        {
+            Assert.StartsWith("listening", server.StandardOutput.ReadLine());
+            Environment.SetEnvironmentVariable("WEB_HOSTS", "stats.example=http://127.0.0.1:" + port);
+
+            EZNetworkUtil.Instance.PostStart();
+            StepUntil(() => EZNetworkUtil.Instance.isStartSuccess);
+
+            Assert.True(EZNetworkUtil.Instance.isStartSuccess);
+            Assert.False(EZNetworkUtil.Instance.isStarting);
+        }
+        finally { server.Kill(); }
+    }
+
+    [Fact]
+    public void WithNoServerGlobalDataTriesTheStartReportFiveTimes()
+    {
+        Environment.SetEnvironmentVariable("WEB_HOSTS", "stats.example=http://127.0.0.1:" + FreePort());
+        var log = new StringWriter();
+        var stdout = Console.Out;
+        Console.SetOut(log);
+        Func<int> tries = () => log.ToString().Split('\n').Count(l => l.Contains("数据启动数据传递完毕"));
+        try
+        {
+            var data = new GameObject("GlobalData").AddComponent<GlobalData>();
+            data.saveDomain = new GameDataDomain();
+            StepUntil(() => tries() >= 5);
+            for (int i = 0; i < 30; i++) { StandIn.Step(); Thread.Sleep(5); }
+        }
+        finally { Console.SetOut(stdout); }
+
+        Assert.False(EZNetworkUtil.Instance.isStartSuccess);
+        Assert.Equal(5, tries());
+    }
+}
