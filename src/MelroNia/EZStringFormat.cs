@@ -8,6 +8,9 @@ namespace MelroNia
 {
     public class EZStringFormat : EZSingleton<EZStringFormat>
     {
+        // EZSingleton<T>.Instance throws when T has a public constructor; the private one lets it make the instance.
+        private EZStringFormat() { }
+
         /**
         *格式化时间函数
         */
