@@ -5,6 +5,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
+    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+
     public sealed class GameObject : Object
     {
         internal readonly List<Component> comps = new List<Component>();
@@ -24,6 +26,9 @@ namespace UnityEngine
             StandIn.Register(this);
             foreach (var t in components) AddComponent(t);
         }
+
+        // A primitive named after its shape with a renderer; there is no mesh data and no physics engine, so no collider.
+        public static GameObject CreatePrimitive(PrimitiveType type) => new GameObject(type.ToString(), typeof(MeshRenderer));
 
         public GameObject gameObject => this;
         public Transform transform => (Transform)comps[0];

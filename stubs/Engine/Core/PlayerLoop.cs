@@ -162,8 +162,10 @@ namespace UnityEngine
                 if (due.Count == 0) break;
                 foreach (var c in due) if (!c.destroyed && !c.started) { c.started = true; Call(c, "Start"); }
             }
+            Time.inFixedStep = true;
             for (; fixedTime + Time.fixedDeltaTime <= Time.time + 1e-4f; fixedTime += Time.fixedDeltaTime)
                 foreach (var c in Running()) if (!c.destroyed) Call(c, "FixedUpdate");
+            Time.inFixedStep = false;
             foreach (var c in Running()) if (!c.destroyed && c.go.activeInHierarchy) Call(c, "Update");
             foreach (var co in coroutines.ToArray())
                 if (!co.stopped && !co.done && !co.owner.destroyed && co.owner.go.activeInHierarchy && Ready(co)) Advance(co);

@@ -5,7 +5,8 @@ namespace UnityEngine
     {
         public const float step = 1f / 30f;
         internal static int frames;
-        public static float deltaTime => step;
+        internal static bool inFixedStep;   // set while FixedUpdate runs: there deltaTime is the fixed step, as in Unity
+        public static float deltaTime => inFixedStep ? fixedDeltaTime : step;
         public static float unscaledDeltaTime => step;
         public static float fixedDeltaTime => 0.02f;
         public static int frameCount => frames;
