@@ -14,7 +14,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public static partial class Scenes
+public static class Scenes
 {
     // The nine production stages, as the upgrade rows name them (MachineClickByEasy.dataName).
     static readonly string[] Stages = { "底盘", "轮胎", "车架", "引擎", "内部", "门窗", "涂装", "质量检查", "性能改造" };
