@@ -4,4 +4,6 @@
 public enum PopupEnum
 {
     touzizhe,
+    // the left diamond icon's popup (a scene value: BtnPopup.popupKey on the home screen)
+    zuanshi,
 }
