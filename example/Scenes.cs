@@ -48,8 +48,10 @@ public static class Scenes
             ("thirdLoungePlus", 6), ("FitnessRoomFirst", 6), ("FitnessRoomSecond", 6) })
             Row(em.transform, root, n);
         var levelPoints = new[] { em.levelPoint1, em.levelPoint2, em.levelPoint3, em.levelPoint4, em.levelPoint5, em.levelPoint6, em.levelPoint7, em.levelPoint8, em.levelPoint9 };
-        Line(world, 33, levelPoints, em.allLevelEnd, em.allMachineList, (m, s, l) =>
+        var levels = Line(world, 33, levelPoints, em.allLevelEnd, em.allMachineList, (m, s, l) =>
             m.AddComponent<MachineProperties>().DetailMachineType = Parse<MachineType>("_" + (4 * (s - 1) + l) + "_Stande_" + l));
+        // Each line's building, shown with its level.
+        for (int s = 1; s <= 9; s++) Tap(levels[s - 1], "Line" + s, CanvasTypeK.UPGRADE).dataName = Stages[s - 1];
         em.allLevelEndSound.AddRange(em.allLevelEnd);
         Go("CarList");
         Add<LevelDataManager>("LevelDataManager");
@@ -85,7 +87,7 @@ public static class Scenes
 
     // What both maps hold: cameras, the UI roots with the top bar, home screen, buff icons, tutorial
     // and effects, the scene services, and the world root with the tutorial's arrows and camera
-    // marks, the helicopter and the nine production lines' taps. Returns the world root.
+    // marks and the helicopter. Returns the world root.
     static Transform Common()
     {
         Add<Camera>("UICamera").orthographic = true;
@@ -135,7 +137,7 @@ public static class Scenes
         Add<Image>("imgHead", dialog);
         Add<TextMeshProUGUI>("txtName", dialog);
         Add<TextMeshProUGUI>("txtDes", dialog);
-        guid.HeadSps = Enumerable.Range(0, 4).Select(i => new Sprite { name = "head" + i }).ToArray();
+        guid.HeadSps = Enumerable.Range(0, 2).Select(i => new Sprite { name = "head" + i }).ToArray();
 
         // Inspector prefabs sit under an inactive holder, so that only their copies come alive.
         var prefabs = Go("prefabs").transform;
@@ -187,7 +189,7 @@ public static class Scenes
     // over the nine levels), the level roots under "All_L" (child 1 is the end-of-line effect the
     // code switches to the last built level), and four machines a stage, tagged machine1..9, each
     // with its trigger point on the path (child 0) and its effect (child 1).
-    static void Line(Transform world, int n, List<Transform>[] levelPoints, List<Transform> levelEnds, List<Transform> machines,
+    static List<Transform> Line(Transform world, int n, List<Transform>[] levelPoints, List<Transform> levelEnds, List<Transform> machines,
         Action<GameObject, int, int> property)
     {
         var points = Go("AllMovePoint", null, "AllMovePoint").transform;
@@ -208,7 +210,6 @@ public static class Scenes
             var end = Add<ParticleSystem>("levelEnd", level);
             end.transform.position = levelPoints[s - 1].Last().position;
             levelEnds.Add(end.transform);
-            Tap(level, "Line" + s, CanvasTypeK.UPGRADE).dataName = Stages[s - 1];
             for (int l = 1; l <= 4; l++)
             {
                 var m = Go("machine" + s + "_" + l, all, "machine" + s);
@@ -220,6 +221,7 @@ public static class Scenes
                 machines.Add(m.transform);
             }
         }
+        return levels.Cast<Transform>().ToList();
     }
 
     // A building that opens a screen when tapped.
