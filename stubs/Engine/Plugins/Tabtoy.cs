@@ -79,8 +79,8 @@ namespace tabtoy
             {
                 if (column >= typeCodes.Length)
                     throw new FormatException("table row " + (line + 1) + " has more cells than columns");
-                cell = cells[column].Trim();
-                if (cell.Length == 0) continue;
+                cell = cells[column];
+                if (cell.Trim().Length == 0) continue;
                 tag = (typeCodes[column] << 16) | (uint)column;
                 return true;
             }
