@@ -1,5 +1,5 @@
-// The data services: the shipped tables through EZTable and ConfigManager, and pooled objects
-// through EZPool.
+// The data services: the shipped tables through EZTable and ConfigManager, saves through EZSave,
+// pooled objects through EZPool.
 using System;
 using System.IO;
 using System.Linq;
@@ -68,6 +68,33 @@ public class DataTests
             .Concat(t.PopupData.SelectMany(d => new[] { d.titleKey, d.desKey }))
             .Concat(t.TalkData.Select(d => d.localKey)).Append(LocalEnum.GuidTalkerName);
         Assert.All(keys, k => Assert.True(t.LocalizationDataBybtnKey.ContainsKey(k), k.ToString()));
+    }
+
+    [Fact]
+    public void SaveRoundTripsWithItsDictionariesAndWithoutGrowingLists()
+    {
+        NewWorld();
+        EZSave.Instance.InitRecord("qcdh");
+        Assert.Null(EZSave.Instance.LoadRecord<SaveSceneDomain>("king123"));
+
+        var save = new SaveSceneDomain { sceneNum = 2 };
+        var game = new GameDataDomain();
+        game.currency.money = "123456789012345678901234567890";
+        game.recruitDict[RecruitItemTypeEnum.Move] = new RecruitDomain { idK = 7, effectVal = 0.25f };
+        save.sceneDomainDict[1] = game;
+        save.sceneDomainDict[2] = new GameDataDomain();
+        EZSave.Instance.SaveRecord("king123", save);
+
+        EZSave.Instance.InitRecord("qcdh");
+        var back = EZSave.Instance.LoadRecord<SaveSceneDomain>("king123");
+        Assert.Equal(2, back.sceneNum);
+        Assert.Equal(new[] { 1, 2 }, back.sceneDomainDict.Keys.OrderBy(k => k));
+        var g = back.sceneDomainDict[1];
+        Assert.Equal(game.currency.money, g.currency.money);
+        Assert.Equal(7, g.recruitDict[RecruitItemTypeEnum.Move].idK);
+        Assert.Equal(game.rukouList.Count, g.rukouList.Count);
+        Assert.Equal(game.taskIDDoneNoGet, g.taskIDDoneNoGet);
+        Assert.Equal(game.buildDict.Keys, g.buildDict.Keys);
     }
 
     [Fact]
