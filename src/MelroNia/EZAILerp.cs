@@ -119,6 +119,7 @@ namespace MelroNia
             transform.position = Vector3.MoveTowards(position, destination, speed * Time.deltaTime);
             if (transform.position == destination)
             {
+                transform.position = destination;
                 isMoving = false;
                 if (CurTarget)
                 {

@@ -1,0 +1,87 @@
+// The mover: visitors walk a target graph placed as a scene would place it (a queue group whose
+// angry target is a third group, a one-seat point group), through EZAILerp and the game's targets.
+using System.Collections.Generic;
+using System.Linq;
+using MelroNia;
+using UnityEngine;
+using Xunit;
+
+public class MoverTests
+{
+    static T Add<T>(string name, Transform parent, Vector3 position) where T : Component
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent, false);
+        go.transform.position = position;
+        return go.AddComponent<T>();
+    }
+
+    static TargetGroup Group(Transform root, TargetEnum type, LinkGroupMustPass rules)
+    {
+        var group = Add<TargetGroup>(type.ToString(), root, Vector3.zero);
+        group.TargetName = type.ToString();
+        group.linkGroupMustPass = rules;
+        return group;
+    }
+
+    static EZAILerp Visitor(string name, params TargetEnum[] groups)
+    {
+        var ai = new GameObject(name).AddComponent<EZAILerp>();
+        ai.TargetGroupList.AddRange(groups);
+        ai.MoveToNextTarget(true);
+        return ai;
+    }
+
+    [Fact]
+    public void VisitorsTakeTheFreePointQueueWhileItIsTakenAndLeaveAngryWhenTheQueueIsFull()
+    {
+        StandIn.Reset();
+        TargetQueue queue = null;
+        TargetPoint seat = null, exit = null;
+        StandIn.RegisterScene("Path", () =>
+        {
+            var root = new GameObject("TargetGroups").AddComponent<TargetGroupManager>().transform;
+            var rules = new GameObject("rules").AddComponent<LinkGroupMustPass>();
+            var queueGroup = Group(root, TargetEnum.TestTarget1, rules);
+            queue = Add<TargetQueue>("queue", queueGroup.transform, new Vector3(8, 0, 0));
+            queue.LimitCount = 1;
+            queue.MaxQueuePosCount = 1;
+            queue.gameObject.AddComponent<LinkAutoGo>();
+            seat = Add<TargetPoint>("seat", Group(root, TargetEnum.TestTarget2, rules).transform, new Vector3(0, 0, 8));
+            seat.gameObject.AddComponent<LinkDestroy>().DelayTime = 10;
+            var angryGroup = Group(root, TargetEnum.TestTarget3, rules);
+            exit = Add<TargetPoint>("exit", angryGroup.transform, new Vector3(-8, 0, 0));
+            queueGroup.AngryTarget = angryGroup;
+        });
+        StandIn.Start("Path");
+        StandIn.Step();
+        var seated = new List<EZAILerp>();
+        seat.LinkObject.RunAction += ai => seated.Add(ai);
+        var angry = new List<EZAILerp>();
+        queue.AngryAction += ai => angry.Add(ai);
+
+        var first = Visitor("first", TargetEnum.TestTarget2);
+        var second = Visitor("second", TargetEnum.TestTarget1, TargetEnum.TestTarget2);
+        StandIn.Run(3);
+        var third = Visitor("third", TargetEnum.TestTarget1, TargetEnum.TestTarget2);
+        StandIn.Run(3);
+
+        // The first sits at the free seat (8 units at speed 4) and its link's action ran.
+        Assert.Equal(new[] { first }, seated);
+        Assert.Equal(new Vector3(0, 0, 8), first.transform.position);
+        // The second waits at the head of the queue while the seat is taken.
+        Assert.Equal(AIStateEnum.Waiting, second.AIState);
+        Assert.Equal(new[] { second }, queue.AIQueue.ToArray());
+        Assert.Equal(new Vector3(8, 0, 0), second.transform.position);
+        // The third found the queue full and heads for the angry group's point.
+        Assert.Equal(new[] { third }, angry);
+        Assert.Same(exit, third.CurTarget);
+        Assert.Equal(AIStateEnum.ToTarget, third.AIState);
+
+        // The seat frees at 10 s: the first goes back to the pool, the second walks to the seat.
+        StandIn.Run(11);
+        Assert.True(first == null);
+        Assert.Equal(new[] { first, second }, seated);
+        Assert.Empty(queue.AIQueue);
+    }
+}
