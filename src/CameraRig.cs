@@ -24,6 +24,7 @@ public class CameraRig : MonoBehaviour
     /// <summary>
     /// 跟随的物体，为空时不跟随
     /// </summary>
+    [HideInInspector]
     public Transform trackingObject;
 
     public Camera cachedCamera { get; private set; }

@@ -1,0 +1,36 @@
+// The camera input: a drag on the screen pans the camera rig so the floor follows the finger, and
+// the release carries on as a flick.
+using UnityEngine;
+using Xunit;
+
+public class CameraInputTests
+{
+    [Fact]
+    public void DragPansTheRigAgainstTheFingerAndTheFlickCarriesOn()
+    {
+        StandIn.Reset();
+        CameraRig rig = null;
+        StandIn.RegisterScene("Cam", () =>
+        {
+            new GameObject("InputController").AddComponent<InputController>();
+            var cam = new GameObject("Main Camera").AddComponent<Camera>();
+            cam.transform.position = new Vector3(0, 20, -20);
+            cam.transform.rotation = Quaternion.Euler(45, 0, 0);
+            rig = cam.gameObject.AddComponent<CameraRig>();
+            cam.gameObject.AddComponent<PassengerTransportTycoonKeyboardMouseInput>();
+        });
+        StandIn.Start("Cam");
+        StandIn.Step();
+        Assert.True(rig.lookPosition == Vector3.zero);
+
+        ConsolePlayer.Execute("drag 200 0");
+        float dragged = rig.lookPosition.x;
+        ConsolePlayer.Execute("run 1");
+
+        // Finger to the right: the floor follows it, so the look position goes left, and further
+        // after the release; the camera keeps its distance behind the look position.
+        Assert.True(dragged < 0);
+        Assert.True(rig.lookPosition.x < dragged);
+        Assert.True(rig.cachedCamera.transform.position == rig.lookPosition + new Vector3(0, 20, -20));
+    }
+}
