@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Core.Utilities;
 using Lean.Touch;
+using MelroNia;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -57,6 +58,26 @@ public static class Scenes
         Add<LevelDataManager>("LevelDataManager");
         Add<CarPartController>("CarPartController");
         Add<LevelEndEffect>("LevelEndEffect");
+
+        // The tutorial's walk: its car parks (CarParkFollow), the worker gets out and walks in
+        // (WorkerFollow) to the first machine (Machine).
+        var groups = world.Find("TargetGroups");
+        var park = Spot<LinkSpawnAI>(groups, "ParkLV1_1", new Vector3(-40, 0, 30), GuidStepDesEnum.CarParkFollow);
+        var worker = park.GetComponentInChildren<AIPool>();
+        worker.SpawnType = AIEnum.Passenger;
+        worker.SpawnCount = 1;
+        worker.TargetGroupList = new List<TargetGroupBase>
+        {
+            Spot<LinkAutoGo>(groups, "EntrMP", new Vector3(-30, 0, 40), GuidStepDesEnum.WorkerFollow),
+            Spot<LinkAutoGo>(groups, "Factory", new Vector3(-30, 0, 60), GuidStepDesEnum.Machine),
+        };
+        var cars = Add<AIPoolAuto>("guidCarSpawn", world);
+        cars.transform.position = new Vector3(-60, 0, 10);
+        cars.SpawnType = AIEnum.CarGuid;
+        cars.SpawnCount = 1;
+        cars.DelayTime = 5;
+        cars.TargetGroupList = new List<TargetGroupBase> { park };
+        GameObject.Find("GlobalData").GetComponent<GlobalData>().guidCarSpawn = cars.gameObject;
 
         var b = Go("Buildings", world).transform;
         Tap(b, "CarPark", CanvasTypeK.PARK);
@@ -222,6 +243,21 @@ public static class Scenes
             }
         }
         return levels.Cast<Transform>().ToList();
+    }
+
+    // A group of one spot on the walkers' graph, whose arrival is a tutorial step.
+    static TargetGroup Spot<T>(Transform groups, string name, Vector3 position, GuidStepDesEnum step) where T : LinkBase
+    {
+        var group = Add<TargetGroup>(name, groups);
+        group.TargetName = name;
+        group.linkGroupMustPass = group.gameObject.AddComponent<LinkGroupMustPass>();   // passes through: no next group
+        var spot = Add<TargetPoint>(name + "_1", group.transform);
+        spot.transform.position = position;
+        spot.gameObject.AddComponent<T>();
+        var action = spot.gameObject.AddComponent<ActionGuidStep>();
+        action.GuidStep = step;
+        action.ReachTrigger = true;
+        return group;
     }
 
     // A building that opens a screen when tapped.
