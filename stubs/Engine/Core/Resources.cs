@@ -47,6 +47,7 @@ namespace UnityEngine
             try
             {
                 var stack = new List<Transform>();
+                var refs = new List<Action<GameObject>>();
                 GameObject root = null;
                 foreach (var raw in File.ReadAllLines(file))
                 {
@@ -70,16 +71,18 @@ namespace UnityEngine
                             if (t == null) Debug.LogError("View " + file + ": no component type " + tok);
                             else listed.Add(go.AddComponent(t));
                         }
-                        else SetValue(listed, tok.Substring(0, eq), tok.Substring(eq + 1), file);
+                        else SetValue(listed, tok.Substring(0, eq), tok.Substring(eq + 1), file, refs);
                     }
                 }
+                foreach (var r in refs) r(root);
                 if (root != null) Inspector.Fill(root, 0);
                 return root;
             }
             finally { StandIn.templateDepth--; }
         }
 
-        static void SetValue(List<Component> listed, string field, string value, string file)
+        // A list or array of objects takes descendant names, comma separated, resolved once the view is built.
+        static void SetValue(List<Component> listed, string field, string value, string file, List<Action<GameObject>> refs)
         {
             const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
             foreach (var c in listed)
@@ -89,6 +92,20 @@ namespace UnityEngine
                     var p = f == null ? t.GetProperty(field, all | BindingFlags.DeclaredOnly) : null;
                     if (f == null && (p == null || !p.CanWrite)) continue;
                     var ft = f?.FieldType ?? p.PropertyType;
+                    var et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+                    if (et != null && typeof(Object).IsAssignableFrom(et))
+                    {
+                        var comp = c;
+                        refs.Add(root =>
+                        {
+                            var items = value.Split(',').Select(n => root.transform.Subtree(true).First(x => x.name == n).gameObject)
+                                .Select(g => et == typeof(GameObject) ? (object)g : g.GetComponent(et)).ToList();
+                            var list = (System.Collections.IList)Activator.CreateInstance(ft, ft.IsArray ? new object[] { items.Count } : new object[0]);
+                            for (int i = 0; i < items.Count; i++) if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
+                            if (f != null) f.SetValue(comp, list); else p.SetValue(comp, list);
+                        });
+                        return;
+                    }
                     object v = ft.IsEnum ? Enum.Parse(ft, value) : ft == typeof(string) ? value : Convert.ChangeType(value, ft, CultureInfo.InvariantCulture);
                     if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
                     return;
