@@ -131,7 +131,7 @@ namespace MelroNia
         /// <summary>
         /// 去往下一个目标组的点位；isFirst 为刚生成时，从第一个目标组开始。
         /// 有空位：AIState = ToTarget；没有：AIState = Waiting（由点位重试，刚生成的自己重试）；
-        /// 列表走完：回到对象池
+        /// 列表走完：回到对象池（也算离开，AIState = ToTarget）
         /// </summary>
         public void MoveToNextTarget(bool isFirst)
         {
@@ -149,8 +149,9 @@ namespace MelroNia
             retrying = false;
             if (curTargetGroupIndex >= TargetGroupList.Count)
             {
-                AIState = AIStateEnum.None;
+                // The route is over: it leaves (back to the pool), so the spot it stood on is free.
                 DestroySelf();
+                AIState = AIStateEnum.ToTarget;
                 return;
             }
             TargetGroupBase group = EZSingletonMono<EZPath>.Instance.GetTargetGroup(TargetGroupList[curTargetGroupIndex]);
