@@ -77,6 +77,8 @@ public static class Scenes
         cars.SpawnCount = 1;
         cars.DelayTime = 5;
         cars.TargetGroupList = new List<TargetGroupBase> { park };
+        // GlobalData's other spawners (normalCreateCarObj, ren) are filled empty: the least world has
+        // no visitors' graph (park, gates, wardrobe, lounges) for them to walk.
         GameObject.Find("GlobalData").GetComponent<GlobalData>().guidCarSpawn = cars.gameObject;
 
         var b = Go("Buildings", world).transform;
