@@ -366,6 +366,7 @@ public class GuidCtrl : EZSingletonMono<GuidCtrl>
         {
             GlobalData.Instance.saveDomain.guidDomain.isOverGuid = true;
             GlobalData.Instance.saveDomain.guidDomain.guidID = guidID;
+            GlobalData.Instance.canGuid = false;
             GlobalData.Instance.normalCreateCarObj.SetActive(true);
             GlobalData.Instance.ren.SetActive(true);
             GlobalData.Instance.guidCarSpawn.SetActive(false);
