@@ -650,7 +650,7 @@ public class LevelDataManager : EZSingletonMono<LevelDataManager>, IConversionVa
             machine_ = item.gameObject;
             if (machineTag.Equals(machine_.tag))
             {
-                if (machineStateDic[item] == AreaEquipState.unBuild && machine_.GetComponent<MachineBase>().MachineIsOccupied.Equals(state_1))
+                if (machineStateDic[item] == AreaEquipState.Build && machine_.GetComponent<MachineBase>().MachineIsOccupied.Equals(state_1))
                 {
                     EZSingletonMono<EZMessageT>.Instance.SendMessage_M(Transformation_M(TypeOfMessage.GetTriggerPoint), machine_.transform.GetChild(0).gameObject);
                     EZSingletonMono<EZMessageT>.Instance.SendMessage_M(Transformation_M(TypeOfMessage.AppointMachine), machine_);
@@ -664,7 +664,7 @@ public class LevelDataManager : EZSingletonMono<LevelDataManager>, IConversionVa
     {
         foreach (var item in machineStateDic.Keys)
         {
-            if (item.gameObject.CompareTag(tag) && machineStateDic[item] == AreaEquipState.unBuild && item.gameObject.GetComponent<MachineBase>().MachineIsOccupied.Equals(state_1))
+            if (item.gameObject.CompareTag(tag) && machineStateDic[item] == AreaEquipState.Build && item.gameObject.GetComponent<MachineBase>().MachineIsOccupied.Equals(state_1))
             {
                 return false;
             }
