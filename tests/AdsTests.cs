@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using MelroNia;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +42,25 @@ public class AdsTests : IDisposable
     {
         var clock = Stopwatch.StartNew();
         while (!done() && clock.Elapsed < TimeSpan.FromSeconds(10)) { StandIn.Step(); Thread.Sleep(5); }
+    }
+
+    [Fact]
+    public void WatchingAnAdOnTheAdScreenAddsAnHourOfDoubleIncome()
+    {
+        Scenes.Register();
+        StandIn.Start("Load");
+        ConsolePlayer.Execute("run 10");
+        Assert.Equal(0, GlobalData.Instance.saveDomain.allHaveTimeAD);
+
+        // What the home screen's AD button does (the home screen shows once the tutorial is over).
+        EZSingletonMono<UIManagerK>.Instance.Show(CanvasTypeK.Canavs_AD);
+        ConsolePlayer.Execute("run 1");
+        ConsolePlayer.Execute("click Canavs_AD(Clone)/btnAD");
+        ConsolePlayer.Execute("run 1");
+
+        // The video plays through (show, complete, reward, close), and 0.2 s later WatchSuccess.
+        Assert.InRange(GlobalData.Instance.saveDomain.allHaveTimeAD, 3599, 3600);
+        Assert.True(GlobalData.Instance.canADdouble);
     }
 
     [Fact]
