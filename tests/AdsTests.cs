@@ -47,16 +47,13 @@ public class AdsTests : IDisposable
     [Fact]
     public void WatchingAnAdOnTheAdScreenAddsAnHourOfDoubleIncome()
     {
-        Scenes.Register();
-        StandIn.Start("Load");
-        ConsolePlayer.Execute("run 10");
+        Play.BootPastTutorial();
         Assert.Equal(0, GlobalData.Instance.saveDomain.allHaveTimeAD);
 
-        // What the home screen's AD button does (the home screen shows once the tutorial is over).
-        EZSingletonMono<UIManagerK>.Instance.Show(CanvasTypeK.Canavs_AD);
-        ConsolePlayer.Execute("run 1");
-        ConsolePlayer.Execute("click Canavs_AD(Clone)/btnAD");
-        ConsolePlayer.Execute("run 1");
+        Play.Do("click btnAD");
+        Play.Do("run 1");
+        Play.Do("click Canavs_AD(Clone)/btnAD");
+        Play.Do("run 1");
 
         // The video plays through (show, complete, reward, close), and 0.2 s later WatchSuccess.
         Assert.InRange(GlobalData.Instance.saveDomain.allHaveTimeAD, 3599, 3600);
