@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using MelroNia;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +42,22 @@ public class AdsTests : IDisposable
     {
         var clock = Stopwatch.StartNew();
         while (!done() && clock.Elapsed < TimeSpan.FromSeconds(10)) { StandIn.Step(); Thread.Sleep(5); }
+    }
+
+    [Fact]
+    public void WatchingAnAdOnTheAdScreenAddsAnHourOfDoubleIncome()
+    {
+        Play.BootPastTutorial();
+        Assert.Equal(0, GlobalData.Instance.saveDomain.allHaveTimeAD);
+
+        Play.Do("click btnAD");
+        Play.Do("run 1");
+        Play.Do("click Canavs_AD(Clone)/btnAD");
+        Play.Do("run 1");
+
+        // The video plays through (show, complete, reward, close), and 0.2 s later WatchSuccess.
+        Assert.InRange(GlobalData.Instance.saveDomain.allHaveTimeAD, 3599, 3600);
+        Assert.True(GlobalData.Instance.canADdouble);
     }
 
     [Fact]
