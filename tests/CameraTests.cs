@@ -1,0 +1,46 @@
+// The main camera (job 8.1): pinch zoom through Lean Touch, and the limits that keep the view on the
+// factory and widen as buildings are finished. The game names no Lean drag component, so a drag
+// does not move this camera.
+using MelroNia;
+using UnityEngine;
+using Xunit;
+
+public class CameraTests
+{
+    [Fact]
+    public void PinchZoomsTheMainCameraAndZoomingOutKeepsTheViewOnTheFactory()
+    {
+        Play.BootPastTutorial();
+        var cam = Camera.main;
+        float size = cam.orthographicSize, z = cam.transform.position.z;
+
+        Play.Do("pinch 300");
+        Assert.True(cam.orthographicSize < size);
+
+        // Fingers together zoom out to the pinch's clamp; the wider view would pass the far edge of
+        // the first level's limits, so the camera is pushed back.
+        Play.Do("pinch -900");
+        Play.Do("run 1");
+        Assert.Equal(60, cam.orthographicSize);
+        Assert.True(cam.transform.position.z < z - 1);
+    }
+
+    [Fact]
+    public void TheCameraLimitsWidenAsBuildingsAreFinished()
+    {
+        Play.BootPastTutorial();
+        var cam = Camera.main.transform;
+        CameraCtrlt.Instance.OnCameraJump(new Vector3(400, 0, -50));
+        Play.Do("run 2");
+        float firstLevel = cam.position.x;
+
+        foreach (var build in GlobalData.Instance.saveDomain.buildDict.Values) build.isBuildDone = true;
+        EZMessageT.Instance.SendMessage(TypeOfMessage.CameraMoveBounds, "");
+        CameraCtrlt.Instance.OnCameraJump(new Vector3(400, 0, -50));
+        Play.Do("run 2");
+
+        // A jump far to the side stops at the limits' edge, and nine finished buildings move the edge out.
+        Assert.True(firstLevel < 300);
+        Assert.True(cam.position.x > firstLevel + 50);
+    }
+}
