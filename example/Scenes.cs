@@ -77,9 +77,17 @@ public static class Scenes
         cars.SpawnCount = 1;
         cars.DelayTime = 5;
         cars.TargetGroupList = new List<TargetGroupBase> { park };
-        // GlobalData's other spawners (normalCreateCarObj, ren) are filled empty: the least world has
-        // no visitors' graph (park, gates, wardrobe, lounges) for them to walk.
-        GameObject.Find("GlobalData").GetComponent<GlobalData>().guidCarSpawn = cars.gameObject;
+        // After the tutorial, visitors' cars come to the same park at the park's rate; the people
+        // spawner (ren) is filled empty: the least world has no gates, wardrobe or lounges to walk.
+        var normal = Add<AIPoolAuto>("normalCreateCarObj", world);
+        normal.transform.position = cars.transform.position;
+        normal.SpawnType = AIEnum.Car;
+        normal.SpawnCount = -1;
+        normal.TargetGroupList = new List<TargetGroupBase> { park };
+        normal.gameObject.AddComponent<ActionCarPoolAuto>().carParkLvUpType = CarParkLvUpEnum.CarSpawnTime;
+        var gd = GameObject.Find("GlobalData").GetComponent<GlobalData>();
+        gd.guidCarSpawn = cars.gameObject;
+        gd.normalCreateCarObj = normal.gameObject;
 
         var b = Go("Buildings", world).transform;
         Tap(b, "CarPark", CanvasTypeK.PARK);
