@@ -211,7 +211,7 @@ public static class Scenes
     // The production line: the path's points (the first n children of "AllMovePoint", shared out
     // over the nine levels), the level roots under "All_L" (child 1 is the end-of-line effect the
     // code switches to the last built level), and four machines a stage, tagged machine1..9, each
-    // with its trigger point on the path (child 0) and its effect (child 1).
+    // with its trigger point on the path (child 0; a stage's four a step apart) and its effect (child 1).
     static List<Transform> Line(Transform world, int n, List<Transform>[] levelPoints, List<Transform> levelEnds, List<Transform> machines,
         Action<GameObject, int, int> property)
     {
@@ -239,7 +239,7 @@ public static class Scenes
                 m.transform.position = path[(2 * s - 1) * n / 18].position + new Vector3(0, 0, 6 * l);
                 m.AddComponent<Animation>();
                 property(m, s, l);
-                Add<ParticleSystem>("trigger", m.transform).transform.position = path[(2 * s - 1) * n / 18].position;
+                Add<ParticleSystem>("trigger", m.transform).transform.position = path[(2 * s - 1) * n / 18].position + new Vector3(1.5f * (l - 1), 0, 0);
                 Add<ParticleSystem>("effect", m.transform);
                 machines.Add(m.transform);
             }

@@ -468,7 +468,7 @@ public class Canvas_RestUIMap2 : MonoBehaviour
         txtTime.text = data1.time.ToString("0.0") + EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(LocalEnum.second);
         txtBtnRest.text = EZNumber.serializeNumber(RuleManager.GetRestUpgradeCost(dataC, data1.lv));
         txtBtnBuy.text = EZNumber.serializeNumber(RuleManager.GetRestBuyCost(dataC, data1.shouHJNum));
-        txtBtnLine.text = EZNumber.serializeNumber(RuleManager.GetRestLineCost(dataC, data1.lineNum));
+        txtBtnLine.text = EZNumber.serializeNumber(RuleManager.GetRestLineCost(dataC, data1.lv));
     }
     private void UpdateArrow()
     {

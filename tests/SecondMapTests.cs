@@ -1,0 +1,80 @@
+// Jobs 11.1 (india_new's world built whole), 11.2 (its production line up to the first stage) and 3.7 (map 2's lounges).
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class SecondMapTests
+{
+    // The player buys the second factory from the change-scene screen, which loads india_new.
+    static void IntoSecondMap()
+    {
+        Play.BootPastTutorial();
+        GlobalData.Instance.AddMoneyK(40000000);
+        Play.Do("click btnChangeScene");
+        Play.Do("run 1");
+        Play.Do("click btnBuy");
+        Play.Do("run 6");
+        Assert.Equal("india_new", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void SecondMapOpensWithEveryStageMachineAndLoungeBuiltWhateverTheSave()
+    {
+        IntoSecondMap();
+
+        // The new scene's save has built nothing past the first stage.
+        Assert.Single(GlobalData.Instance.saveDomain.buildDict.Values, b => b.isBuildDone);
+        Assert.Equal(9, GameObject.Find("All_L").transform.Cast<Transform>().Count(l => l.gameObject.activeSelf));
+        Assert.Equal(36, StandIn.AllObjects.Count(o => o.name.StartsWith("machine") && o.activeInHierarchy));
+        foreach (var list in new[] { "IndiaLoungeFirstList1", "IndiaLoungeSecondList1", "IndiaLoungeThirdList1", "IndiaLoungeFourthList1" })
+            Assert.NotNull(GameObject.Find(list));
+    }
+
+    [Fact]
+    public void GarmentPartsEachTakeAFirstStageMachineAndWaitThere()
+    {
+        IntoSecondMap();
+        Play.Do("run 6");
+
+        var parts = GameObject.FindGameObjectWithTag("IndiaCarList").GetComponentsInChildren<AssemblyMove>();
+        Assert.Equal(4, parts.Length);
+        Assert.All(parts, p => Assert.Equal(AssemblyMove.notMove, p.isMove));
+        Assert.All(parts, p => Assert.Equal(ProcessFlow.Flow_1, p.processFlow));
+        for (int l = 1; l <= 4; l++)
+        {
+            Assert.Equal("已占用", GameObject.Find("machine1_" + l).GetComponent<IndiaMachineBase>().MachineIsOccupiedState);
+            Assert.Equal("未占用", GameObject.Find("machine2_" + l).GetComponent<IndiaMachineBase>().MachineIsOccupiedState);
+        }
+    }
+
+    [Fact]
+    public void Map2LoungeBuysASeatUpgradesAndAddsAQueueLineUpToItsLimit()
+    {
+        IntoSecondMap();
+        Play.Do("click Lounge1");
+        Play.Do("run 1");
+        Play.Do("click btnBuy");
+        Play.Do("run 1");
+        Play.Do("click btnRest");
+        Play.Do("run 1");
+        var room = GlobalData.Instance.saveDomain.restRoomDict[1];
+        Assert.Equal(1, room.shouHJNum);
+        Assert.Equal(2, room.lv);
+        Assert.Equal(170, (int)GlobalData.Instance.GetMoney());   // 300 - 100 seat - 30 upgrade
+
+        // A queue line costs lv*100+500, the price on its button; the table allows 4 lines (3 at start).
+        GlobalData.Instance.AddMoneyK(830);
+        Play.Do("run 1");
+        Assert.Contains("txtBtnLine \"700\"", Play.Show("normal"));
+        Play.Do("click btnLine");
+        Play.Do("run 1");
+        Assert.Equal(4, room.lineNum);
+        Assert.Equal(300, (int)GlobalData.Instance.GetMoney());
+        Play.Do("click btnLine");
+        Play.Do("run 1");
+        Assert.Equal(4, room.lineNum);
+        Assert.Equal(300, (int)GlobalData.Instance.GetMoney());
+        Assert.Contains("objBtnDoneLine", Play.Show("normal"));
+    }
+}
