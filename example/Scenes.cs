@@ -136,6 +136,7 @@ public static class Scenes
             ("btnData", CanvasTypeK.DATAGET), ("btnAD", CanvasTypeK.Canavs_AD) })
             Btn<BtnSound>(home.transform, name, type);
         Go("taskDoneDotPic", home.transform.Find("btnTask"));
+        Add<GanTanHaoManager>("ganTanHao", home.transform.Find("btnBuild"));   // the "!" shown when the next building is affordable
         // The ad icons, hidden until GlobalData's timers show them.
         var adCoin = Btn<BtnPopup>(home.transform, "adCoinObj", CanvasTypeK.POPUP);
         adCoin.popupKey = PopupEnum.touzizhe;

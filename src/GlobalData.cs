@@ -874,7 +874,7 @@ public class GlobalData : MonoBehaviour
 		bool result;
 		if (this.GetDiamond() >= val)
 		{
-			this.SetDiamond(this.GetDiamond() - val);
+			this.SetDiamond(this.saveDomain.currency.diamond - val);
 			if (this.CurrencyChangeEvent != null)
 			{
 				this.CurrencyChangeEvent(this.saveDomain.currency.money, this.saveDomain.currency.diamond.ToString());
