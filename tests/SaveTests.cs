@@ -16,10 +16,12 @@ public class SaveTests
     }
 
     // Starts the game as Play.Boot does, on a save folder that already holds this record.
-    internal static void BootOn(params GameDataDomain[] scenes)
+    internal static void BootOn(params GameDataDomain[] scenes) => BootOn(1, scenes);
+
+    internal static void BootOn(int sceneNum, params GameDataDomain[] scenes)
     {
         Play.Boot();
-        var save = new SaveSceneDomain();
+        var save = new SaveSceneDomain { sceneNum = sceneNum };
         for (int i = 0; i < scenes.Length; i++) save.sceneDomainDict[i + 1] = scenes[i];
         EZSave.Instance.InitRecord("qcdh");
         EZSave.Instance.SaveRecord("king123", save);
@@ -52,7 +54,7 @@ public class SaveTests
     }
 
     [Fact]
-    public void LoadStartsAnUnfinishedTutorialAfreshAndSharesShopLevels()
+    public void LoadRestartsAnUnfinishedTutorialOnTheFirstMapOnlyAndSharesShopLevels()
     {
         // Scene 1 quit in the tutorial; scene 2 holds a shop level.
         var tutorial = Played("5000");
@@ -67,6 +69,12 @@ public class SaveTests
         Assert.Contains("dialogObj", Play.Show());
         Assert.Equal(3f, save.shopDict[5].lv);
         Assert.Same(save.shopDict, GlobalData.Instance.saveMultiDomain.sceneDomainDict[2].shopDict);
+
+        // The second map has no tutorial.
+        BootOn(2, Played(), tutorial);
+        Assert.Equal("india_new", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.True(GlobalData.Instance.saveDomain.guidDomain.isOverGuid);
+        Assert.Equal("5000", GlobalData.Instance.saveDomain.currency.money);
     }
 
     [Fact]
@@ -124,10 +132,15 @@ public class SaveTests
     }
 
     [Fact]
-    public void OfflinePaymentNeedsFiveMinutesAwayAndDiamondsTriple()
+    public void OfflinePaymentNeedsFiveMinutesAwayAndAnAdDoublesAndDiamondsTriple()
     {
         BootOn(LeftAgo(200));
         Assert.False(Active("Canvas_offline(Clone)"));
+
+        BootOn(LeftAgo(3 * 3600));
+        Play.Do("click Canvas_offline(Clone)/btnAD");
+        Play.Do("run 5");
+        Assert.Equal("2200", GlobalData.Instance.saveDomain.currency.money);
 
         // Too few diamonds: the diamond button takes no click.
         BootOn(LeftAgo(3 * 3600, 999));
