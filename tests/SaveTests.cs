@@ -36,6 +36,8 @@ public class SaveTests
 
     static bool Active(string name) => StandIn.AllObjects.Any(g => g.name == name && g.activeInHierarchy);
 
+    static bool MusicPlays() => StandIn.AllObjects.SelectMany(g => g.GetComponents<AudioSource>()).Any(a => a.isPlaying && a.clip.name.Contains("背景音乐"));
+
     [Fact]
     public void SavedProgressRebuildsTheFactory()
     {
@@ -51,6 +53,7 @@ public class SaveTests
         // Line 1 with three machines, line 2 opened with two.
         Assert.True(new[] { "level2", "machine1_3", "machine2_2" }.All(Active));
         Assert.DoesNotContain(new[] { "level3", "machine1_4", "machine2_3" }, Active);
+        Assert.True(MusicPlays());
     }
 
     [Fact]
@@ -70,8 +73,10 @@ public class SaveTests
         Assert.Equal(3f, save.shopDict[5].lv);
         Assert.Same(save.shopDict, GlobalData.Instance.saveMultiDomain.sceneDomainDict[2].shopDict);
 
-        // The second map has no tutorial.
+        // The second map has no tutorial; music switched off stays off.
+        tutorial.music.musicOn = false;
         BootOn(2, Played(), tutorial);
+        Assert.False(MusicPlays());
         Assert.Equal("india_new", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.True(GlobalData.Instance.saveDomain.guidDomain.isOverGuid);
         Assert.Equal("5000", GlobalData.Instance.saveDomain.currency.money);
