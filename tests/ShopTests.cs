@@ -1,0 +1,47 @@
+// Jobs 4.1 (shop boosts bought with diamonds or a video), 4.5 (the helicopter investor and the left
+// diamond ad, then the reward popup) and 2.3's ad icons on the home screen.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+    [Fact]
+    public void DiamondsBuyAShopBoostLevel()
+    {
+        Play.BootPastTutorial();
+        Play.Do("click btnShop");
+        Play.Do("run 1");
+        Play.Do("click btnBuyDiamond");
+        Play.Do("run 1");
+
+        // The first item, the recruit boost, goes up by its effect (0.1) for the 100 diamonds.
+        Assert.Contains("txtDes2 \"10 %\"", Play.Show("itemObj(Clone)"));
+        Assert.Contains("txtDiamond1 \"0\"", Play.Show("Canvas_TopUI"));
+        Assert.Equal(0.1f, GlobalData.Instance.saveDomain.shopDict[1].lv);
+    }
+
+    [Fact]
+    public void WithoutDiamondsAVideoBuysTheLevelAndItemsFollowTheBuiltLines()
+    {
+        Play.BootPastTutorial();
+        Play.Do("click btnShop");
+        Play.Do("run 1");
+        var save = GlobalData.Instance.saveDomain;
+        save.currency.diamond = 0;
+        Play.Do("run 1");
+
+        Assert.Contains("btnBuyDiamond [not interactable]", Play.Show("itemObj(Clone)"));
+        Play.Do("click btnBuyDiamond");
+        Play.Do("click btnBuyWatch");
+        Play.Do("run 3");
+        Assert.Equal(0.1f, save.shopDict[1].lv);
+        Assert.Equal(0, save.currency.diamond);
+
+        // Items 1-3 always, then the boosts of each line that exists: the chassis' two, not the tyres'.
+        string shown = Play.Show("Canvas_shop(Clone)");
+        Assert.Equal(5, shown.Split('\n').Count(l => l.Contains("itemObj(Clone)")));
+        Assert.Contains("底盘加工加速", shown);
+        Assert.DoesNotContain("轮胎", shown);
+    }
+}
