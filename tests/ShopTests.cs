@@ -1,6 +1,8 @@
 // Jobs 4.1 (shop boosts bought with diamonds or a video), 4.5 (the helicopter investor and the left
 // diamond ad, then the reward popup) and 2.3's ad icons on the home screen.
 using System.Linq;
+using System.Numerics;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -43,5 +45,55 @@ public class ShopTests
         Assert.Equal(5, shown.Split('\n').Count(l => l.Contains("itemObj(Clone)")));
         Assert.Contains("底盘加工加速", shown);
         Assert.DoesNotContain("轮胎", shown);
+    }
+
+    const string PopupAD = "click GUI/popup/Canvas_popup(Clone)/btnAD";
+
+    [Fact]
+    public void TheHelicopterInvestorPaysItsCoinsForAVideoAndFliesAway()
+    {
+        Play.BootPastTutorial();
+        Assert.Null(GameObject.Find("Helicopter"));
+        Play.Do("run 121");
+        Play.Do("click feijiClickObj");
+        Play.Do("run 1");
+        string popup = Play.Show("popup");
+        Assert.Contains("txtTitle \"投资者来了\"", popup);
+        var award = BigInteger.Parse(Regex.Match(popup, "txtmoney \"\\+(\\d+)\"").Groups[1].Value);
+        var money = GlobalData.Instance.GetMoney();
+
+        Play.Do(PopupAD);
+        Play.Do("run 3");
+        Assert.Equal(money + award, GlobalData.Instance.GetMoney());
+        Assert.DoesNotContain("Canvas_popup", Play.Show("popup"));
+        Play.Do("run 12");
+        Assert.Null(GameObject.Find("Helicopter"));
+        // Its timer runs again: 120 s on, it comes back.
+        Play.Do("run 121");
+        Assert.NotNull(GameObject.Find("Helicopter"));
+    }
+
+    [Fact]
+    public void TheLeftDiamondIconComesBackAfterCloseAndAVideoPaysTwoHundredDiamonds()
+    {
+        Play.BootPastTutorial();
+        Assert.DoesNotContain("adDiaObj", Play.Show("Home"));
+        Play.Do("run 131");
+        Play.Do("click adDiaObj");
+        Play.Do("run 1");
+        Assert.Contains("txtmoney \"+200\"", Play.Show("popup"));
+
+        // Closing pays nothing and hides the icon until its interval has run again.
+        Play.Do("click GUI/popup/Canvas_popup(Clone)/btnClose");
+        Play.Do("run 125");
+        Assert.DoesNotContain("adDiaObj", Play.Show("Home"));
+        Assert.Equal(100, GlobalData.Instance.saveDomain.currency.diamond);
+        Play.Do("run 10");
+        Play.Do("click adDiaObj");
+        Play.Do("run 1");
+        Play.Do(PopupAD);
+        Play.Do("run 3");
+        Assert.Contains("txtDiamond1 \"300\"", Play.Show("Canvas_TopUI"));
+        Assert.DoesNotContain("adDiaObj", Play.Show("Home"));
     }
 }
