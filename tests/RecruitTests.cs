@@ -1,0 +1,76 @@
+// Job 4.2 (recruit market): hiring with diamonds or a video, the refresh, the shop's recruit boost.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RecruitTests
+{
+    static ItemRecruitUI[] Cards() =>
+        GameObject.Find("Canvas_recruit(Clone)").GetComponentsInChildren<ItemRecruitUI>().Where(c => c.gameObject.activeInHierarchy).ToArray();
+
+    [Fact]
+    public void DiamondsHireARecruitWithItsCountdownIcon()
+    {
+        Play.BootPastTutorial();
+        Play.Do("click btnRecruit");
+        Play.Do("run 1");
+        var card = Cards()[0].dataC;
+        Play.Do("click btnBuyDiamond");
+        Play.Do("run 2");
+
+        var hired = GlobalData.Instance.saveDomain.recruitDict[(RecruitItemTypeEnum)card.itemType];
+        Assert.Equal(card.ID, hired.idK);
+        Assert.Contains("txtDiamond1 \"0\"", Play.Show("Canvas_TopUI"));
+        Assert.Contains("buyDoneBtnObj", Play.Show("itemObj(Clone)"));
+        Assert.Contains("txtCD \"" + (card.effectTime - 2) + "s\"", Play.Show("Canvas_FlowIcon"));
+    }
+
+    [Fact]
+    public void RefreshCostsAHundredDiamondsAndNeverDealsTheHiredRecruit()
+    {
+        Play.BootPastTutorial();
+        Play.Do("click btnRecruit");
+        Play.Do("run 1");
+        int hired = Cards()[0].dataC.ID;
+        Play.Do("click btnBuyDiamond");
+        Play.Do("run 1");
+
+        // No diamonds left: the refresh button is grey and deals nothing.
+        var dealt = Cards();
+        Assert.Contains("btnFresh [not interactable]", Play.Show("Canvas_recruit(Clone)"));
+        Play.Do("click btnFresh");
+        Play.Do("run 1");
+        Assert.Equal(dealt, Cards());
+
+        GlobalData.Instance.AddDiamond(100);
+        Play.Do("run 1");
+        Play.Do("click btnFresh");
+        Play.Do("run 1");
+        var ids = Cards().Select(c => c.dataC.ID).ToArray();
+        Assert.Equal(0, GlobalData.Instance.saveDomain.currency.diamond);
+        Assert.Equal(4, ids.Distinct().Count());
+        Assert.DoesNotContain(hired, ids);
+        Assert.Empty(Cards().Intersect(dealt));
+    }
+
+    [Fact]
+    public void AVideoHiresAndTheShopRecruitBoostRaisesTheEffect()
+    {
+        Play.BootPastTutorial();
+        // The shop's first item, the recruit boost, bought for all 100 diamonds: +10 %.
+        Play.Do("click btnShop");
+        Play.Do("run 1");
+        Play.Do("click btnBuyDiamond");
+        Play.Do("click btnRecruit");
+        Play.Do("run 1");
+        var card = Cards().First(c => c.dataC.DesPiPei == "");
+        card.btnBuyAD.name = "hire";
+        Play.Do("click hire");
+        Play.Do("run 3");
+
+        var hired = GlobalData.Instance.saveDomain.recruitDict[(RecruitItemTypeEnum)card.dataC.itemType];
+        Assert.Equal(card.dataC.ID, hired.idK);
+        Assert.Equal(card.dataC.effectVal * 1.1f, hired.effectVal, 4);
+        Assert.Equal(0, GlobalData.Instance.saveDomain.currency.diamond);
+    }
+}
