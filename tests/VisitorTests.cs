@@ -1,5 +1,5 @@
-// Visitors (job 7.5): after the tutorial the normal car spawner takes over from the tutorial's, at
-// the rate the park's entrance level sets.
+// Visitors (jobs 7.5, 7.8): after the tutorial the normal car spawner takes over from the tutorial's,
+// at the rate the park's entrance level sets; a machine's work spot is re-timed by upgrades.
 using System.Linq;
 using MelroNia;
 using UnityEngine;
@@ -26,5 +26,52 @@ public class VisitorTests
         GlobalData.Instance.saveDomain.parkLot.lvEnter = 5;
         EZMessageT.Instance.SendMessage(TypeOfMessage.CarSpawnTime, "");
         Assert.Equal(60f / 11f, spawner.SpawnTime, 3);
+    }
+
+    // A machine's work spot as a scene holds it: a point in a group, its selector and progress circle.
+    static LinkGroupSelector WorkSpot(int id)
+    {
+        var group = new GameObject("Work" + id);
+        group.transform.SetParent(GameObject.Find("TargetGroups").transform);
+        group.AddComponent<TargetGroup>().TargetName = "Factory";
+        group.AddComponent<LinkGroupMustPass>();
+        var spot = new GameObject("spot" + id);
+        spot.SetActive(false);
+        spot.transform.SetParent(group.transform);
+        spot.AddComponent<TargetPoint>();
+        var selector = spot.AddComponent<LinkGroupSelector>();
+        spot.AddComponent<ActionEffectProgress>().ID = id;
+        spot.SetActive(true);
+        return selector;
+    }
+
+    [Fact]
+    public void UpgradingALinesSoftwareShortensItsWorkersTime()
+    {
+        Play.BootPastTutorial();
+        var spot = WorkSpot(1);
+        Play.Do("run 2");
+        float before = spot.DelayTime;
+
+        Play.Do("click Line1");
+        Play.Do("run 1");
+        Play.Do("click btnUpdate");
+
+        Assert.Equal(2, GlobalData.Instance.saveDomain.upgradeDict[1].lvRuanJian);
+        Assert.Equal(10f, before);
+        Assert.Equal(9.5f, spot.DelayTime);
+    }
+
+    [Fact]
+    public void DuringTheTutorialTheFirstMachineWorksInOneSecondAndUnbuiltLinesTakeTheDefault()
+    {
+        Play.Boot();
+        Play.Do("run 5");
+        var first = WorkSpot(1);
+        var second = WorkSpot(2);
+        Play.Do("run 2");
+
+        Assert.Equal(1f, first.DelayTime);
+        Assert.Equal(ConfigManager.Instance.config.ConfigDataByidK[2].val, second.DelayTime);
     }
 }
