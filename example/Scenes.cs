@@ -63,6 +63,9 @@ public static class Scenes
         // (WorkerFollow) to the first machine (Machine).
         var groups = world.Find("TargetGroups");
         var park = Spot<LinkSpawnAI>(groups, "ParkLV1_1", new Vector3(-40, 0, 30), GuidStepDesEnum.CarParkFollow);
+        var parked = park.GetComponentInChildren<TargetPoint>().gameObject.AddComponent<ActionAICounter>();   // the park's used spaces
+        parked.AICounterType = AICounterEnum.CarPark;
+        parked.CountReach = parked.CountLeave = true;
         var worker = park.GetComponentInChildren<AIPool>();
         worker.SpawnType = AIEnum.Passenger;
         worker.SpawnCount = 1;

@@ -1,5 +1,6 @@
-// Visitors (jobs 7.5, 7.8): after the tutorial the normal car spawner takes over from the tutorial's,
-// at the rate the park's entrance level sets; a machine's work spot is re-timed by upgrades.
+// Visitors (jobs 7.5, 7.7, 7.8): after the tutorial the normal car spawner takes over from the
+// tutorial's, at the rate the park's entrance level sets; a parked car counts on the park screen; a
+// machine's work spot is re-timed by upgrades.
 using System.Linq;
 using MelroNia;
 using UnityEngine;
@@ -26,6 +27,17 @@ public class VisitorTests
         GlobalData.Instance.saveDomain.parkLot.lvEnter = 5;
         EZMessageT.Instance.SendMessage(TypeOfMessage.CarSpawnTime, "");
         Assert.Equal(60f / 11f, spawner.SpawnTime, 3);
+    }
+
+    [Fact]
+    public void TheParkedTutorialCarCountsOnTheParkScreen()
+    {
+        Play.BootPastTutorial();
+        Play.Do("click CarPark");
+        Play.Do("run 1");
+
+        Assert.Equal(1, GlobalData.Instance.UsedCarNum);
+        Assert.Contains("txtused \"1\"", Play.Show("normal"));
     }
 
     // A machine's work spot as a scene holds it: a point in a group, its selector and progress circle.
