@@ -1,6 +1,6 @@
-// Visitors (jobs 7.5, 7.7, 7.8): after the tutorial the normal car spawner takes over from the
+// Visitors (jobs 7.5, 7.7-7.9): after the tutorial the normal car spawner takes over from the
 // tutorial's, at the rate the park's entrance level sets; a parked car counts on the park screen; a
-// machine's work spot is re-timed by upgrades.
+// machine's work spot is re-timed by upgrades (7.8); a line's worker spots show as lines are bought (7.9).
 using System.Linq;
 using MelroNia;
 using UnityEngine;
@@ -85,5 +85,34 @@ public class VisitorTests
 
         Assert.Equal(1f, first.DelayTime);
         Assert.Equal(ConfigManager.Instance.config.ConfigDataByidK[2].val, second.DelayTime);
+    }
+
+    [Fact]
+    public void BuyingASecondFirstLineShowsASecondWorkerSpot()
+    {
+        Play.BootPastTutorial();
+        var group = new GameObject("WorkLine1");
+        group.SetActive(false);
+        group.transform.SetParent(GameObject.Find("TargetGroups").transform);
+        group.AddComponent<TargetGroup>().TargetName = "Factory";
+        group.AddComponent<LinkGroupMustPass>();
+        var spots = Enumerable.Range(1, 4).Select(i =>
+        {
+            var spot = new GameObject("line1spot" + i);
+            spot.transform.SetParent(group.transform);
+            return spot.AddComponent<TargetPoint>().gameObject;
+        }).ToArray();
+        group.AddComponent<LvUpMachineTargets>().MachineID = 1;
+        group.SetActive(true);
+        Play.Do("run 1");
+        Assert.Equal(new[] { true, false, false, false }, spots.Select(s => s.activeSelf));
+
+        Play.Do("click Line1");
+        Play.Do("run 1");
+        Play.Do("click btnBuy");
+        Play.Do("run 1");
+
+        Assert.Equal(2, GlobalData.Instance.saveDomain.upgradeDict[1].liuShuiNum);
+        Assert.Equal(new[] { true, true, false, false }, spots.Select(s => s.activeSelf));
     }
 }
