@@ -63,6 +63,9 @@ public static class Scenes
         // (WorkerFollow) to the first machine (Machine).
         var groups = world.Find("TargetGroups");
         var park = Spot<LinkSpawnAI>(groups, "ParkLV1_1", new Vector3(-40, 0, 30), GuidStepDesEnum.CarParkFollow);
+        var parked = park.GetComponentInChildren<TargetPoint>().gameObject.AddComponent<ActionAICounter>();   // the park's used spaces
+        parked.AICounterType = AICounterEnum.CarPark;
+        parked.CountReach = parked.CountLeave = true;
         var worker = park.GetComponentInChildren<AIPool>();
         worker.SpawnType = AIEnum.Passenger;
         worker.SpawnCount = 1;
@@ -77,9 +80,17 @@ public static class Scenes
         cars.SpawnCount = 1;
         cars.DelayTime = 5;
         cars.TargetGroupList = new List<TargetGroupBase> { park };
-        // GlobalData's other spawners (normalCreateCarObj, ren) are filled empty: the least world has
-        // no visitors' graph (park, gates, wardrobe, lounges) for them to walk.
-        GameObject.Find("GlobalData").GetComponent<GlobalData>().guidCarSpawn = cars.gameObject;
+        // After the tutorial, visitors' cars come to the same park at the park's rate; the people
+        // spawner (ren) is filled empty: the least world has no gates, wardrobe or lounges to walk.
+        var normal = Add<AIPoolAuto>("normalCreateCarObj", world);
+        normal.transform.position = cars.transform.position;
+        normal.SpawnType = AIEnum.Car;
+        normal.SpawnCount = -1;
+        normal.TargetGroupList = new List<TargetGroupBase> { park };
+        normal.gameObject.AddComponent<ActionCarPoolAuto>().carParkLvUpType = CarParkLvUpEnum.CarSpawnTime;
+        var gd = GameObject.Find("GlobalData").GetComponent<GlobalData>();
+        gd.guidCarSpawn = cars.gameObject;
+        gd.normalCreateCarObj = normal.gameObject;
 
         var b = Go("Buildings", world).transform;
         Tap(b, "CarPark", CanvasTypeK.PARK);
@@ -136,6 +147,7 @@ public static class Scenes
             ("btnData", CanvasTypeK.DATAGET), ("btnAD", CanvasTypeK.Canavs_AD) })
             Btn<BtnSound>(home.transform, name, type);
         Go("taskDoneDotPic", home.transform.Find("btnTask"));
+        Add<GanTanHaoManager>("ganTanHao", home.transform.Find("btnBuild"));   // the "!" shown when the next building is affordable
         // The ad icons, hidden until GlobalData's timers show them.
         var adCoin = Btn<BtnPopup>(home.transform, "adCoinObj", CanvasTypeK.POPUP);
         adCoin.popupKey = PopupEnum.touzizhe;
@@ -211,7 +223,8 @@ public static class Scenes
     // The production line: the path's points (the first n children of "AllMovePoint", shared out
     // over the nine levels), the level roots under "All_L" (child 1 is the end-of-line effect the
     // code switches to the last built level), and four machines a stage, tagged machine1..9, each
-    // with its trigger point on the path (child 0) and its effect (child 1).
+    // with its trigger point on the path (child 0; a stage's four 1.5 apart, so that a car stopped at
+    // one is not within reach of the next) and its effect (child 1).
     static List<Transform> Line(Transform world, int n, List<Transform>[] levelPoints, List<Transform> levelEnds, List<Transform> machines,
         Action<GameObject, int, int> property)
     {
@@ -239,7 +252,7 @@ public static class Scenes
                 m.transform.position = path[(2 * s - 1) * n / 18].position + new Vector3(0, 0, 6 * l);
                 m.AddComponent<Animation>();
                 property(m, s, l);
-                Add<ParticleSystem>("trigger", m.transform).transform.position = path[(2 * s - 1) * n / 18].position;
+                Add<ParticleSystem>("trigger", m.transform).transform.position = path[(2 * s - 1) * n / 18].position + new Vector3(1.5f * l - 3.75f, 0, 0);
                 Add<ParticleSystem>("effect", m.transform);
                 machines.Add(m.transform);
             }
