@@ -41,7 +41,11 @@ public class FacilityTests
         Play.Do("run 1");
         Assert.Contains("Canvas_rukou(Clone)", Play.Show("normal"));
 
-        // A line's building (the tutorial built the second) opens the upgrade screen on that line.
+        // A line's building opens the upgrade screen on that line.
+        Money(1000);
+        Play.Do("click btnBuild");
+        Play.Do("click itemObj(Clone)/btnBuild");
+        Play.Do("run 1");
         Play.Do("click Line2");
         Play.Do("run 1");
         Assert.Contains("txtTitle \"轮胎工位\"", Play.Show("Canvas_Upgrade(Clone)"));
@@ -127,21 +131,17 @@ public class FacilityTests
     public void BuildingABlueprintOpensTheNextStage()
     {
         Play.BootPastTutorial();
-        // The tutorial's blueprint: the tyre stage.
-        Assert.True(Save.buildDict[2].isBuildDone);
-        Assert.Equal("轮胎", Save.upgradeDict[2].nameDL);
-
-        Money(3000);
+        Money(1000);
         Play.Do("click btnBuild");
         Play.Do("run 1");
         Play.Do("click itemObj(Clone)/btnBuild");
         Play.Do("run 1");
 
-        Assert.True(Save.buildDict[3].isBuildDone);
-        Assert.True(Save.buildDict[4].isCanClick);
-        Assert.Equal("车架", Save.upgradeDict[3].nameDL);
-        Assert.Equal(1000, (int)GlobalData.Instance.GetMoney());
-        Assert.NotNull(GameObject.Find("level3"));
+        Assert.True(Save.buildDict[2].isBuildDone);
+        Assert.True(Save.buildDict[3].isCanClick);
+        Assert.Equal("轮胎", Save.upgradeDict[2].nameDL);
+        Assert.Equal(800, (int)GlobalData.Instance.GetMoney());
+        Assert.NotNull(GameObject.Find("level2"));
     }
 
     [Fact]
@@ -150,18 +150,17 @@ public class FacilityTests
         Play.BootPastTutorial();
         Play.Do("click btnBuild");
         Play.Do("run 1");
-        var frame = Object.FindObjectsOfType<ItemBuildUI>().First(i => i.txtName.text == "车架工位");
 
-        // Short of money: every blueprint left greys out, and no build.
-        Money(1000);
+        // Short of money: every blueprint greys out, and no build.
+        Money(100);
         Play.Do("run 0.1");
-        Assert.Equal(7, Count(Play.Show("Canvas_build(Clone)"), "btnBuild [not interactable]"));
-        frame.Btn_Build_Click();
-        Assert.False(Save.buildDict[3].isBuildDone);
+        Assert.Equal(8, Count(Play.Show("Canvas_build(Clone)"), "btnBuild [not interactable]"));
+        Canvas_buildUI.Instance.GuidBuyMachine();
+        Assert.False(Save.buildDict[2].isBuildDone);
         // Rich: only the next blueprint in turn opens; the ones after it wait for it.
         Money(1000000000);
         Play.Do("run 0.1");
-        Assert.Equal(6, Count(Play.Show("Canvas_build(Clone)"), "btnBuild [not interactable]"));
+        Assert.Equal(7, Count(Play.Show("Canvas_build(Clone)"), "btnBuild [not interactable]"));
     }
 
     static int Count(string text, string part) => text.Split('\n').Count(l => l.Contains(part));
