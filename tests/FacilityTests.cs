@@ -131,17 +131,17 @@ public class FacilityTests
     public void BuildingABlueprintOpensTheNextStage()
     {
         Play.BootPastTutorial();
-        Money(1000);
+        Money(3000);
         Play.Do("click btnBuild");
         Play.Do("run 1");
         Play.Do("click itemObj(Clone)/btnBuild");
         Play.Do("run 1");
 
-        Assert.True(Save.buildDict[2].isBuildDone);
-        Assert.True(Save.buildDict[3].isCanClick);
-        Assert.Equal("轮胎", Save.upgradeDict[2].nameDL);
-        Assert.Equal(800, (int)GlobalData.Instance.GetMoney());
-        Assert.NotNull(GameObject.Find("level2"));
+        Assert.True(Save.buildDict[3].isBuildDone);
+        Assert.True(Save.buildDict[4].isCanClick);
+        Assert.Equal("车架", Save.upgradeDict[3].nameDL);
+        Assert.Equal(1000, (int)GlobalData.Instance.GetMoney());
+        Assert.NotNull(GameObject.Find("level3"));
     }
 
     [Fact]
@@ -152,15 +152,15 @@ public class FacilityTests
         Play.Do("run 1");
 
         // Short of money: every blueprint greys out, and no build.
-        Money(100);
+        Money(1000);
         Play.Do("run 0.1");
-        Assert.Equal(8, Count(Play.Show("Canvas_build(Clone)"), "btnBuild [not interactable]"));
-        Canvas_buildUI.Instance.GuidBuyMachine();
-        Assert.False(Save.buildDict[2].isBuildDone);
+        Assert.Equal(7, Count(Play.Show("Canvas_build(Clone)"), "btnBuild [not interactable]"));
+        Play.Do("click itemObj(Clone)/btnBuild");
+        Assert.False(Save.buildDict[3].isBuildDone);
         // Rich: only the next blueprint in turn opens; the ones after it wait for it.
         Money(1000000000);
         Play.Do("run 0.1");
-        Assert.Equal(7, Count(Play.Show("Canvas_build(Clone)"), "btnBuild [not interactable]"));
+        Assert.Equal(6, Count(Play.Show("Canvas_build(Clone)"), "btnBuild [not interactable]"));
     }
 
     static int Count(string text, string part) => text.Split('\n').Count(l => l.Contains(part));

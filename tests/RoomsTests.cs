@@ -9,6 +9,7 @@ public class RoomsTests
     public void BuyingALoungeSeatShowsTheNextSeatAndUpgradingRaisesItsLevel()
     {
         Play.BootPastTutorial();
+        GlobalData.Instance.AddMoneyK(100);
         Play.Do("click Lounge1");
         Play.Do("run 1");
         Play.Do("click btnBuy");
@@ -19,7 +20,7 @@ public class RoomsTests
         var room = GlobalData.Instance.saveDomain.restRoomDict[1];
         Assert.Equal(1, room.shouHJNum);
         Assert.Equal(2, room.lv);
-        Assert.Equal(10, (int)GlobalData.Instance.GetMoney());   // 140 - 100 seat - 30 upgrade
+        Assert.Equal(10, (int)GlobalData.Instance.GetMoney());   // 40 + 100 - 100 seat - 30 upgrade
         Assert.NotNull(GameObject.Find("LoungeFirst2"));
         var shown = Play.Show("normal");
         Assert.Contains("txtSellNum \"1/4\"", shown);
@@ -67,7 +68,7 @@ public class RoomsTests
         var gym = GlobalData.Instance.saveDomain.gymRoomDict[1];
         Assert.Equal(1, gym.shouHJNum);
         Assert.Equal(2, gym.lv);
-        Assert.Equal(1010, (int)GlobalData.Instance.GetMoney());   // 1140 - 100 - 30
+        Assert.Equal(910, (int)GlobalData.Instance.GetMoney());   // 1040 - 100 - 30
         Assert.NotNull(GameObject.Find("FitnessRoomFirst2"));
         Assert.Contains("txtSellNum \"1/4\"", Play.Show("normal"));
     }

@@ -40,11 +40,12 @@ public class ShopTests
         Assert.Equal(0.1f, save.shopDict[1].lv);
         Assert.Equal(0, save.currency.diamond);
 
-        // Items 1-3 always, then the boosts of each line that exists: the chassis' two, not the tyres'.
+        // Items 1-3 always, then the boosts of each line that exists: the chassis' and tyres' two each, not the frame's.
         string shown = Play.Show("Canvas_shop(Clone)");
-        Assert.Equal(5, shown.Split('\n').Count(l => l.Contains("itemObj(Clone)")));
+        Assert.Equal(7, shown.Split('\n').Count(l => l.Contains("itemObj(Clone)")));
         Assert.Contains("底盘加工加速", shown);
-        Assert.DoesNotContain("轮胎", shown);
+        Assert.Contains("轮胎加工加速", shown);
+        Assert.DoesNotContain("车架", shown);
     }
 
     const string PopupAD = "click GUI/popup/Canvas_popup(Clone)/btnAD";

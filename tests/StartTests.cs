@@ -29,5 +29,6 @@ public class StartTests
         Assert.Null(GameObject.Find("btnAllScreen"));
         Assert.Contains("btnBuild", Play.Show("Home"));
         Assert.True(GlobalData.Instance.saveDomain.guidDomain.isOverGuid);
+        Assert.True(GlobalData.Instance.saveDomain.buildDict[2].isBuildDone);   // its build step paid for the tyres
     }
 }

@@ -1,4 +1,5 @@
 // Jobs 4.3 (claim a done task's reward) and 2.3's red dot on the home screen's task button.
+using System.Linq;
 using Xunit;
 
 public class TaskTests
@@ -29,7 +30,8 @@ public class TaskTests
         var save = GlobalData.Instance.saveDomain;
         Play.Do("click btnTask");
         Play.Do("run 1");
-        Assert.DoesNotContain("taskDoneDotPic", Play.Show("Home"));
+        // The tutorial built the tyres: task 3 is done and waits.
+        Assert.Contains("taskDoneDotPic", Play.Show("Home"));
 
         var money = GlobalData.Instance.GetMoney();
         Play.Do("click btnGet");
@@ -39,8 +41,10 @@ public class TaskTests
 
         save.upgradeDict[1].lvPart = 5;
         Play.Do("run 1");
-        Assert.Contains("taskDoneDotPic", Play.Show("Home"));
         Play.Do("click btnGet");
+        Play.Do("run 1");
+        Assert.Contains("taskDoneDotPic", Play.Show("Home"));   // task 3 still waits
+        UnityEngine.Object.FindObjectsOfType<ItemTaskUI>().First(t => t.isDone).btnGet.onClick.Invoke();
         Play.Do("run 1");
         Assert.DoesNotContain("taskDoneDotPic", Play.Show("Home"));
         Assert.Empty(save.taskIDDoneNoGet);

@@ -61,6 +61,7 @@ public class VisitorTests
     public void UpgradingALinesSoftwareShortensItsWorkersTime()
     {
         Play.BootPastTutorial();
+        GlobalData.Instance.AddMoneyK(100);
         var spot = WorkSpot(1);
         Play.Do("run 2");
         float before = spot.DelayTime;
@@ -91,6 +92,7 @@ public class VisitorTests
     public void BuyingASecondFirstLineShowsASecondWorkerSpot()
     {
         Play.BootPastTutorial();
+        GlobalData.Instance.AddMoneyK(100);
         var group = new GameObject("WorkLine1");
         group.SetActive(false);
         group.transform.SetParent(GameObject.Find("TargetGroups").transform);

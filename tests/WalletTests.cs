@@ -54,8 +54,8 @@ public class WalletTests
     [Fact]
     public void ExclamationShowsWhenTheNextBuildingIsAffordable()
     {
-        // The second building costs 200.
-        SaveTests.BootOn(SaveTests.Played("150"));
+        // The second building costs 100.
+        SaveTests.BootOn(SaveTests.Played("50"));
         Assert.DoesNotContain("ganTanHao", Play.Show("btnBuild"));
 
         GlobalData.Instance.AddMoneyK(50);
