@@ -92,7 +92,7 @@ namespace UnityEngine
                     var p = f == null ? t.GetProperty(field, all | BindingFlags.DeclaredOnly) : null;
                     if (f == null && (p == null || !p.CanWrite)) continue;
                     var ft = f?.FieldType ?? p.PropertyType;
-                    var et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+                    var et = ft.IsArray ? ft.GetElementType() : Serial.IsList(ft) ? ft.GetGenericArguments()[0] : null;
                     if (et != null && typeof(Object).IsAssignableFrom(et))
                     {
                         var comp = c;
