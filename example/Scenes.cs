@@ -116,7 +116,7 @@ public static class Scenes
         Add<CarPartManager>("CarPartManager");
 
         var b = Go("Buildings", world).transform;
-        for (int i = 1; i <= 4; i++) Tap(b, "Lounge" + i, CanvasTypeK.Canvas_restMap2);
+        for (int i = 1; i <= 4; i++) Tap(b, "Lounge" + i, CanvasTypeK.Canvas_restMap2).restRoomNum = i;
     }
 
     // What both maps hold: cameras, the UI roots with the top bar, home screen, buff icons, tutorial

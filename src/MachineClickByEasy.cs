@@ -39,6 +39,14 @@ public class MachineClickByEasy : MonoBehaviour
 					Canvas_restUI.InstanceK.SetShoWhichRest(restRoomNum);
 				}
 			}
+			if (type3 == CanvasTypeK.Canvas_restMap2)
+			{
+				RecordManager.Instance.restNum = restRoomNum;
+				if (Canvas_RestUIMap2.InstanceK != null)
+				{
+					Canvas_RestUIMap2.InstanceK.SetShoWhichRest(restRoomNum);
+				}
+			}
 
 			if (type3 == CanvasTypeK.Canvas_gym)
 			{

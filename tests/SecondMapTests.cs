@@ -49,6 +49,20 @@ public class SecondMapTests
     }
 
     [Fact]
+    public void Map2LoungeTappedOpensThatLoungeAndItsBoughtSeatShowsInTheWorld()
+    {
+        IntoSecondMap();
+        GlobalData.Instance.AddMoneyK(100000);
+        Play.Do("click Lounge4");
+        Play.Do("run 1");
+        Play.Do("click btnBuy");
+        Play.Do("run 1");
+        Assert.Equal(1, GlobalData.Instance.saveDomain.restRoomDict[4].shouHJNum);
+        Assert.NotNull(GameObject.Find("IndiaLoungeFourthList2"));
+        Assert.Null(GameObject.Find("IndiaFourthLoungePlus2"));
+    }
+
+    [Fact]
     public void Map2LoungeBuysASeatUpgradesAndAddsAQueueLineUpToItsLimit()
     {
         IntoSecondMap();
