@@ -131,6 +131,8 @@ public static class Scenes
         cam.gameObject.AddComponent<LeanPinchCamera>();
         Add<Camera>("WorldCamera");
         Add<EventSystem>("EventSystem");
+        Add<EZMessageT>("EZMessageT");   // the scene's message hub and pool: their listeners and walkers go with the scene
+        Add<EZPool>("EZPool");
         var listener = Add<AudioListener>("AudioListener");
 
         var gui = Add<Canvas>("GUI").transform;

@@ -1,4 +1,6 @@
 // Jobs 3.6 (lounges), 3.8 (gyms), 3.9 (data overview), 3.10 (change scene), 3.11 (settings) on the main map.
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -110,12 +112,27 @@ public class RoomsTests
         Assert.Equal(2, GlobalData.Instance.saveMultiDomain.sceneNum);
         Assert.True(GlobalData.Instance.IsBuyedScene(2));
 
-        Play.Do("click btnChangeScene");
-        Play.Do("run 1");
-        Play.Do("click btnGoto");
-        Play.Do("run 10");
-        Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
-        Assert.Equal(1, GlobalData.Instance.saveMultiDomain.sceneNum);
+        // Back and forth again: the first map keeps its stages, and nothing of a left map throws.
+        var errors = new StringWriter();
+        var console = Console.Error;
+        Console.SetError(errors);
+        try
+        {
+            Play.Do("click btnChangeScene");
+            Play.Do("run 1");
+            Play.Do("click btnGoto");
+            Play.Do("run 20");
+            Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
+            Assert.Equal(1, GlobalData.Instance.saveMultiDomain.sceneNum);
+            Assert.NotNull(GameObject.Find("All_L/level2"));
+            Play.Do("click btnChangeScene");
+            Play.Do("run 1");
+            Play.Do("click btnGoto");
+            Play.Do("run 20");
+            Assert.Equal("india_new", SceneManager.GetActiveScene().name);
+        }
+        finally { Console.SetError(console); }
+        Assert.DoesNotContain("Exception", errors.ToString());
     }
 
     [Fact]
