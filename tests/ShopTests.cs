@@ -14,13 +14,14 @@ public class ShopTests
         Play.BootPastTutorial();
         Play.Do("click btnShop");
         Play.Do("run 1");
-        Play.Do("click btnBuyDiamond");
+        Play.Do("click btnBuyDiamond 2");
         Play.Do("run 1");
 
-        // The first item, the recruit boost, goes up by its effect (0.1) for the 100 diamonds.
-        Assert.Contains("txtDes2 \"10 %\"", Play.Show("itemObj(Clone)"));
+        // The second item, the carpool boost, goes up by its effect (0.05) for the 100 diamonds; the first stays.
+        Assert.Contains("txtDes2 \"5 %\"", Play.Show("content"));
         Assert.Contains("txtDiamond1 \"0\"", Play.Show("Canvas_TopUI"));
-        Assert.Equal(0.1f, GlobalData.Instance.saveDomain.shopDict[1].lv);
+        Assert.Equal(0.05f, GlobalData.Instance.saveDomain.shopDict[2].lv);
+        Assert.Equal(0f, GlobalData.Instance.saveDomain.shopDict[1].lv);
     }
 
     [Fact]

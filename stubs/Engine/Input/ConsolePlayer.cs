@@ -57,7 +57,10 @@ namespace UnityEngine
                 switch (verb)
                 {
                     case "run": StandIn.Run(Number(args[0])); break;
-                    case "click": Click(arg); break;
+                    case "click":
+                        int nth = args.Length > 1 && int.TryParse(args[args.Length - 1], out int n) ? n : 0;
+                        Click(nth > 0 ? arg.Substring(0, arg.LastIndexOf(' ')).TrimEnd() : arg, Math.Max(nth, 1));
+                        break;
                     case "key":
                         if (!Enum.TryParse(arg, true, out KeyCode key) || !Enum.IsDefined(typeof(KeyCode), key)) throw new ArgumentException("no key " + arg);
                         Play(new FramePlan { key = key });
@@ -119,9 +122,9 @@ namespace UnityEngine
 
         private static Vector2 Centre => new Vector2(Screen.width / 2f, Screen.height / 2f);
 
-        private static void Click(string name)
+        private static void Click(string name, int nth)
         {
-            var go = Find(name) ?? throw new ArgumentException("no active object " + name);
+            var go = Find(name, nth) ?? throw new ArgumentException("no active object " + name + (nth > 1 ? " number " + nth : ""));
             Vector2 pt = ScreenPoint(go);
             Play(new FramePlan
             {
@@ -220,18 +223,19 @@ namespace UnityEngine
             return path;
         }
 
-        // The first active object with that name, or whose path from the root ends with it ("a/b").
-        private static GameObject Find(string name)
+        // The nth (from 1) active object with that name, or whose path from the root ends with it ("a/b").
+        private static GameObject Find(string name, int nth = 1)
         {
             foreach (var go in StandIn.AllObjects)
             {
                 if (go == null || !go.activeInHierarchy) continue;
-                if (go.name == name) return go;
-                if (name.Contains("/"))
+                bool match = go.name == name;
+                if (!match && name.Contains("/"))
                 {
                     string path = PathOf(go);
-                    if (path == name || path.EndsWith("/" + name)) return go;
+                    match = path == name || path.EndsWith("/" + name);
                 }
+                if (match && --nth == 0) return go;
             }
             return null;
         }
