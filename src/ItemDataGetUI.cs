@@ -35,6 +35,7 @@ public class ItemDataGetUI : MonoBehaviour
     {
         Canvas_DataGetUI.Instance.showUpgrade = true;
         UIManagerK.Instance.Hide(CanvasTypeK.DATAGET, true, 0.4f);
+        RecordManager.Instance.nameDLClick = data1.nameDL;
         UIManagerK.Instance.Show(CanvasTypeK.UPGRADE);
         Canvas_UpgradeUI.Instance.ShowWhichMachine(data1.nameDL);
     }

@@ -78,16 +78,20 @@ public class RoomsTests
     [Fact]
     public void DataScreenShowsEachLineAndOpensItsUpgradeScreen()
     {
-        Play.BootPastTutorial();
+        // A session on a save with two lines, where no upgrade screen was opened yet.
+        var d = SaveTests.Played();
+        d.upgradeDict[2] = new ItemUpgradeUIDomain { nameDL = "轮胎", idDL = 2, idXL = 1, liuShuiNum = 1 };
+        SaveTests.BootOn(d);
         Play.Do("click btnData");
         Play.Do("run 1");
         var shown = Play.Show("normal");
         Assert.Contains("txtTitle \"底盘工位\"", shown);
         Assert.Contains("txtJiaGongNum \"1/4\"", shown);
 
-        Play.Do("click btnUpgrade");
+        // The second card, the tyres', opens the upgrade screen on the tyres.
+        Play.Do("click btnUpgrade 2");
         Play.Do("run 1");
-        Assert.Contains("Canvas_Upgrade", Play.Show("normal"));
+        Assert.Contains("txtTitle \"轮胎工位\"", Play.Show("Canvas_Upgrade(Clone)"));
         Play.Do("click btnClose");
         Play.Do("run 1");
         shown = Play.Show("normal");
