@@ -8,7 +8,7 @@ using Xunit;
 public class RoomsTests
 {
     [Fact]
-    public void BuyingALoungeSeatShowsTheNextSeatAndUpgradingRaisesItsLevel()
+    public void BuyingALoungeSeatShowsTheNextSeatAndUpgradingRaisesItsLevelAndShortensItsTime()
     {
         Play.BootPastTutorial();
         GlobalData.Instance.AddMoneyK(100);
@@ -22,11 +22,12 @@ public class RoomsTests
         var room = GlobalData.Instance.saveDomain.restRoomDict[1];
         Assert.Equal(1, room.shouHJNum);
         Assert.Equal(2, room.lv);
-        Assert.Equal(10, (int)GlobalData.Instance.GetMoney());   // 40 + 100 - 100 seat - 30 upgrade
+        Assert.Equal(30, (int)GlobalData.Instance.GetMoney());   // 40 + 100 - 100 seat - 10 upgrade
         Assert.NotNull(GameObject.Find("LoungeFirst2"));
         var shown = Play.Show("normal");
         Assert.Contains("txtSellNum \"1/4\"", shown);
         Assert.Contains("txtLeftLV \"2\"", shown);
+        Assert.Contains("txtTime \"9.5秒\"", shown);   // from the new save's 10 s
     }
 
     [Fact]
@@ -70,7 +71,8 @@ public class RoomsTests
         var gym = GlobalData.Instance.saveDomain.gymRoomDict[1];
         Assert.Equal(1, gym.shouHJNum);
         Assert.Equal(2, gym.lv);
-        Assert.Equal(910, (int)GlobalData.Instance.GetMoney());   // 1040 - 100 - 30
+        Assert.Equal(930, (int)GlobalData.Instance.GetMoney());   // 1040 - 100 - 10
+        Assert.True(gym.time < 10);
         Assert.NotNull(GameObject.Find("FitnessRoomFirst2"));
         Assert.Contains("txtSellNum \"1/4\"", Play.Show("normal"));
     }

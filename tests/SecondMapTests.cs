@@ -75,10 +75,10 @@ public class SecondMapTests
         var room = GlobalData.Instance.saveDomain.restRoomDict[1];
         Assert.Equal(1, room.shouHJNum);
         Assert.Equal(2, room.lv);
-        Assert.Equal(170, (int)GlobalData.Instance.GetMoney());   // 300 - 100 seat - 30 upgrade
+        Assert.Equal(190, (int)GlobalData.Instance.GetMoney());   // 300 - 100 seat - 10 upgrade
 
         // A queue line costs lv*100+500, the price on its button; the table allows 4 lines (3 at start).
-        GlobalData.Instance.AddMoneyK(830);
+        GlobalData.Instance.AddMoneyK(810);
         Play.Do("run 1");
         Assert.Contains("txtBtnLine \"700\"", Play.Show("normal"));
         Play.Do("click btnLine");
