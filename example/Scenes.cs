@@ -199,7 +199,8 @@ public static class Scenes
 
         // Made before RecordManager (the same execution order), whose Awake starts the tutorial that moves the camera.
         var ctrl = Add<BoxCollider>("CameraCtrlt");
-        ctrl.transform.localScale = new Vector3(1, 1, 600);
+        ctrl.transform.position = new Vector3(0, 0, 112);   // the limits' z -30..130: the world's 10..90 and the view's depth around it
+        ctrl.transform.localScale = new Vector3(1, 1, 440);
         var cc = ctrl.gameObject.AddComponent<CameraCtrlt>();
         cc.sizeList = new[] { 200, 260, 320, 380, 440 }.Select(w => new CamSize { center = 10, size = w }).ToList();
         cc.MaxExtand = 20;

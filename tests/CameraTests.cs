@@ -17,12 +17,27 @@ public class CameraTests
         Play.Do("pinch 300");
         Assert.True(cam.orthographicSize < size);
 
-        // Fingers together zoom out to the pinch's clamp; the wider view would pass the far edge of
-        // the first level's limits, so the camera is pushed back.
+        // Fingers together zoom out to the pinch's clamp; the wider view would pass the near edge of
+        // the first level's limits, so the camera is pushed forward.
         Play.Do("pinch -900");
         Play.Do("run 1");
         Assert.Equal(60, cam.orthographicSize);
-        Assert.True(cam.transform.position.z < z - 1);
+        Assert.True(cam.transform.position.z > z + 1);
+    }
+
+    [Fact]
+    public void TheTutorialsCameraJumpsBringTheirMarksOnScreen()
+    {
+        Play.BootPastTutorial();
+        foreach (var (dir, mark) in new[] { (CamPosJumpDirEnum.Machine, "camMachine"), (CamPosJumpDirEnum.PARKLOT, "camPark"),
+            (CamPosJumpDirEnum.ANJIANJI, "camGate"), (CamPosJumpDirEnum.GENGYISHI, "camWardrobe") })
+        {
+            EZSingletonMono<GuidManagerK2>.Instance.SetDirMovePos(dir);
+            Play.Do("run 2");
+            var seen = Camera.main.WorldToViewportPoint(GameObject.Find(mark).transform.position);
+            Assert.InRange(seen.x, 0.1f, 0.9f);
+            Assert.InRange(seen.y, 0.1f, 0.9f);
+        }
     }
 
     [Fact]

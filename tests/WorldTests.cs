@@ -85,7 +85,7 @@ public class WorldTests
         Play.Do("run 10");
         // Another car queued (as a finished first machine does) while the only first machine is taken.
         CarPartController.Instance.AddPartCount();
-        Play.Do("run 3");
+        Play.Do("run 2");
 
         // It drove on to the first locked level's point and went back to the pool, sold for what
         // its stations made: nothing yet.
