@@ -49,7 +49,11 @@ public static class Scenes
             ("thirdLoungePlus", 6), ("FitnessRoomFirst", 6), ("FitnessRoomSecond", 6) })
             Row(em.transform, root, n);
         var levelPoints = new[] { em.levelPoint1, em.levelPoint2, em.levelPoint3, em.levelPoint4, em.levelPoint5, em.levelPoint6, em.levelPoint7, em.levelPoint8, em.levelPoint9 };
-        var levels = Line(world, 33, levelPoints, em.allLevelEnd, em.allMachineList, (m, s, l) =>
+        // Each stage's clip (LevelDataManager.InitAllMachine_M): its sound and effect, then the pause
+        // in which the machine waits for its worker (ActionAnimMachine continues it), then the end.
+        var clips = Enumerable.Range(1, 9).Select(s => Clip(s == 1 ? "jiqi_01Change_1" : "jiqi_0" + s + "_1",
+            s == 1 ? "SoundFirstPress" : s == 7 ? "SoundSeventhPaint" : "SoundElse", "EffectController", "NPCEffectController", "PauseAnim_M", "End_M")).ToArray();
+        var levels = Line(world, 33, levelPoints, em.allLevelEnd, em.allMachineList, clips, (m, s, l) =>
             m.AddComponent<MachineProperties>().DetailMachineType = Parse<MachineType>("_" + (4 * (s - 1) + l) + "_Stande_" + l));
         // Each line's building, shown with its level.
         for (int s = 1; s <= 9; s++) Tap(levels[s - 1], "Line" + s, CanvasTypeK.UPGRADE).dataName = Stages[s - 1];
@@ -59,38 +63,151 @@ public static class Scenes
         Add<CarPartController>("CarPartController");
         Add<LevelEndEffect>("LevelEndEffect");
 
-        // The tutorial's walk: its car parks (CarParkFollow), the worker gets out and walks in
-        // (WorkerFollow) to the first machine (Machine).
+        // The visitors' graph, walked from the spawners through the groups each selector names next.
         var groups = world.Find("TargetGroups");
-        var park = Spot<LinkSpawnAI>(groups, "ParkLV1_1", new Vector3(-40, 0, 30), GuidStepDesEnum.CarParkFollow);
-        var parked = park.GetComponentInChildren<TargetPoint>().gameObject.AddComponent<ActionAICounter>();   // the park's used spaces
-        parked.AICounterType = AICounterEnum.CarPark;
-        parked.CountReach = parked.CountLeave = true;
-        var worker = park.GetComponentInChildren<AIPool>();
-        worker.SpawnType = AIEnum.Passenger;
-        worker.SpawnCount = 1;
-        worker.TargetGroupList = new List<TargetGroupBase>
+        var rooms = Go("Rooms", world).transform;
+        // Where visitors leave: cars at the car exit (where the visitor's fee shows), walkers on foot.
+        var carExit = Group<TargetGroup>(groups, "CarExit");
+        var leave = Point<TargetPoint>(carExit, new Vector3(-60, 0, 20));
+        leave.AddComponent<LinkDestroy>();
+        leave.AddComponent<ActionEffectMoneyText>().TriggerTime = TriggerTimeEnum.Reach;
+        leave.AddComponent<ActionEffectMoneyBlast>().TriggerTime = TriggerTimeEnum.Reach;
+        var walkOut = Group<TargetGroup>(groups, "PassengerExit");
+        Point<TargetPoint>(walkOut, new Vector3(-30, 0, 5)).AddComponent<LinkDestroy>();
+        // Car-sharing: a leaving car stops at LSGEntr for the car-sharers queued at LSGExit, who board at PassengerOnCar2.
+        var pickUp = Group<TargetGroup>(groups, "LSGEntr");
+        var notify = Point<TargetPoint>(pickUp, new Vector3(-50, 0, 20));
+        var limits = notify.AddComponent<LinkGetOnNotify>();
+        limits.LimitCount = 2;
+        limits.LimitTime = 3;
+        var board = Point<TargetPoint>(Group<TargetGroup>(groups, "PassengerOnCar2"), new Vector3(-50, 0, 22));
+        board.AddComponent<LinkGetOnDestroy>();
+        var sharers = Group<TargetGroup>(groups, "LSGExit");
+        var waiting = Point<TargetQueue>(sharers, new Vector3(-48, 0, 26)).AddComponent<LinkGetOnWaiting>();
+        waiting.GetOnTarget = board.GetComponent<TargetBase>();
+        waiting.WaitingTarget = notify.GetComponent<TargetBase>();
+
+        // After work and rest: the way out, then home.
+        var exitMP = Group<TargetGroup>(groups, "ExitMP");
+        Point<TargetPoint>(exitMP, new Vector3(-20, 0, 35)).AddComponent<LinkAutoGo>();
+        // Lounges and gyms: seats shown as bought, each timed by its room's time (10n, 20n).
+        var rests = new List<TargetGroupBase>();
+        for (int i = 1; i <= 3; i++)
         {
-            Spot<LinkAutoGo>(groups, "EntrMP", new Vector3(-30, 0, 40), GuidStepDesEnum.WorkerFollow),
-            Spot<LinkAutoGo>(groups, "Factory", new Vector3(-30, 0, 60), GuidStepDesEnum.Machine),
-        };
-        var cars = Add<AIPoolAuto>("guidCarSpawn", world);
-        cars.transform.position = new Vector3(-60, 0, 10);
-        cars.SpawnType = AIEnum.CarGuid;
-        cars.SpawnCount = 1;
+            var lounge = Group<TargetGroup>(groups, "Lounge" + i, exitMP);
+            lounge.name = "Lounge" + i + "Seats";   // "Lounge" + i is the building
+            var lv = lounge.gameObject.AddComponent<LvUpTargets>();
+            lv.TargetType = LvUpTargetEnum.RestRoom;
+            lv.Index = i;
+            for (int k = 0; k < 2; k++)
+            {
+                var seat = Selector<TargetPoint>(lounge, new Vector3(10 * i - 10 + 3 * k, 0, 30), 100 + i);
+                if (i == 1) seat.AddComponent<ActionAnimLoungeFirst>();
+                else if (i == 2) seat.AddComponent<ActionAnimLoungeSecond>();
+                else seat.AddComponent<ActionAnimLoungeThird>();
+                Counter(seat, Parse<AICounterEnum>("RestRoom" + i));
+            }
+            rests.Add(lounge);
+        }
+        for (int i = 1; i <= 2; i++)
+        {
+            var gym = Group<TargetGroup>(groups, "Fitnessroom" + i, exitMP);
+            var lv = gym.gameObject.AddComponent<LvUpTargets>();
+            lv.TargetType = LvUpTargetEnum.GymRoom;
+            lv.Index = i;
+            var room = Room<FitnessRoomAnim>(rooms, "Fitness" + i, "Pause");
+            room.FitnessAnimType = i == 1 ? FitnessAnimEnum.First : FitnessAnimEnum.Second;
+            for (int k = 0; k < 2; k++)
+            {
+                var spot = Selector<TargetPoint>(gym, new Vector3(20 + 10 * i + 3 * k, 0, 30), 200 + i);
+                spot.AddComponent<ActionAnimFitnessroom>().AnimBaseF = room;
+                Counter(spot, Parse<AICounterEnum>("GymRoom" + i));
+            }
+            rests.Add(gym);
+        }
+        rests.Add(exitMP);
+        // The factory: a line's work spots beside its machines, shown as its machines are built, each
+        // waiting for its machine's pause and timed by the line's cycle (1-9).
+        var factory = Group<TargetArea>(groups, "Factory");
+        for (int s = 1; s <= 9; s++)
+        {
+            var line = Group<TargetGroup>(factory.transform, "Factory", rests.ToArray());
+            line.name = "Line" + s + "Workers";
+            line.gameObject.AddComponent<LvUpMachineTargets>().MachineID = s;
+            for (int l = 1; l <= 4; l++)
+            {
+                var machine = em.allMachineList[4 * (s - 1) + l - 1].gameObject;
+                var spot = Selector<TargetQueue>(line, machine.transform.position + new Vector3(3, 0, -3), s);
+                spot.GetComponent<TargetQueue>().QueueInterval = 1;
+                spot.AddComponent<ActionAnimMachine>().AnimMachine = machine;
+                spot.AddComponent<ActionNPCEffect>().NPCEffect_ = machine;
+                Counter(spot, Parse<AICounterEnum>("Machine" + s + "_" + l));
+                if (s == 1 && l == 1) Step(spot, GuidStepDesEnum.Machine);
+            }
+        }
+        // The changing room: one locker, its wardrobe and door playing as visitors come and go.
+        var wardrobe = Group<TargetGroup>(groups, "Wardrobe", factory);
+        wardrobe.name = "Lockers";   // "Wardrobe" is the building
+        var locker = Selector<TargetPoint>(wardrobe, new Vector3(-20, 0, 50), 0);
+        locker.AddComponent<ActionAnimWardrobe>().AnimBase = Room<WardrobeBase>(rooms, "OAndCWardrobe", "Pause");
+        locker.AddComponent<ActionWardrobeDoor>().roomAnimDoor = Room<WardrobeDoorAnim>(rooms, "OAndCDoorChangeType", "PauseFirst");
+        Counter(locker, AICounterEnum.Wordrabe);
+        // The gates: a queue each, shown as bought, timed by its throughput (301-305), its pole opening.
+        var gates = Group<TargetGroup>(groups, "PassengerMP1", wardrobe);
+        gates.gameObject.AddComponent<LvUpTargets>().TargetType = LvUpTargetEnum.Entrance;
+        for (int i = 1; i <= 5; i++)
+        {
+            var gate = Selector<TargetQueue>(gates, new Vector3(-27 + 3 * i, 0, 45), 300 + i);
+            gate.GetComponent<TargetQueue>().QueueInterval = 1;
+            gate.AddComponent<ActionPole>();
+            Counter(gate, Parse<AICounterEnum>("Entrance" + i));
+        }
+        // Into the grounds: the walkway with its turnstile, where the tutorial's worker is followed.
+        var entr = Group<TargetGroup>(groups, "EntrMP");
+        var walkIn = Point<TargetPoint>(entr, new Vector3(-30, 0, 40));
+        walkIn.AddComponent<LinkAutoGo>();
+        walkIn.AddComponent<ActionSecondaryEntrance>().roomAnimDoor = Room<SecondaryEntranceAnim>(rooms, "zhamen", "PauseFirst");
+        Step(walkIn, GuidStepDesEnum.WorkerFollow);
+
+        // The park, its spaces shown by the park's level: a parked car lets out its driver, and a
+        // car-sharer as often as the shop's boost says; it leaves with whoever gets on at its
+        // get-on spot, by the car-sharers' pick-up.
+        var park = Group<TargetArea>(groups, "ParkPD");
+        park.gameObject.AddComponent<LvUpTargetGroups>().TargetGroupType = LvUpTargetGroupEnum.CarPark;
+        var getOn = Group<TargetTakeOffGroup>(groups, "PassengerOnCar1");
+        for (int k = 1; k <= 3; k++)
+        {
+            var space = Point<TargetPoint>(Group<TargetGroup>(park.transform, "ParkLV1_" + k, pickUp), new Vector3(-44 + 4 * k, 0, 30));
+            space.AddComponent<LinkSpawnAI>();
+            space.AddComponent<LinkGroupSelector>();
+            var driver = space.GetComponent<AIPool>();
+            driver.SpawnType = AIEnum.Passenger;
+            driver.SpawnCount = 1;
+            driver.TargetGroupList = new List<TargetGroupBase> { entr, gates, getOn };
+            var sharer = space.AddComponent<AIPool>();
+            sharer.SpawnType = AIEnum.LSG;
+            sharer.TargetGroupList = new List<TargetGroupBase> { entr, gates, sharers };
+            Counter(space, AICounterEnum.CarPark);
+            if (k == 1) Step(space, GuidStepDesEnum.CarParkFollow);
+            var take = Point<TargetTakePoint>(getOn, space.transform.position + new Vector3(0, 0, 4));
+            take.GetComponent<TargetTakePoint>().TargetTaken = space.GetComponent<TargetBase>();
+            take.AddComponent<LinkSpawnAIGetOn>().GetOnTarget = space.GetComponent<TargetBase>();
+        }
+
+        // The spawners: the tutorial's one car, then visitors' cars at the park's rate and people on
+        // foot at the park's worker rate, and the temp workers a recruit hires.
+        var cars = Spawner(world, "guidCarSpawn", AIEnum.CarGuid, 1, new Vector3(-60, 0, 10), park, carExit);
         cars.DelayTime = 5;
-        cars.TargetGroupList = new List<TargetGroupBase> { park };
-        // After the tutorial, visitors' cars come to the same park at the park's rate; the people
-        // spawner (ren) is filled empty: the least world has no gates, wardrobe or lounges to walk.
-        var normal = Add<AIPoolAuto>("normalCreateCarObj", world);
-        normal.transform.position = cars.transform.position;
-        normal.SpawnType = AIEnum.Car;
-        normal.SpawnCount = -1;
-        normal.TargetGroupList = new List<TargetGroupBase> { park };
+        var normal = Spawner(world, "normalCreateCarObj", AIEnum.Car, -1, cars.transform.position, park, carExit);
         normal.gameObject.AddComponent<ActionCarPoolAuto>().carParkLvUpType = CarParkLvUpEnum.CarSpawnTime;
+        var ren = Spawner(world, "ren", AIEnum.Passenger, -1, new Vector3(-30, 0, 0), entr, gates, walkOut);
+        ren.gameObject.AddComponent<ActionCarPoolAuto>().carParkLvUpType = CarParkLvUpEnum.PassengerSpawnTime;
+        ren.MonitorTargetGroupList.Add(gates);
+        Spawner(world, "tempWorkers", AIEnum.Passenger, 0, ren.transform.position, factory, walkOut).gameObject.AddComponent<ActionTempWorker>();
         var gd = GameObject.Find("GlobalData").GetComponent<GlobalData>();
         gd.guidCarSpawn = cars.gameObject;
         gd.normalCreateCarObj = normal.gameObject;
+        gd.ren = ren.gameObject;
 
         var b = Go("Buildings", world).transform;
         Tap(b, "CarPark", CanvasTypeK.PARK);
@@ -109,7 +226,11 @@ public static class Scenes
             "IndiaLoungeFourthList", "IndiaFirstLoungePlus", "IndiaSecondLoungePlus", "IndiaThirdLoungePlus", "IndiaFourthLoungePlus" })
             Row(iem.transform, root, 4);
         var levelPoints = new[] { iem.Level1Points, iem.Level2Points, iem.Level3Points, iem.Level4Points, iem.Level5Points, iem.Level6Points, iem.Level7Points, iem.Level8Points, iem.Level9Points };
-        Line(world, 22, levelPoints, iem.allIndiaLevelEndEffect, iem.allIndiaMachine, (m, s, l) =>
+        // Each stage's clip (BuildingDataManager.InitAllMachineBuildState): its sound and effects, then the end.
+        var clips = new[] { "india_MachineFinal_1", "India_MachineFinal2", "india_Machine3_Final_Change", "india_Machine4_Final_Change", "india_Machine5_Change_Final",
+            "india_Machine6_Final", "india_Machine7_Final", "india_Machine8_Final", "india_Machine9_Final" }
+            .Select(n => Clip(n, "IndiaSoundController", "EffectController", "NPCEffectController", "End")).ToArray();
+        Line(world, 22, levelPoints, iem.allIndiaLevelEndEffect, iem.allIndiaMachine, clips, (m, s, l) =>
             m.AddComponent<MachineRelation>().DetailOfIndiaMachine = Parse<TypeOfIndiaMachine>("Machine" + s + "_" + l));
         Go("IndiaCarList", null, "IndiaCarList");
         Add<BuildingDataManager>("BuildingDataManager");
@@ -192,8 +313,10 @@ public static class Scenes
         var heli = Add<VIPTuhao>("VIPTuhao", world);
         heli.transform.position = new Vector3(60, 0, 20);
         var copter = Add<Animator>("Helicopter", heli.transform);
+        copter.gameObject.AddComponent<HelicopterController>();
         Add<Animator>("fj", copter.transform);
         var heliTap = Add<BoxCollider>("feijiClickObj", copter.transform).gameObject;
+        heliTap.SetActive(false);   // shown once the helicopter has landed
         heliTap.AddComponent<ClickItemManager>().clickName = "直升机";
         home.GetComponent<ShouYeCanvasUI>().feijiClickObj = heliTap;
 
@@ -229,7 +352,7 @@ public static class Scenes
     // with its trigger point on the path (child 0; a stage's four 1.5 apart, so that a car stopped at
     // one is not within reach of the next) and its effect (child 1).
     static List<Transform> Line(Transform world, int n, List<Transform>[] levelPoints, List<Transform> levelEnds, List<Transform> machines,
-        Action<GameObject, int, int> property)
+        AnimationClip[] clips, Action<GameObject, int, int> property)
     {
         var points = Go("AllMovePoint", null, "AllMovePoint").transform;
         var path = new List<Transform>();
@@ -253,7 +376,7 @@ public static class Scenes
             {
                 var m = Go("machine" + s + "_" + l, all, "machine" + s);
                 m.transform.position = path[(2 * s - 1) * n / 18].position + new Vector3(0, 0, 6 * l);
-                m.AddComponent<Animation>();
+                m.AddComponent<Animation>().AddClip(clips[s - 1], clips[s - 1].name);
                 property(m, s, l);
                 Add<ParticleSystem>("trigger", m.transform).transform.position = path[(2 * s - 1) * n / 18].position + new Vector3(1.5f * l - 3.75f, 0, 0);
                 Add<ParticleSystem>("effect", m.transform);
@@ -263,19 +386,73 @@ public static class Scenes
         return levels.Cast<Transform>().ToList();
     }
 
-    // A group of one spot on the walkers' graph, whose arrival is a tutorial step.
-    static TargetGroup Spot<T>(Transform groups, string name, Vector3 position, GuidStepDesEnum step) where T : LinkBase
+    // A clip asset: its events half a second apart, in the order given; it ends with the last.
+    static AnimationClip Clip(string name, params string[] events)
     {
-        var group = Add<TargetGroup>(name, groups);
+        var clip = new AnimationClip { name = name, length = events.Length / 2f };
+        for (int i = 0; i < events.Length; i++) clip.AddEvent(new AnimationEvent { functionName = events[i], time = (i + 1) / 2f });
+        return clip;
+    }
+
+    // A group (or an area of groups) on the walkers' graph; its must-pass link names the groups its selectors send walkers to next.
+    static T Group<T>(Transform parent, string name, params TargetGroupBase[] next) where T : TargetGroupBase
+    {
+        var group = Add<T>(name, parent);
         group.TargetName = name;
-        group.linkGroupMustPass = group.gameObject.AddComponent<LinkGroupMustPass>();   // passes through: no next group
-        var spot = Add<TargetPoint>(name + "_1", group.transform);
+        group.linkGroupMustPass = group.gameObject.AddComponent<LinkGroupMustPass>();
+        group.linkGroupMustPass.NextTargetGroupList.AddRange(next);
+        return group;
+    }
+
+    // A spot of a group, named after it.
+    static GameObject Point<T>(TargetGroupBase group, Vector3 position) where T : TargetBase
+    {
+        var spot = Add<T>(group.name + "_" + (group.transform.childCount + 1), group.transform);
         spot.transform.position = position;
-        spot.gameObject.AddComponent<T>();
-        var action = spot.gameObject.AddComponent<ActionGuidStep>();
+        return spot.gameObject;
+    }
+
+    // A spot where the walker stays until its selector sends it on, timed by the progress of id (0: untimed).
+    static GameObject Selector<T>(TargetGroupBase group, Vector3 position, int id) where T : TargetBase
+    {
+        var spot = Point<T>(group, position);
+        spot.AddComponent<LinkGroupSelector>();
+        if (id > 0) spot.AddComponent<ActionEffectProgress>().ID = id;
+        return spot;
+    }
+
+    // The spot's visitors counted into the screens' "used" figures (a queue counts its length).
+    static void Counter(GameObject spot, AICounterEnum type)
+    {
+        var counter = spot.AddComponent<ActionAICounter>();
+        counter.AICounterType = type;
+        counter.CountReach = counter.CountLeave = true;
+    }
+
+    // The tutorial's step taken when a walker reaches the spot.
+    static void Step(GameObject spot, GuidStepDesEnum step)
+    {
+        var action = spot.AddComponent<ActionGuidStep>();
         action.GuidStep = step;
         action.ReachTrigger = true;
-        return group;
+    }
+
+    // A room's animated part and its clip (RoomAnimBase plays it by this name).
+    static T Room<T>(Transform rooms, string clip, string pause) where T : RoomAnimBase
+    {
+        var animation = Add<Animation>(clip, rooms);
+        animation.AddClip(Clip(clip, pause), clip);
+        return animation.gameObject.AddComponent<T>();
+    }
+
+    static AIPoolAuto Spawner(Transform world, string name, AIEnum type, int count, Vector3 position, params TargetGroupBase[] route)
+    {
+        var pool = Add<AIPoolAuto>(name, world);
+        pool.transform.position = position;
+        pool.SpawnType = type;
+        pool.SpawnCount = count;
+        pool.TargetGroupList = route.ToList();
+        return pool;
     }
 
     // A building that opens a screen when tapped.

@@ -14,15 +14,15 @@ public class RoomsTests
         GlobalData.Instance.AddMoneyK(100);
         Play.Do("click Lounge1");
         Play.Do("run 1");
+        var money = GlobalData.Instance.GetMoney();
         Play.Do("click btnBuy");
-        Play.Do("run 1");
         Play.Do("click btnRest");
+        Assert.Equal(money - 110, GlobalData.Instance.GetMoney());   // 100 seat, 10 upgrade
         Play.Do("run 1");
 
         var room = GlobalData.Instance.saveDomain.restRoomDict[1];
         Assert.Equal(1, room.shouHJNum);
         Assert.Equal(2, room.lv);
-        Assert.Equal(30, (int)GlobalData.Instance.GetMoney());   // 40 + 100 - 100 seat - 10 upgrade
         Assert.NotNull(GameObject.Find("LoungeFirst2"));
         var shown = Play.Show("normal");
         Assert.Contains("txtSellNum \"1/4\"", shown);
@@ -63,15 +63,15 @@ public class RoomsTests
         GlobalData.Instance.AddMoneyK(1000);
         Play.Do("click Gym1");
         Play.Do("run 1");
+        var money = GlobalData.Instance.GetMoney();
         Play.Do("click btnBuy");
-        Play.Do("run 1");
         Play.Do("click btnRest");
+        Assert.Equal(money - 110, GlobalData.Instance.GetMoney());   // 100 apparatus, 10 upgrade
         Play.Do("run 1");
 
         var gym = GlobalData.Instance.saveDomain.gymRoomDict[1];
         Assert.Equal(1, gym.shouHJNum);
         Assert.Equal(2, gym.lv);
-        Assert.Equal(930, (int)GlobalData.Instance.GetMoney());   // 1040 - 100 - 10
         Assert.True(gym.time < 10);
         Assert.NotNull(GameObject.Find("FitnessRoomFirst2"));
         Assert.Contains("txtSellNum \"1/4\"", Play.Show("normal"));

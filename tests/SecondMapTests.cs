@@ -1,4 +1,4 @@
-// Jobs 11.1 (india_new's world built whole), 11.2 (its production line up to the first stage) and 3.7 (map 2's lounges).
+// Jobs 11.1 (india_new's world built whole), 11.2 (its production line through the nine stations) and 3.7 (map 2's lounges).
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -32,20 +32,18 @@ public class SecondMapTests
     }
 
     [Fact]
-    public void GarmentPartsEachTakeAFirstStageMachineAndWaitThere()
+    public void GarmentPartsPassAllNineStations()
     {
         IntoSecondMap();
-        Play.Do("run 6");
-
-        var parts = GameObject.FindGameObjectWithTag("IndiaCarList").GetComponentsInChildren<AssemblyMove>();
-        Assert.Equal(4, parts.Length);
-        Assert.All(parts, p => Assert.Equal(AssemblyMove.notMove, p.isMove));
-        Assert.All(parts, p => Assert.Equal(ProcessFlow.Flow_1, p.processFlow));
-        for (int l = 1; l <= 4; l++)
+        var furthest = ProcessFlow.Flow_1;
+        for (int i = 0; i < 90 && furthest != ProcessFlow.Max; i++)
         {
-            Assert.Equal("已占用", GameObject.Find("machine1_" + l).GetComponent<IndiaMachineBase>().MachineIsOccupiedState);
-            Assert.Equal("未占用", GameObject.Find("machine2_" + l).GetComponent<IndiaMachineBase>().MachineIsOccupiedState);
+            Play.Do("run 1");
+            foreach (var part in GameObject.FindGameObjectWithTag("IndiaCarList").GetComponentsInChildren<AssemblyMove>())
+                if (part.processFlow > furthest) furthest = part.processFlow;
         }
+        // Each station's clip ran to its end call, which sent the part on to the next.
+        Assert.Equal(ProcessFlow.Max, furthest);
     }
 
     [Fact]

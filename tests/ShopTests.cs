@@ -57,6 +57,11 @@ public class ShopTests
         Play.BootPastTutorial();
         Assert.Null(GameObject.Find("Helicopter"));
         Play.Do("run 121");
+        // It flies in, and only once it has landed can it be tapped, beside the home screen's coin icon.
+        Assert.NotNull(GameObject.Find("Helicopter"));
+        Assert.Null(GameObject.Find("feijiClickObj"));
+        Play.Do("run 7");
+        Assert.Contains("adCoinObj", Play.Show("Home"));
         Play.Do("click feijiClickObj");
         Play.Do("run 1");
         string popup = Play.Show("popup");
@@ -66,7 +71,7 @@ public class ShopTests
 
         Play.Do(PopupAD);
         Play.Do("run 3");
-        Assert.Equal(money + award, GlobalData.Instance.GetMoney());
+        Assert.InRange(GlobalData.Instance.GetMoney() - money, award, award + 9);   // and what a car sold meanwhile made
         Assert.DoesNotContain("Canvas_popup", Play.Show("popup"));
         Play.Do("run 12");
         Assert.Null(GameObject.Find("Helicopter"));

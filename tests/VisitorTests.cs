@@ -1,6 +1,7 @@
-// Visitors (jobs 7.5, 7.7-7.9): after the tutorial the normal car spawner takes over from the
-// tutorial's, at the rate the park's entrance level sets; a parked car counts on the park screen; a
+// Visitors (jobs 7.5-7.9): after the tutorial the normal car spawner takes over from the
+// tutorial's, at the rate the park's entrance level sets; visitors walk the graph, counted on the screens; a
 // machine's work spot is re-timed by upgrades (7.8); a line's worker spots show as lines are bought (7.9).
+using System;
 using System.Linq;
 using MelroNia;
 using UnityEngine;
@@ -8,7 +9,7 @@ using Xunit;
 
 public class VisitorTests
 {
-    static string[] VisitorCars() => Object.FindObjectsOfType<EZAILerp>().Select(a => a.name).Where(n => n.StartsWith("Car") && !n.StartsWith("CarGuid")).ToArray();
+    static string[] VisitorCars() => UnityEngine.Object.FindObjectsOfType<EZAILerp>().Select(a => a.name).Where(n => n.StartsWith("Car") && !n.StartsWith("CarGuid")).ToArray();
 
     [Fact]
     public void AfterTheTutorialVisitorsCarsComeAtTheParksRate()
@@ -30,32 +31,37 @@ public class VisitorTests
     }
 
     [Fact]
-    public void TheParkedTutorialCarCountsOnTheParkScreen()
+    public void VisitorsPassTheGatesChangeWorkRestAndGoHomeByCar()
     {
         Play.BootPastTutorial();
-        Play.Do("click CarPark");
+        GlobalData.Instance.AddMoneyK(1000);
+        // A first lounge seat and a second gate, bought.
+        Play.Do("click Lounge1");
+        Play.Do("run 1");
+        Play.Do("click btnBuy");
+        Play.Do("click Gate");
+        Play.Do("run 1");
+        Play.Do("click btnBuy");
         Play.Do("run 1");
 
-        Assert.Equal(1, GlobalData.Instance.UsedCarNum);
-        Assert.Contains("txtused \"1\"", Play.Show("normal"));
+        var g = GlobalData.Instance;
+        int parked = 0, gate1 = 0, gate2 = 0, lockers = 0, rest = 0, working = 0, leaving = 0;
+        for (int i = 0; i < 240; i++)
+        {
+            Play.Do("run 1");
+            parked = Math.Max(parked, g.UsedCarNum);
+            gate1 = Math.Max(gate1, g.UsedEntrance1);
+            gate2 = Math.Max(gate2, g.UsedEntrance2);
+            lockers = Math.Max(lockers, g.UsedGYSBox);
+            rest = Math.Max(rest, g.UsedRestRoom1);
+            working = Math.Max(working, g.UsedMachine1_1);
+            if (GameObject.Find("CarExit_1") is GameObject exit && UnityEngine.Object.FindObjectsOfType<EZAILerp>().Any(a => a.CurTarget && a.CurTarget.gameObject == exit)) leaving++;
+        }
+        Assert.True(parked > 0 && gate1 > 0 && gate2 > 0 && lockers > 0 && working > 0 && rest > 0 && leaving > 0,
+            $"park {parked}, gates {gate1} {gate2}, lockers {lockers}, machine {working}, lounge {rest}, cars leaving {leaving}");
     }
 
-    // A machine's work spot as a scene holds it: a point in a group, its selector and progress circle.
-    static LinkGroupSelector WorkSpot(int id)
-    {
-        var group = new GameObject("Work" + id);
-        group.transform.SetParent(GameObject.Find("TargetGroups").transform);
-        group.AddComponent<TargetGroup>().TargetName = "Factory";
-        group.AddComponent<LinkGroupMustPass>();
-        var spot = new GameObject("spot" + id);
-        spot.SetActive(false);
-        spot.transform.SetParent(group.transform);
-        spot.AddComponent<TargetPoint>();
-        var selector = spot.AddComponent<LinkGroupSelector>();
-        spot.AddComponent<ActionEffectProgress>().ID = id;
-        spot.SetActive(true);
-        return selector;
-    }
+    static LinkGroupSelector WorkSpot(int line) => GameObject.Find("Line" + line + "Workers_1").GetComponent<LinkGroupSelector>();
 
     [Fact]
     public void UpgradingALinesSoftwareShortensItsWorkersTime()
@@ -63,7 +69,6 @@ public class VisitorTests
         Play.BootPastTutorial();
         GlobalData.Instance.AddMoneyK(100);
         var spot = WorkSpot(1);
-        Play.Do("run 2");
         float before = spot.DelayTime;
 
         Play.Do("click Line1");
@@ -79,13 +84,10 @@ public class VisitorTests
     public void DuringTheTutorialTheFirstMachineWorksInOneSecondAndUnbuiltLinesTakeTheDefault()
     {
         Play.Boot();
-        Play.Do("run 5");
-        var first = WorkSpot(1);
-        var second = WorkSpot(2);
-        Play.Do("run 2");
+        Play.Do("run 7");
 
-        Assert.Equal(1f, first.DelayTime);
-        Assert.Equal(ConfigManager.Instance.config.ConfigDataByidK[2].val, second.DelayTime);
+        Assert.Equal(1f, WorkSpot(1).DelayTime);
+        Assert.Equal(ConfigManager.Instance.config.ConfigDataByidK[2].val, GlobalData.Instance.GetProgressTime(2));
     }
 
     [Fact]
@@ -93,20 +95,7 @@ public class VisitorTests
     {
         Play.BootPastTutorial();
         GlobalData.Instance.AddMoneyK(100);
-        var group = new GameObject("WorkLine1");
-        group.SetActive(false);
-        group.transform.SetParent(GameObject.Find("TargetGroups").transform);
-        group.AddComponent<TargetGroup>().TargetName = "Factory";
-        group.AddComponent<LinkGroupMustPass>();
-        var spots = Enumerable.Range(1, 4).Select(i =>
-        {
-            var spot = new GameObject("line1spot" + i);
-            spot.transform.SetParent(group.transform);
-            return spot.AddComponent<TargetPoint>().gameObject;
-        }).ToArray();
-        group.AddComponent<LvUpMachineTargets>().MachineID = 1;
-        group.SetActive(true);
-        Play.Do("run 1");
+        var spots = Enumerable.Range(1, 4).Select(i => GameObject.Find("Line1Workers").transform.GetChild(i - 1).gameObject).ToArray();
         Assert.Equal(new[] { true, false, false, false }, spots.Select(s => s.activeSelf));
 
         Play.Do("click Line1");

@@ -1,5 +1,5 @@
 // Main-scene world (jobs 7.1-7.4): the build state of levels, machines and rooms, the cars that come
-// onto the line and stop at a built first machine (its animation events never fire here), and the
+// onto the line and stop at a built first machine, are worked on through its clip and sold, and the
 // sale of a car that finds no free machine.
 using System.Linq;
 using System.Numerics;
@@ -58,6 +58,19 @@ public class WorldTests
         Assert.Equal(LevelDataManager.state_2, machine.GetComponent<MachineBase>().MachineIsOccupied);
         Assert.True(machine.GetComponent<Animation>().IsPlaying("jiqi_01Change_1"));
         Assert.True(GameObject.Find("TruckAnim").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("货车"));
+    }
+
+    [Fact]
+    public void TheTutorialsCarIsWorkedOnAndSoldForItsStagesPrice()
+    {
+        Play.Boot();
+        Play.Do("run 40");
+
+        // The first machine's clip paused for its worker, went on when the worker left, and its end
+        // sent the car to the end of the built line, where it sold.
+        int made = GlobalData.Instance.saveDomain.upgradeDict[1].madeNum;
+        Assert.True(made >= 1);
+        Assert.Equal(300 + made * GlobalData.Instance.GetSaleMoney(1), GlobalData.Instance.GetMoney());
     }
 
     [Fact]
