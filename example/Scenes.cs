@@ -200,6 +200,7 @@ public static class Scenes
         cars.DelayTime = 5;
         var normal = Spawner(world, "normalCreateCarObj", AIEnum.Car, -1, cars.transform.position, park, carExit);
         normal.gameObject.AddComponent<ActionCarPoolAuto>().carParkLvUpType = CarParkLvUpEnum.CarSpawnTime;
+        normal.MonitorTargetGroupList.Add(park);
         var ren = Spawner(world, "ren", AIEnum.Passenger, -1, new Vector3(-30, 0, 0), entr, gates, walkOut);
         ren.gameObject.AddComponent<ActionCarPoolAuto>().carParkLvUpType = CarParkLvUpEnum.PassengerSpawnTime;
         ren.MonitorTargetGroupList.Add(gates);
