@@ -72,8 +72,7 @@ public static class Scenes
         leave.AddComponent<LinkDestroy>();
         leave.AddComponent<ActionEffectMoneyText>().TriggerTime = TriggerTimeEnum.Reach;
         leave.AddComponent<ActionEffectMoneyBlast>().TriggerTime = TriggerTimeEnum.Reach;
-        var walkOut = Group<TargetGroup>(groups, "PassengerExit");
-        Point<TargetPoint>(walkOut, new Vector3(-30, 0, 5)).AddComponent<LinkDestroy>();
+        var walkOut = Pass<LinkDestroy>(groups, "PassengerExit", new Vector3(-30, 0, 5));
         // Car-sharing: a leaving car stops at LSGEntr for the car-sharers queued at LSGExit, who board at PassengerOnCar2.
         var pickUp = Group<TargetGroup>(groups, "LSGEntr");
         var notify = Point<TargetPoint>(pickUp, new Vector3(-50, 0, 20));
@@ -88,26 +87,12 @@ public static class Scenes
         waiting.WaitingTarget = notify.GetComponent<TargetBase>();
 
         // After work and rest: the way out, then home.
-        var exitMP = Group<TargetGroup>(groups, "ExitMP");
-        Point<TargetPoint>(exitMP, new Vector3(-20, 0, 35)).AddComponent<LinkAutoGo>();
+        var exitMP = Pass<LinkAutoGo>(groups, "ExitMP", new Vector3(-20, 0, 35));
         // Lounges and gyms: seats shown as bought, each timed by its room's time (10n, 20n).
         var rests = new List<TargetGroupBase>();
         for (int i = 1; i <= 3; i++)
         {
-            var lounge = Group<TargetGroup>(groups, "Lounge" + i, exitMP);
-            lounge.name = "Lounge" + i + "Seats";   // "Lounge" + i is the building
-            var lv = lounge.gameObject.AddComponent<LvUpTargets>();
-            lv.TargetType = LvUpTargetEnum.RestRoom;
-            lv.Index = i;
-            for (int k = 0; k < 2; k++)
-            {
-                var seat = Selector<TargetPoint>(lounge, new Vector3(10 * i - 10 + 3 * k, 0, 30), 100 + i);
-                if (i == 1) seat.AddComponent<ActionAnimLoungeFirst>();
-                else if (i == 2) seat.AddComponent<ActionAnimLoungeSecond>();
-                else seat.AddComponent<ActionAnimLoungeThird>();
-                Counter(seat, Parse<AICounterEnum>("RestRoom" + i));
-            }
-            rests.Add(lounge);
+            rests.Add(Lounge(groups, i, 2, new Vector3(10 * i - 10, 0, 30), exitMP));
         }
         for (int i = 1; i <= 2; i++)
         {
@@ -163,9 +148,8 @@ public static class Scenes
             Counter(gate, Parse<AICounterEnum>("Entrance" + i));
         }
         // Into the grounds: the walkway with its turnstile, where the tutorial's worker is followed.
-        var entr = Group<TargetGroup>(groups, "EntrMP");
-        var walkIn = Point<TargetPoint>(entr, new Vector3(-30, 0, 40));
-        walkIn.AddComponent<LinkAutoGo>();
+        var entr = Pass<LinkAutoGo>(groups, "EntrMP", new Vector3(-30, 0, 40));
+        var walkIn = entr.transform.GetChild(0).gameObject;
         walkIn.AddComponent<ActionSecondaryEntrance>().roomAnimDoor = Room<SecondaryEntranceAnim>(rooms, "zhamen", "PauseFirst");
         Step(walkIn, GuidStepDesEnum.WorkerFollow);
 
@@ -236,6 +220,18 @@ public static class Scenes
         Go("IndiaCarList", null, "IndiaCarList");
         Add<BuildingDataManager>("BuildingDataManager");
         Add<CarPartManager>("CarPartManager");
+
+        // Its visitors' graph: workers come on foot, work by each stage's first machine (the India
+        // machines wait for no one), rest on the first three lounges' seats and leave.
+        var groups = world.Find("TargetGroups");
+        var walkOut = Pass<LinkDestroy>(groups, "PassengerExit", new Vector3(-30, 0, 5));
+        var exitMP = Pass<LinkAutoGo>(groups, "ExitMP", new Vector3(-20, 0, 35));
+        var rests = Enumerable.Range(1, 3).Select(i => (TargetGroupBase)Lounge(groups, i, 4, new Vector3(10 * i - 10, 0, 30), exitMP)).Append(exitMP).ToArray();
+        var work = Group<TargetGroup>(groups, "Factory", rests);
+        for (int s = 1; s <= 9; s++) Selector<TargetPoint>(work, iem.allIndiaMachine[4 * (s - 1)].position + new Vector3(3, 0, -3), s);
+        var ren = Spawner(world, "ren", AIEnum.indiarw, -1, new Vector3(-30, 0, 0), work, walkOut);
+        ren.gameObject.AddComponent<ActionCarPoolAuto>().carParkLvUpType = CarParkLvUpEnum.PassengerSpawnTime;
+        GameObject.Find("GlobalData").GetComponent<GlobalData>().ren = ren.gameObject;
 
         var b = Go("Buildings", world).transform;
         for (int i = 1; i <= 4; i++) Tap(b, "Lounge" + i, CanvasTypeK.Canvas_restMap2).restRoomNum = i;
@@ -403,6 +399,33 @@ public static class Scenes
         group.linkGroupMustPass = group.gameObject.AddComponent<LinkGroupMustPass>();
         group.linkGroupMustPass.NextTargetGroupList.AddRange(next);
         return group;
+    }
+
+    // A group of one spot whose link sends the walker on by itself.
+    static TargetGroup Pass<T>(Transform groups, string name, Vector3 position) where T : LinkBase
+    {
+        var group = Group<TargetGroup>(groups, name);
+        Point<TargetPoint>(group, position).AddComponent<T>();
+        return group;
+    }
+
+    // A lounge: its seats, shown as bought, each timed by the lounge's time (10i) and counted on its screen.
+    static TargetGroup Lounge(Transform groups, int i, int seats, Vector3 position, params TargetGroupBase[] next)
+    {
+        var lounge = Group<TargetGroup>(groups, "Lounge" + i, next);
+        lounge.name = "Lounge" + i + "Seats";   // "Lounge" + i is the building
+        var lv = lounge.gameObject.AddComponent<LvUpTargets>();
+        lv.TargetType = LvUpTargetEnum.RestRoom;
+        lv.Index = i;
+        for (int k = 0; k < seats; k++)
+        {
+            var seat = Selector<TargetPoint>(lounge, position + new Vector3(3 * k, 0, 0), 100 + i);
+            if (i == 1) seat.AddComponent<ActionAnimLoungeFirst>();
+            else if (i == 2) seat.AddComponent<ActionAnimLoungeSecond>();
+            else seat.AddComponent<ActionAnimLoungeThird>();
+            Counter(seat, Parse<AICounterEnum>("RestRoom" + i));
+        }
+        return lounge;
     }
 
     // A spot of a group, named after it.
