@@ -48,6 +48,25 @@ public class ShopTests
         Assert.DoesNotContain("车架", shown);
     }
 
+    [Fact]
+    public void AShopItemStopsAtMax()
+    {
+        Play.BootPastTutorial();
+        Play.Do("click btnShop");
+        Play.Do("run 1");
+        for (int i = 0; i < 10; i++)
+        {
+            Play.Do("click btnBuyWatch");
+            Play.Do("run 3");
+        }
+
+        // Ten videos: 100 %, the buy buttons give way to MAX.
+        string item = Play.Show("itemObj(Clone)");
+        Assert.Contains("txtDes2 \"100 %\"", item);
+        Assert.Contains("btnMAX", item);
+        Assert.DoesNotContain("btnBuy", item);
+    }
+
     const string PopupAD = "click GUI/popup/Canvas_popup(Clone)/btnAD";
 
     [Fact]
