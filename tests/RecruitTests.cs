@@ -21,7 +21,10 @@ public class RecruitTests
         var hired = GlobalData.Instance.saveDomain.recruitDict[(RecruitItemTypeEnum)card.itemType];
         Assert.Equal(card.ID, hired.idK);
         Assert.Contains("txtDiamond1 \"0\"", Play.Show("Canvas_TopUI"));
-        Assert.Contains("buyDoneBtnObj", Play.Show("itemObj(Clone)"));
+        // The card shows it is hired and has no buy buttons left.
+        string shown = Play.Show("itemObj(Clone)");
+        Assert.Contains("buyDoneBtnObj", shown);
+        Assert.DoesNotContain("btnBuy", shown);
         Assert.Contains("txtCD \"" + (card.effectTime - 2) + "s\"", Play.Show("Canvas_FlowIcon"));
     }
 
