@@ -71,7 +71,7 @@ namespace UnityEngine
                             if (t == null) Debug.LogError("View " + file + ": no component type " + tok);
                             else listed.Add(go.AddComponent(t));
                         }
-                        else SetValue(listed, tok.Substring(0, eq), tok.Substring(eq + 1), file, refs);
+                        else SetValue(listed.Append(go.transform).ToList(), tok.Substring(0, eq), tok.Substring(eq + 1), file, refs);
                     }
                 }
                 foreach (var r in refs) r(root);
@@ -81,7 +81,10 @@ namespace UnityEngine
             finally { StandIn.templateDepth--; }
         }
 
-        // A list or array of objects takes descendant names, comma separated, resolved once the view is built.
+        // Values go on the listed components, then the object's Transform (localPosition=x,y,z). A list or
+        // array of objects takes descendant names, comma separated, and an event a persistent listener
+        // object.member (a method, or an event to invoke, of a component on that descendant), both resolved
+        // once the view is built.
         static void SetValue(List<Component> listed, string field, string value, string file, List<Action<GameObject>> refs)
         {
             const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
@@ -106,11 +109,31 @@ namespace UnityEngine
                         });
                         return;
                     }
-                    object v = ft.IsEnum ? Enum.Parse(ft, value) : ft == typeof(string) ? value : Convert.ChangeType(value, ft, CultureInfo.InvariantCulture);
+                    if (typeof(Events.UnityEventBase).IsAssignableFrom(ft))
+                    {
+                        var comp = c;
+                        int dot = value.LastIndexOf('.');
+                        string name = value.Substring(0, dot), member = value.Substring(dot + 1);
+                        refs.Add(root =>
+                        {
+                            var target = root.transform.Subtree(true).First(x => x.name == name).gameObject.comps.First(k => k.GetType().GetMember(member, all).Length > 0);
+                            var ev = (Events.UnityEventBase)(f != null ? f.GetValue(comp) : p.GetValue(comp)) ?? (Events.UnityEventBase)Activator.CreateInstance(ft);
+                            ev.persistent.Add((target, member));
+                            if (f != null) f.SetValue(comp, ev); else p.SetValue(comp, ev);
+                        });
+                        return;
+                    }
+                    object v = ft.IsEnum ? Enum.Parse(ft, value) : ft == typeof(string) ? value : ft == typeof(Vector3) ? Vector(value) : Convert.ChangeType(value, ft, CultureInfo.InvariantCulture);
                     if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
                     return;
                 }
             Debug.LogError("View " + file + ": no field " + field);
+        }
+
+        static object Vector(string value)
+        {
+            var n = value.Split(',').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+            return new Vector3(n[0], n[1], n[2]);
         }
     }
 }

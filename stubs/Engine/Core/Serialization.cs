@@ -53,6 +53,12 @@ namespace UnityEngine
             var t = v.GetType();
             if (t.IsValueType) return v;
             if (IsList(t)) { var nl = (IList)Activator.CreateInstance(t); foreach (var e in (IList)v) if (!(e is Delegate)) nl.Add(Copy(e, map)); return nl; }
+            if (v is Events.UnityEventBase ev)   // an event keeps its persistent listeners, on the copied objects
+            {
+                var ne = (Events.UnityEventBase)Activator.CreateInstance(t, true);
+                foreach (var (o, m) in ev.persistent) ne.persistent.Add(((Component)Copy(o, map), m));
+                return ne;
+            }
             if (t.Assembly == engine) return Activator.CreateInstance(t, true);   // runtime state of engine helpers (events, tables) starts fresh
             if (!t.IsDefined(typeof(SerializableAttribute), false)) return v;
             var n = Activator.CreateInstance(t, true);

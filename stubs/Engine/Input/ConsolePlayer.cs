@@ -1,5 +1,5 @@
 // Stands in for Unity's player window and touch screen: reads commands (run, click, key, drag, pinch,
-// show, quit), feeds them to Input, EasyTouch, Lean Touch, the UI and the OnMouse messages, runs the
+// hold, show, quit), feeds them to Input, EasyTouch, Lean Touch, the UI and the OnMouse messages, runs the
 // frames, and prints the UI tree as text.
 using System;
 using System.Collections.Generic;
@@ -64,6 +64,7 @@ namespace UnityEngine
                         break;
                     case "drag": Drag(new Vector2(Number(args[0]), Number(args[1]))); break;
                     case "pinch": Pinch(Number(args[0])); break;
+                    case "hold": Hold(args[0], Number(args[1])); break;
                     case "show": Show(arg); break;
                     case "quit":
                         quit = true;
@@ -210,6 +211,21 @@ namespace UnityEngine
                 raise = () => EasyTouch.Raise(EasyTouch.Kind.PinchEnd, new Gesture { touchCount = 2, startPosition = c, position = c }),
             });
             Play(frames.ToArray());
+        }
+
+        // One finger held on the object for S seconds: pointer down on its first frame, up on its last.
+        private static void Hold(string name, float seconds)
+        {
+            var go = Find(name) ?? throw new ArgumentException("no active object " + name);
+            Vector2 pt = ScreenPoint(go);
+            var data = new PointerEventData { position = pt };
+            int n = (int)Math.Round(seconds * 30) + 1;
+            var frames = new FramePlan[n];
+            for (int i = 0; i < n; i++)
+                frames[i] = new FramePlan { touches = new[] { Finger(0, pt, new Vector2(0, 0), i == 0 ? TouchPhase.Began : i == n - 1 ? TouchPhase.Ended : TouchPhase.Stationary) } };
+            frames[0].raise = () => { foreach (var h in go.transform.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data); };
+            frames[n - 1].raise = () => { foreach (var h in go.transform.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data); };
+            Play(frames);
         }
 
         private static string PathOf(GameObject go)
