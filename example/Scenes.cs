@@ -206,6 +206,7 @@ public static class Scenes
         Add<GlobalData>("GlobalData").HelipPos = heli.transform;
         Add<RecordManager>("RecordManager");
         Add<UIManagerK>("UIManagerK").guidHideObj = home;
+        Add<AnimationManagerK>("AnimationManagerK").type1 = CanvasTypeK.Version;   // the screen shown once an animation ends: none
         var gm = Add<GuidManagerK2>("GuidManagerK2");
         // Arrows at JIQI, GENGYISHI, PARKLOT, ZHAKOU; camera marks at Machine, PARKLOT, ANJIANJI, GENGYISHI.
         gm.arrowPosArr = new[] { "arrowMachine", "arrowWardrobe", "arrowPark", "arrowGate" }
@@ -287,6 +288,7 @@ public static class Scenes
     static T Btn<T>(Transform parent, string name, CanvasTypeK screen) where T : BtnSound
     {
         var btn = Add<Button>(name, parent).gameObject.AddComponent<T>();
+        btn.gameObject.AddComponent<KingBtnAnim>();   // the punch on click
         btn.typeCanvas = screen;
         return btn;
     }

@@ -21,7 +21,7 @@ public class AnimationManagerK : EZSingletonMono<AnimationManagerK>
 	// Update is called once per frame
 	void Update()
 	{
-		if (allAnimCount == animDoneCount && animDoneCount != 0)
+		if (animDoneCount >= allAnimCount && animDoneCount != 0)
 		{
 			animDoneCount = 0;
 			canAnim = true;

@@ -52,7 +52,7 @@ public class AdsTests : IDisposable
 
         Play.Do("click btnAD");
         Play.Do("run 1");
-        Play.Do("click Canavs_AD(Clone)/btnAD");
+        Play.Do("click Canavs_AD(Clone)/panel/btnAD");
         Play.Do("run 1");
 
         // The video plays through (show, complete, reward, close), and 0.2 s later WatchSuccess.

@@ -28,7 +28,7 @@ public class FacilityTests
         Assert.DoesNotContain("Canvas_build(Clone)", Play.Show());
         Assert.Contains("Canvas_Setting(Clone)", Play.Show("popup"));
 
-        Play.Do("click Canvas_Setting(Clone)/btnClose");
+        Play.Do("click Canvas_Setting(Clone)/Root/btnClose");
         Play.Do("run 1");
         Assert.DoesNotContain("Canvas_Setting(Clone)", Play.Show());
     }
@@ -89,6 +89,23 @@ public class FacilityTests
         Assert.Equal(lv + 1, line.lvPart);
         Assert.True(GlobalData.Instance.GetMoney() < 1000);
         Assert.Contains("txtGradeL \"" + (lv + 1) + "\"", Play.Show("Canvas_Upgrade(Clone)"));
+    }
+
+    [Fact]
+    public void HoldingTheLevelUpButtonRaisesTheLevelUntilLetGo()
+    {
+        Play.BootPastTutorial();
+        var line = Save.upgradeDict[1];
+        int lv = line.lvPart;
+        Money(1000000);
+        Play.Do("click Line1");
+        Play.Do("run 1");
+        Play.Do("hold btnUpgrade 3");
+
+        Assert.True(line.lvPart >= lv + 10);
+        lv = line.lvPart;
+        Play.Do("run 1");
+        Assert.Equal(lv, line.lvPart);
     }
 
     [Fact]
@@ -252,7 +269,7 @@ public class FacilityTests
         Money(1000);
         Play.Do("click Wardrobe");
         Play.Do("run 1");
-        Play.Do("click Canvas_GengYiShi(Clone)/btnUpgrade");
+        Play.Do("click Canvas_GengYiShi(Clone)/panel/btnUpgrade");
         Play.Do("run 1");
 
         Assert.Equal(2, room.lv);
@@ -262,7 +279,7 @@ public class FacilityTests
 
         // Short of money: no upgrade.
         Money(100);
-        Play.Do("click Canvas_GengYiShi(Clone)/btnUpgrade");
+        Play.Do("click Canvas_GengYiShi(Clone)/panel/btnUpgrade");
         Assert.Equal(2, room.lv);
     }
 }

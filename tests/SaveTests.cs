@@ -143,7 +143,7 @@ public class SaveTests
         Assert.False(Active("Canvas_offline(Clone)"));
 
         BootOn(LeftAgo(3 * 3600));
-        Play.Do("click Canvas_offline(Clone)/btnAD");
+        Play.Do("click Canvas_offline(Clone)/panel/btnAD");
         Play.Do("run 5");
         Assert.Equal("2200", GlobalData.Instance.saveDomain.currency.money);
 

@@ -67,7 +67,7 @@ public class ShopTests
         Assert.DoesNotContain("btnBuy", item);
     }
 
-    const string PopupAD = "click GUI/popup/Canvas_popup(Clone)/btnAD";
+    const string PopupAD = "click GUI/popup/Canvas_popup(Clone)/panel/btnAD";
 
     [Fact]
     public void TheHelicopterInvestorPaysItsCoinsForAVideoAndFliesAway()
@@ -104,7 +104,7 @@ public class ShopTests
         Assert.Contains("txtmoney \"+200\"", Play.Show("popup"));
 
         // Closing pays nothing and hides the icon until its interval has run again.
-        Play.Do("click GUI/popup/Canvas_popup(Clone)/btnClose");
+        Play.Do("click GUI/popup/Canvas_popup(Clone)/panel/btnClose");
         Play.Do("run 125");
         Assert.DoesNotContain("adDiaObj", Play.Show("Home"));
         Assert.Equal(100, GlobalData.Instance.saveDomain.currency.diamond);

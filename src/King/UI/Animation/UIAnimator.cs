@@ -109,24 +109,24 @@ namespace King.UI.Animation
         }
 
         /// <summary>
-        /// 弹动：回到起始值，再向 PunchMove 方向来回弹几下
+        /// 弹动：回到起始值，再向 PunchMove 方向来回弹几下；rect 为空（面板还没 Start）时不动
         /// </summary>
         public static void MovePunch(RectTransform rect, UIAnimation data, Vector3 startPosition, UnityAction onComplete)
         {
-            if (data == null || !data.Enabled) return;
+            if (rect == null || data == null || !data.Enabled) return;
             Vector3 start = GetStartPosition(rect, startPosition);
             Play(rect, AnimationAction.Move, data, () => rect.localPosition = start, rect.DOPunchPosition(data.PunchMove, data.Duration, data.Vibrato, data.Elasticity), true, onComplete);
         }
 
         public static void RotatePunch(RectTransform rect, UIAnimation data, Vector3 startRotation, UnityAction onComplete)
         {
-            if (data == null || !data.Enabled) return;
+            if (rect == null || data == null || !data.Enabled) return;
             Play(rect, AnimationAction.Rotate, data, () => rect.localRotation = Quaternion.Euler(startRotation), rect.DOPunchRotation(data.PunchRotate, data.Duration, data.Vibrato, data.Elasticity), true, onComplete);
         }
 
         public static void ScalePunch(RectTransform rect, UIAnimation data, Vector3 startScale, UnityAction onComplete)
         {
-            if (data == null || !data.Enabled) return;
+            if (rect == null || data == null || !data.Enabled) return;
             Play(rect, AnimationAction.Scale, data, () => rect.localScale = startScale, rect.DOPunchScale(data.PunchScale, data.Duration, data.Vibrato, data.Elasticity), true, onComplete);
         }
 
