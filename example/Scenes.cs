@@ -218,7 +218,24 @@ public static class Scenes
         Add<EZPath>("EZPath").targetGroupMgr = Add<TargetGroupManager>("TargetGroups", world);
         Add<TestSound>("TestSound");
         Add<Animator>("TruckAnim").gameObject.AddComponent<TruckAnim>();
+        Settings(gui);
         return world;
+    }
+
+    // What the host settings choose for a build of the scene (README "Settings"): GAME_LANGUAGE, a
+    // LocalTypeEnum name, places the language switch; GAME_DEV=1 the developer tools: the add-money
+    // button, TestGx (Space sells a car made through the tutorial's two stages: Link_3, where the
+    // default Link_1 pays nothing) and TestGym (keys 1 and 2).
+    static void Settings(Transform gui)
+    {
+        var language = Environment.GetEnvironmentVariable("GAME_LANGUAGE");
+        if (language != null && Enum.IsDefined(typeof(LocalTypeEnum), language))
+            Add<TestSwitchLanguage>("TestSwitchLanguage").type = Parse<LocalTypeEnum>(language);
+        if (Environment.GetEnvironmentVariable("GAME_DEV") != "1") return;
+        var add = Add<Button>("btnAddMoney", gui);
+        add.onClick.AddListener(add.gameObject.AddComponent<TestAddMoney>().Btn_AddMoney_Click);
+        Add<TestGx>("TestGx").gx3 = ProgressSpeedInSall.Link_3;
+        Add<TestGym>("TestGym");
     }
 
     // The production line: the path's points (the first n children of "AllMovePoint", shared out

@@ -1,5 +1,6 @@
 // Localised text and sound (jobs 10.1, 10.2): the language switch reaching the next opened screen,
-// the background music through EZAudio and the settings screen's music toggle, kept in the save.
+// the language setting, the background music through EZAudio and the settings screen's music toggle,
+// kept in the save.
 using System.Linq;
 using TabToySpace;
 using UnityEngine;
@@ -25,6 +26,21 @@ public class SoundAndLanguageTests
         Assert.Contains("txtTitle \"Chassis station\"", Play.Show("normal"));
         // No key: the error text, in either language.
         Assert.Equal("error没有找见正确的语言-----", EZLocalization.Instance.GetRightLanguage(LocalEnum.无));
+    }
+
+    [Fact]
+    public void TheLanguageSettingShowsScreensInEnglish()
+    {
+        System.Environment.SetEnvironmentVariable("GAME_LANGUAGE", "ENGLISH");
+        try { Play.BootPastTutorial(); }
+        finally { System.Environment.SetEnvironmentVariable("GAME_LANGUAGE", null); }
+        Play.Do("click btnShop");
+        Play.Do("run 1");
+
+        // The screen's title (LocalizeK2) and its items' texts.
+        string shop = Play.Show("Canvas_shop(Clone)");
+        Assert.Contains("txtTitle \"Shop\"", shop);
+        Assert.Contains("txtTitle \"Better recruits\"", shop);
     }
 
     [Fact]
