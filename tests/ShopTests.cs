@@ -49,7 +49,26 @@ public class ShopTests
         Assert.DoesNotContain("车架", shown);
     }
 
-    const string PopupAD = "click GUI/popup/Canvas_popup(Clone)/btnAD";
+    [Fact]
+    public void AShopItemStopsAtMax()
+    {
+        Play.BootPastTutorial();
+        Play.Do("click btnShop");
+        Play.Do("run 1");
+        for (int i = 0; i < 10; i++)
+        {
+            Play.Do("click btnBuyWatch");
+            Play.Do("run 3");
+        }
+
+        // Ten videos: 100 %, the buy buttons give way to MAX.
+        string item = Play.Show("itemObj(Clone)");
+        Assert.Contains("txtDes2 \"100 %\"", item);
+        Assert.Contains("btnMAX", item);
+        Assert.DoesNotContain("btnBuy", item);
+    }
+
+    const string PopupAD = "click GUI/popup/Canvas_popup(Clone)/panel/btnAD";
 
     [Fact]
     public void TheHelicopterInvestorPaysItsCoinsForAVideoAndFliesAway()
@@ -91,7 +110,7 @@ public class ShopTests
         Assert.Contains("txtmoney \"+200\"", Play.Show("popup"));
 
         // Closing pays nothing and hides the icon until its interval has run again.
-        Play.Do("click GUI/popup/Canvas_popup(Clone)/btnClose");
+        Play.Do("click GUI/popup/Canvas_popup(Clone)/panel/btnClose");
         Play.Do("run 125");
         Assert.DoesNotContain("adDiaObj", Play.Show("Home"));
         Assert.Equal(100, GlobalData.Instance.saveDomain.currency.diamond);
