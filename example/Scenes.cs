@@ -67,9 +67,8 @@ public static class Scenes
         var groups = world.Find("TargetGroups");
         var rooms = Go("Rooms", world).transform;
         // Where visitors leave: cars at the car exit (where the visitor's fee shows), walkers on foot.
-        var carExit = Group<TargetGroup>(groups, "CarExit");
-        var leave = Point<TargetPoint>(carExit, new Vector3(-60, 0, 20));
-        leave.AddComponent<LinkDestroy>();
+        var carExit = Pass<LinkDestroy>(groups, "CarExit", new Vector3(-60, 0, 20));
+        var leave = carExit.transform.GetChild(0).gameObject;
         leave.AddComponent<ActionEffectMoneyText>().TriggerTime = TriggerTimeEnum.Reach;
         leave.AddComponent<ActionEffectMoneyBlast>().TriggerTime = TriggerTimeEnum.Reach;
         var walkOut = Pass<LinkDestroy>(groups, "PassengerExit", new Vector3(-30, 0, 5));
@@ -89,11 +88,7 @@ public static class Scenes
         // After work and rest: the way out, then home.
         var exitMP = Pass<LinkAutoGo>(groups, "ExitMP", new Vector3(-20, 0, 35));
         // Lounges and gyms: seats shown as bought, each timed by its room's time (10n, 20n).
-        var rests = new List<TargetGroupBase>();
-        for (int i = 1; i <= 3; i++)
-        {
-            rests.Add(Lounge(groups, i, 2, new Vector3(10 * i - 10, 0, 30), exitMP));
-        }
+        var rests = Enumerable.Range(1, 3).Select(i => (TargetGroupBase)Lounge(groups, i, 2, new Vector3(10 * i - 10, 0, 30), exitMP)).ToList();
         for (int i = 1; i <= 2; i++)
         {
             var gym = Group<TargetGroup>(groups, "Fitnessroom" + i, exitMP);
