@@ -88,7 +88,7 @@ public static class Scenes
         // After work and rest: the way out, then home.
         var exitMP = Pass<LinkAutoGo>(groups, "ExitMP", new Vector3(-20, 0, 35));
         // Lounges and gyms: seats shown as bought, each timed by its room's time (10n, 20n).
-        var rests = Enumerable.Range(1, 3).Select(i => (TargetGroupBase)Lounge(groups, i, 2, new Vector3(10 * i - 10, 0, 30), exitMP)).ToList();
+        var rests = Enumerable.Range(1, 3).Select(i => (TargetGroupBase)Lounge(groups, i, 4, new Vector3(10 * i - 10, 0, 30), exitMP)).ToList();
         for (int i = 1; i <= 2; i++)
         {
             var gym = Group<TargetGroup>(groups, "Fitnessroom" + i, exitMP);
@@ -97,7 +97,7 @@ public static class Scenes
             lv.Index = i;
             var room = Room<FitnessRoomAnim>(rooms, "Fitness" + i, "Pause");
             room.FitnessAnimType = i == 1 ? FitnessAnimEnum.First : FitnessAnimEnum.Second;
-            for (int k = 0; k < 2; k++)
+            for (int k = 0; k < 4; k++)
             {
                 var spot = Selector<TargetPoint>(gym, new Vector3(20 + 10 * i + 3 * k, 0, 30), 200 + i);
                 spot.AddComponent<ActionAnimFitnessroom>().AnimBaseF = room;
@@ -125,13 +125,26 @@ public static class Scenes
                 if (s == 1 && l == 1) Step(spot, GuidStepDesEnum.Machine);
             }
         }
-        // The changing room: one locker, its wardrobe and door playing as visitors come and go.
-        var wardrobe = Group<TargetGroup>(groups, "Wardrobe", factory);
+        // The changing room: two lockers by each wardrobe root (WardrobeRoot1..4), shown by the
+        // wardrobe's level as the park's spaces are; each root's wardrobe and door play as visitors come and go.
+        var wardrobe = Group<TargetArea>(groups, "Wardrobe");
         wardrobe.name = "Lockers";   // "Wardrobe" is the building
-        var locker = Selector<TargetPoint>(wardrobe, new Vector3(-20, 0, 50), 0);
-        locker.AddComponent<ActionAnimWardrobe>().AnimBase = Room<WardrobeBase>(rooms, "OAndCWardrobe", "Pause");
-        locker.AddComponent<ActionWardrobeDoor>().roomAnimDoor = Room<WardrobeDoorAnim>(rooms, "OAndCDoorChangeType", "PauseFirst");
-        Counter(locker, AICounterEnum.Wordrabe);
+        wardrobe.gameObject.AddComponent<LvUpTargetGroups>().TargetGroupType = LvUpTargetGroupEnum.Wardrobe;
+        for (int n = 1; n <= 4; n++)
+        {
+            var root = Group<TargetGroup>(wardrobe.transform, "Wardrobe", factory);
+            root.name = "Lockers" + n;
+            var open = Room<WardrobeBase>(rooms, "OAndCWardrobe", "Pause");
+            var door = Room<WardrobeDoorAnim>(rooms, "OAndCDoorChangeType", "PauseFirst");
+            for (int k = 0; k < 2; k++)
+            {
+                var locker = Selector<TargetPoint>(root, new Vector3(-26 + 6 * n, 0, 50 + 3 * k), 0);
+                locker.AddComponent<ActionAnimWardrobe>().AnimBase = open;
+                locker.AddComponent<ActionWardrobeDoor>().roomAnimDoor = door;
+                Counter(locker, AICounterEnum.Wordrabe);
+            }
+            root.gameObject.SetActive(n == 1);
+        }
         // The gates: a queue each, shown as bought, timed by its throughput (301-305), its pole opening.
         var gates = Group<TargetGroup>(groups, "PassengerMP1", wardrobe);
         gates.gameObject.AddComponent<LvUpTargets>().TargetType = LvUpTargetEnum.Entrance;
@@ -148,29 +161,38 @@ public static class Scenes
         walkIn.AddComponent<ActionSecondaryEntrance>().roomAnimDoor = Room<SecondaryEntranceAnim>(rooms, "zhamen", "PauseFirst");
         Step(walkIn, GuidStepDesEnum.WorkerFollow);
 
-        // The park, its spaces shown by the park's level: a parked car lets out its driver, and a
-        // car-sharer as often as the shop's boost says; it leaves with whoever gets on at its
-        // get-on spot, by the car-sharers' pick-up.
+        // The park: six spaces a park level (ParkLV1..5), shown by the park's level. The levels past
+        // the first start hidden, as the scene holds them: LvUpTargetGroups shows a loaded save's
+        // levels before the groups know their area, so the area keeps the spaces it woke with until
+        // the next upgrade rebuilds its list, and must never count a hidden one. A parked car lets
+        // out its driver, and a car-sharer as often as the shop's boost says; it leaves with whoever
+        // gets on at its get-on spot, by the car-sharers' pick-up.
         var park = Group<TargetArea>(groups, "ParkPD");
         park.gameObject.AddComponent<LvUpTargetGroups>().TargetGroupType = LvUpTargetGroupEnum.CarPark;
         var getOn = Group<TargetTakeOffGroup>(groups, "PassengerOnCar1");
-        for (int k = 1; k <= 3; k++)
+        for (int n = 1; n <= 5; n++)
         {
-            var space = Point<TargetPoint>(Group<TargetGroup>(park.transform, "ParkLV1_" + k, pickUp), new Vector3(-44 + 4 * k, 0, 30));
-            space.AddComponent<LinkSpawnAI>();
-            space.AddComponent<LinkGroupSelector>();
-            var driver = space.GetComponent<AIPool>();
-            driver.SpawnType = AIEnum.Passenger;
-            driver.SpawnCount = 1;
-            driver.TargetGroupList = new List<TargetGroupBase> { entr, gates, getOn };
-            var sharer = space.AddComponent<AIPool>();
-            sharer.SpawnType = AIEnum.LSG;
-            sharer.TargetGroupList = new List<TargetGroupBase> { entr, gates, sharers };
-            Counter(space, AICounterEnum.CarPark);
-            if (k == 1) Step(space, GuidStepDesEnum.CarParkFollow);
-            var take = Point<TargetTakePoint>(getOn, space.transform.position + new Vector3(0, 0, 4));
-            take.GetComponent<TargetTakePoint>().TargetTaken = space.GetComponent<TargetBase>();
-            take.AddComponent<LinkSpawnAIGetOn>().GetOnTarget = space.GetComponent<TargetBase>();
+            var level = Group<TargetGroup>(park.transform, "ParkLV" + n + "MP", pickUp);
+            level.name = "ParkLV" + n;
+            for (int k = 1; k <= 6; k++)
+            {
+                var space = Point<TargetPoint>(level, new Vector3(-58 + 4 * k, 0, 22 + 8 * n));
+                space.AddComponent<LinkSpawnAI>();
+                space.AddComponent<LinkGroupSelector>();
+                var driver = space.GetComponent<AIPool>();
+                driver.SpawnType = AIEnum.Passenger;
+                driver.SpawnCount = 1;
+                driver.TargetGroupList = new List<TargetGroupBase> { entr, gates, getOn };
+                var sharer = space.AddComponent<AIPool>();
+                sharer.SpawnType = AIEnum.LSG;
+                sharer.TargetGroupList = new List<TargetGroupBase> { entr, gates, sharers };
+                Counter(space, AICounterEnum.CarPark);
+                if (n == 1) Step(space, GuidStepDesEnum.CarParkFollow);
+                var take = Point<TargetTakePoint>(getOn, space.transform.position + new Vector3(0, 0, 4));
+                take.GetComponent<TargetTakePoint>().TargetTaken = space.GetComponent<TargetBase>();
+                take.AddComponent<LinkSpawnAIGetOn>().GetOnTarget = space.GetComponent<TargetBase>();
+            }
+            level.gameObject.SetActive(n == 1);
         }
 
         // The spawners: the tutorial's one car, then visitors' cars at the park's rate and people on

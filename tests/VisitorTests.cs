@@ -2,6 +2,7 @@
 // tutorial's, at the rate the park's entrance level sets; visitors walk the graph, counted on the screens; a
 // machine's work spot is re-timed by upgrades (7.8); a line's worker spots show as lines are bought (7.9).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using MelroNia;
 using UnityEngine;
@@ -105,5 +106,75 @@ public class VisitorTests
 
         Assert.Equal(2, GlobalData.Instance.saveDomain.upgradeDict[1].liuShuiNum);
         Assert.Equal(new[] { true, true, false, false }, spots.Select(s => s.activeSelf));
+    }
+
+    // A save past the tutorial with money in hand, all five gates open and four workers' spots at the
+    // first line, so that visitors come in numbers.
+    static GameDataDomain Busy()
+    {
+        var d = SaveTests.Played("100000000");
+        d.rukouList = Enumerable.Range(1, 5).Select(i => new ItemRukouDomain { idK = i, isSHowBtnBuy = false, isSHowBtnUpgrade = true }).ToList();
+        d.upgradeDict[1].liuShuiNum = 4;
+        return d;
+    }
+
+    // Whether, within S seconds of play, cars and walkers have headed for enough of the spots.
+    static bool Used(int seconds, Func<HashSet<string>, bool> enough)
+    {
+        var used = new HashSet<string>();
+        for (int i = 0; i < seconds && !enough(used); i++)
+        {
+            Play.Do("run 1");
+            foreach (var a in UnityEngine.Object.FindObjectsOfType<EZAILerp>()) if (a.CurTarget) used.Add(a.CurTarget.name);
+        }
+        return enough(used);
+    }
+
+    [Fact]
+    public void ALoadedParkKeepsCarsOffTheSpawnerAndEachBoughtLevelAddsSixSpacesThatCarsUse()
+    {
+        var d = Busy();
+        d.parkLot.lvPark = 2;
+        SaveTests.BootOn(d);
+        Play.Do("run 300");
+        // A car that found no space waits at the spawner with no target.
+        Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<EZAILerp>(), a => a.name.StartsWith("Car") && !a.CurTarget);
+
+        Play.Do("click CarPark");
+        Play.Do("run 1");
+        for (int i = 0; i < 3; i++) Play.Do("click btnUpgradeTCC");
+        Play.Do("run 1");
+        Assert.Equal(5, GlobalData.Instance.GetParklotLV());
+        Assert.Equal(6, GameObject.Find("ParkLV5").transform.childCount);
+        Assert.True(Used(900, u => new[] { 3, 4, 5 }.All(n => u.Any(s => s.StartsWith("ParkLV" + n + "_")))));
+    }
+
+    [Fact]
+    public void TheThirdAndFourthLoungeSeatAndGymApparatusBoughtInPlayAreUsed()
+    {
+        SaveTests.BootOn(Busy());
+        foreach (var room in new[] { "Lounge1", "Gym1" })
+        {
+            Play.Do("click " + room);
+            Play.Do("run 1");
+            for (int i = 0; i < 4; i++) Play.Do("click btnBuy");
+            Play.Do("click btnClose");
+            Play.Do("run 1");
+        }
+        var spots = new[] { "Lounge1Seats_3", "Lounge1Seats_4", "Fitnessroom1_3", "Fitnessroom1_4" };
+        Assert.True(Used(900, u => spots.All(u.Contains)));
+    }
+
+    [Fact]
+    public void AfterAWardrobeUpgradeVisitorsUseTheNewLockers()
+    {
+        SaveTests.BootOn(Busy());
+        Assert.False(GameObject.Find("Lockers").transform.GetChild(1).gameObject.activeSelf);
+        Play.Do("click Wardrobe");
+        Play.Do("run 1");
+        Play.Do("click btnUpgrade");
+        Play.Do("run 1");
+        Assert.Equal(2, GlobalData.Instance.GetGYSLV());
+        Assert.True(Used(900, u => u.Any(s => s.StartsWith("Lockers2_"))));
     }
 }
