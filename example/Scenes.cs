@@ -242,6 +242,7 @@ public static class Scenes
         cam.orthographic = true;
         cam.transform.rotation = Quaternion.Euler(35, -30, 0);
         cam.gameObject.AddComponent<LeanPinchCamera>();
+        cam.gameObject.AddComponent<LeanDragCamera>();
         Add<Camera>("WorldCamera");
         Add<EventSystem>("EventSystem");
         Add<EZMessageT>("EZMessageT");   // the scene's message hub and pool: their listeners and walkers go with the scene

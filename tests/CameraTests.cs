@@ -1,6 +1,5 @@
-// The main camera (job 8.1): pinch zoom through Lean Touch, and the limits that keep the view on the
-// factory and widen as buildings are finished. The game names no Lean drag component, so a drag
-// does not move this camera.
+// The main camera (job 8.1): pinch zoom and one finger's pan through Lean Touch, and the limits that
+// keep the view on the factory and widen as buildings are finished.
 using MelroNia;
 using UnityEngine;
 using Xunit;
@@ -23,6 +22,29 @@ public class CameraTests
         Play.Do("run 1");
         Assert.Equal(60, cam.orthographicSize);
         Assert.True(cam.transform.position.z > z + 1);
+    }
+
+    [Fact]
+    public void ADragPansTheCameraAgainstTheFingerUpToTheLimitsAndATapDoesNot()
+    {
+        // A save past the tutorial loaded again: the chassis line starts left of the screen.
+        SaveTests.BootOn(SaveTests.Played());
+        var cam = Camera.main.transform;
+        float Seen() => Camera.main.WorldToViewportPoint(GameObject.Find("Line1").transform.position).x;
+        float x = cam.position.x;
+        Assert.True(Seen() < 0);
+
+        // The finger to the right: the ground follows it, so the camera goes left, to the limits' edge.
+        Play.Do("drag 3000 0");
+        float edge = cam.position.x;
+        Play.Do("drag 3000 0");
+        Assert.True(edge < x - 20);
+        Assert.Equal(edge, cam.position.x);
+        Assert.InRange(Seen(), 0, 1);
+
+        Play.Do("click Line1");
+        Assert.Equal(edge, cam.position.x);
+        Assert.Contains("Canvas_Upgrade", Play.Show());
     }
 
     [Fact]
