@@ -386,21 +386,29 @@ public class Canvas_RestUIMap2 : MonoBehaviour
             if (nowShowNum == 1)
             {
                     //地图创建收银机,解锁边缘
+                EZMessageT.Instance.SendMessage(TypeOfMessage.UnlockFirstLoungePlus, "firstLoungePlus1");
+                EZMessageT.Instance.SendMessage(TypeOfMessage.CreateNewLoungeFirst, "LFBox" + data1.shouHJNum);
                 EZMessageT.Instance.SendMessage(IndiaTypeOfMessage.UnlockIndiaFirstLoungePlus.ToString(), IndiaFirstLoungePlusType.IndiaFirstLoungePlus.ToString());
                 EZMessageT.Instance.SendMessage(IndiaTypeOfMessage.UnlockIndiaLoungeFirst.ToString(), IndiaLoungeFirstType.ILFBox.ToString());
             }
             else if (nowShowNum == 2)
             {
+                EZMessageT.Instance.SendMessage(TypeOfMessage.UnlockSecondLoungePlus, "secondLoungePlus1");
+                EZMessageT.Instance.SendMessage(TypeOfMessage.CreateNewLoungeSecond, "LSBox" + data1.shouHJNum);
                 EZMessageT.Instance.SendMessage(IndiaTypeOfMessage.UnlockIndiaSecondLoungePlus.ToString(), IndiaSecondLoungePlusType.IndiaSecondLoungePlus.ToString());
                 EZMessageT.Instance.SendMessage(IndiaTypeOfMessage.UnlockIndiaLoungeSecond.ToString(), IndiaLoungeSecondType.ILSBox.ToString());
             }
             else if (nowShowNum == 3)
             {
+                EZMessageT.Instance.SendMessage(TypeOfMessage.UnlockThirdLoungePlus, "thirdLoungePlus1");
+                EZMessageT.Instance.SendMessage(TypeOfMessage.CreateNewLoungeThird, "LTBox" + data1.shouHJNum);
                 EZMessageT.Instance.SendMessage(IndiaTypeOfMessage.UnlockIndiaThirdLoungePlus.ToString(), IndiaThirdLoungePlusType.IndiaThirdLoungePlus.ToString());
                 EZMessageT.Instance.SendMessage(IndiaTypeOfMessage.UnlockIndiaLoungeThird.ToString(), IndiaLoungeThirdType.ILTBox.ToString());
             }
             else if (nowShowNum == 4)
             {
+                EZMessageT.Instance.SendMessage(TypeOfMessage.UnlockThirdLoungePlus, "thirdLoungePlus1");
+                EZMessageT.Instance.SendMessage(TypeOfMessage.CreateNewLoungeThird, "LTBox" + data1.shouHJNum);
                 EZMessageT.Instance.SendMessage(IndiaTypeOfMessage.UnlockIndiaFourthLoungePlus.ToString(), IndiaFourthLoungePlusType.IndiaFourthLoungePlus.ToString());
                 EZMessageT.Instance.SendMessage(IndiaTypeOfMessage.UnlockIndiaLoungeFourth.ToString(), IndiaLoungeFourthType.ILFBox.ToString());
             }

@@ -1,4 +1,4 @@
-// Jobs 11.1 (india_new's world built whole), 11.2 (its production line through the nine stations) and 3.7 (map 2's lounges).
+// Jobs 11.1 (india_new's world built whole), 11.2 (its production line through the nine stations) and 3.7 (map 2's lounges, their seats used by walkers).
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -58,6 +58,17 @@ public class SecondMapTests
         Assert.Equal(1, GlobalData.Instance.saveDomain.restRoomDict[4].shouHJNum);
         Assert.NotNull(GameObject.Find("IndiaLoungeFourthList2"));
         Assert.Null(GameObject.Find("IndiaFourthLoungePlus2"));
+    }
+
+    [Fact]
+    public void Map2SeatBoughtInPlayGetsAWalkerInTheSameSession()
+    {
+        IntoSecondMap();
+        Play.Do("click Lounge1");
+        Play.Do("run 1");
+        Play.Do("click btnBuy");
+        Play.Do("run 1");
+        Assert.True(VisitorTests.Used(300, u => u.Contains("Lounge1Seats_1")));
     }
 
     [Fact]

@@ -119,7 +119,7 @@ public class VisitorTests
     }
 
     // Whether, within S seconds of play, cars and walkers have headed for enough of the spots.
-    static bool Used(int seconds, Func<HashSet<string>, bool> enough)
+    internal static bool Used(int seconds, Func<HashSet<string>, bool> enough)
     {
         var used = new HashSet<string>();
         for (int i = 0; i < seconds && !enough(used); i++)
