@@ -45,7 +45,7 @@ public class ItemShopUI : MonoBehaviour, Core.Utilities.IRewardAdCallBack
 			UpdateUI(dataC);
 			string typeKing = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.Deskey);
 			typeKing = TypeOfMessage.UpdateProgressTime.ToString() + typeKing.GetGongXuNumBgString();
-			EZMessageT.Instance.SendMessage(TypeOfMessage.UpdateProgressTime, "");
+			EZMessageT.Instance.SendMessage(typeKing, "");
 
 			return;
 		}
@@ -162,7 +162,7 @@ public class ItemShopUI : MonoBehaviour, Core.Utilities.IRewardAdCallBack
 		UpdateUI(dataC);
 		string typeKing = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.Deskey);
 		typeKing = TypeOfMessage.UpdateProgressTime.ToString() + typeKing.GetGongXuNumBgString();
-		EZMessageT.Instance.SendMessage(TypeOfMessage.UpdateProgressTime, "");
+		EZMessageT.Instance.SendMessage(typeKing, "");
 		EZNetworkUtil.Instance.PostAD(100 + dataC.ID, 1, 1, 0, "", 1);
 	}
 

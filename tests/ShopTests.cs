@@ -50,6 +50,20 @@ public class ShopTests
     }
 
     [Fact]
+    public void ASpeedUpBoughtByVideoShortensItsMachinesTimeAtOnce()
+    {
+        Play.BootPastTutorial();
+        var spot = GameObject.Find("Line1Workers_1").GetComponent<LinkGroupSelector>();
+        float before = spot.DelayTime;
+        Play.Do("click btnShop");
+        Play.Do("run 1");
+        Play.Do("click btnBuyWatch 4");   // the chassis speed-up
+        Play.Do("run 3");
+        Assert.Equal(0.05f, GlobalData.Instance.saveDomain.shopDict[4].lv);
+        Assert.Equal(before * 0.95f, spot.DelayTime, 3);
+    }
+
+    [Fact]
     public void AShopItemStopsAtMax()
     {
         Play.BootPastTutorial();
