@@ -49,14 +49,14 @@ public static class Scenes
             ("thirdLoungePlus", 6), ("FitnessRoomFirst", 6), ("FitnessRoomSecond", 6) })
             Row(em.transform, root, n);
         var levelPoints = new[] { em.levelPoint1, em.levelPoint2, em.levelPoint3, em.levelPoint4, em.levelPoint5, em.levelPoint6, em.levelPoint7, em.levelPoint8, em.levelPoint9 };
-        // Each stage's clip (LevelDataManager.InitAllMachine_M): its sound and effect, then the pause
-        // in which the machine waits for its worker (ActionAnimMachine continues it), then the end.
+        // Each stage's clip (LevelDataManager.InitAllMachine_M): its sound (stage 1's press and push) and
+        // effect, then the pause in which the machine waits for its worker (ActionAnimMachine continues
+        // it), then the end.
         var clips = Enumerable.Range(1, 9).Select(s => Clip(s == 1 ? "jiqi_01Change_1" : "jiqi_0" + s + "_1",
-            s == 1 ? "SoundFirstPress" : s == 7 ? "SoundSeventhPaint" : "SoundElse", "EffectController", "NPCEffectController", "PauseAnim_M", "End_M")).ToArray();
-        var levels = Line(world, 33, levelPoints, em.allLevelEnd, em.allMachineList, clips, (m, s, l) =>
+            (s == 1 ? "SoundFirstPress SoundFirstPush" : s == 7 ? "SoundSeventhPaint" : "SoundElse").Split(' ')
+            .Concat(new[] { "EffectController", "NPCEffectController", "PauseAnim_M", "End_M" }).ToArray())).ToArray();
+        Line(world, 33, levelPoints, em.allLevelEnd, em.allMachineList, clips, (m, s, l) =>
             m.AddComponent<MachineProperties>().DetailMachineType = Parse<MachineType>("_" + (4 * (s - 1) + l) + "_Stande_" + l));
-        // Each line's building, shown with its level.
-        for (int s = 1; s <= 9; s++) Tap(levels[s - 1], "Line" + s, CanvasTypeK.UPGRADE).dataName = Stages[s - 1];
         em.allLevelEndSound.AddRange(em.allLevelEnd);
         Go("CarList");
         Add<LevelDataManager>("LevelDataManager");
@@ -381,10 +381,11 @@ public static class Scenes
 
     // The production line: the path's points (the first n children of "AllMovePoint", shared out
     // over the nine levels), the level roots under "All_L" (child 1 is the end-of-line effect the
-    // code switches to the last built level), and four machines a stage, tagged machine1..9, each
-    // with its trigger point on the path (child 0; a stage's four 1.5 apart, so that a car stopped at
-    // one is not within reach of the next) and its effect (child 1).
-    static List<Transform> Line(Transform world, int n, List<Transform>[] levelPoints, List<Transform> levelEnds, List<Transform> machines,
+    // code switches to the last built level) and the line's building (Line1..9, shown with its level),
+    // and four machines a stage, tagged machine1..9, each with its trigger point on the path (child 0;
+    // a stage's four 1.5 apart, so that a car stopped at one is not within reach of the next) and its
+    // effect (child 1).
+    static void Line(Transform world, int n, List<Transform>[] levelPoints, List<Transform> levelEnds, List<Transform> machines,
         AnimationClip[] clips, Action<GameObject, int, int> property)
     {
         var points = Go("AllMovePoint", null, "AllMovePoint").transform;
@@ -405,6 +406,7 @@ public static class Scenes
             var end = Add<ParticleSystem>("levelEnd", level);
             end.transform.position = levelPoints[s - 1].Last().position;
             levelEnds.Add(end.transform);
+            Tap(level, "Line" + s, CanvasTypeK.UPGRADE).dataName = Stages[s - 1];
             for (int l = 1; l <= 4; l++)
             {
                 var m = Go("machine" + s + "_" + l, all, "machine" + s);
@@ -416,7 +418,6 @@ public static class Scenes
                 machines.Add(m.transform);
             }
         }
-        return levels.Cast<Transform>().ToList();
     }
 
     // A clip asset: its events half a second apart, in the order given; it ends with the last.
