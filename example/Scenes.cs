@@ -134,6 +134,7 @@ public static class Scenes
         {
             var root = Group<TargetGroup>(wardrobe.transform, "Wardrobe", factory);
             root.name = "Lockers" + n;
+            root.Area = wardrobe;
             var open = Room<WardrobeBase>(rooms, "OAndCWardrobe", "Pause");
             var door = Room<WardrobeDoorAnim>(rooms, "OAndCDoorChangeType", "PauseFirst");
             for (int k = 0; k < 2; k++)
@@ -161,22 +162,21 @@ public static class Scenes
         walkIn.AddComponent<ActionSecondaryEntrance>().roomAnimDoor = Room<SecondaryEntranceAnim>(rooms, "zhamen", "PauseFirst");
         Step(walkIn, GuidStepDesEnum.WorkerFollow);
 
-        // The park: six spaces a park level (ParkLV1..5), shown by the park's level. The levels past
-        // the first start hidden, as the scene holds them: LvUpTargetGroups shows a loaded save's
-        // levels before the groups know their area, so the area keeps the spaces it woke with until
-        // the next upgrade rebuilds its list, and must never count a hidden one. A parked car lets
-        // out its driver, and a car-sharer as often as the shop's boost says; it leaves with whoever
-        // gets on at its get-on spot, by the car-sharers' pick-up.
+        // The park: six spaces a park level (ParkLV1..20, as TargetEnum names them), the levels past
+        // the first hidden until bought; each level knows its area, so that LvUpTargetGroups can show
+        // a loaded save's levels to it. A parked car lets out its driver, and a car-sharer as often as
+        // the shop's boost says; it leaves with whoever gets on at its get-on spot, by the car-sharers' pick-up.
         var park = Group<TargetArea>(groups, "ParkPD");
         park.gameObject.AddComponent<LvUpTargetGroups>().TargetGroupType = LvUpTargetGroupEnum.CarPark;
         var getOn = Group<TargetTakeOffGroup>(groups, "PassengerOnCar1");
-        for (int n = 1; n <= 5; n++)
+        for (int n = 1; n <= 20; n++)
         {
-            var level = Group<TargetGroup>(park.transform, "ParkLV" + n + "MP", pickUp);
+            var level = Group<TargetGroup>(park.transform, "ParkLV" + n + (n <= 5 ? "MP" : ""), pickUp);
             level.name = "ParkLV" + n;
+            level.Area = park;
             for (int k = 1; k <= 6; k++)
             {
-                var space = Point<TargetPoint>(level, new Vector3(-58 + 4 * k, 0, 22 + 8 * n));
+                var space = Point<TargetPoint>(level, new Vector3(-58 - 26 * ((n - 1) / 5) + 4 * k, 0, 30 + 8 * ((n - 1) % 5)));
                 space.AddComponent<LinkSpawnAI>();
                 space.AddComponent<LinkGroupSelector>();
                 var driver = space.GetComponent<AIPool>();

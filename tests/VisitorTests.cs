@@ -131,22 +131,30 @@ public class VisitorTests
     }
 
     [Fact]
-    public void ALoadedParkKeepsCarsOffTheSpawnerAndEachBoughtLevelAddsSixSpacesThatCarsUse()
+    public void ALoadedSavesParkLevelsAndLockersAreUsedAndLevelsBoughtInPlayFillWithNoCarWaitingWhileASpaceIsFree()
     {
         var d = Busy();
-        d.parkLot.lvPark = 2;
+        d.parkLot.lvPark = 3;
+        d.parkLot.lvEnter = 10;
+        d.gysRoomDict[1].lv = 3;
         SaveTests.BootOn(d);
-        Play.Do("run 300");
-        // A car that found no space waits at the spawner with no target.
-        Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<EZAILerp>(), a => a.name.StartsWith("Car") && !a.CurTarget);
+        Assert.True(Used(600, u => u.Any(s => s.StartsWith("ParkLV3_")) && u.Any(s => s.StartsWith("Lockers2_"))));
 
         Play.Do("click CarPark");
         Play.Do("run 1");
         for (int i = 0; i < 3; i++) Play.Do("click btnUpgradeTCC");
         Play.Do("run 1");
-        Assert.Equal(5, GlobalData.Instance.GetParklotLV());
-        Assert.Equal(6, GameObject.Find("ParkLV5").transform.childCount);
-        Assert.True(Used(900, u => new[] { 3, 4, 5 }.All(n => u.Any(s => s.StartsWith("ParkLV" + n + "_")))));
+        Assert.Equal(6, GlobalData.Instance.GetParklotLV());
+        // A car that found no space waits at the spawner with no target; none may while a space is free.
+        var park = GameObject.Find("ParkPD").GetComponent<TargetGroupBase>();
+        float end = Time.time + 300;
+        bool filled = false;
+        Assert.True(Used(600, u =>
+        {
+            Assert.False(!park.IsFull && UnityEngine.Object.FindObjectsOfType<EZAILerp>().Any(a => a.name.StartsWith("Car") && !a.CurTarget), "a car waits while a space is free, at " + Time.time);
+            filled |= park.IsFull;
+            return Time.time > end && filled && u.Any(s => s.StartsWith("ParkLV6_"));
+        }));
     }
 
     [Fact]

@@ -108,10 +108,10 @@ namespace MelroNia
             }
             set
             {
+                if (isConnectFull == value) { return; }
                 isConnectFull = value;
-                // Only groups whose TargetName starts with Park are reweighted. The change is
-                // applied on every assignment, not only when the value flips, so setting true
-                // twice raises Group.Weight by 2. Group must already have been set by Awake.
+                // Only groups whose TargetName starts with Park are reweighted, by one each time
+                // the value flips. Group must already have been set by Awake.
                 if (Group.TargetName.StartsWith("Park"))
                 {
                     if (value)
