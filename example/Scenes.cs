@@ -337,8 +337,10 @@ public static class Scenes
 
         // Made before RecordManager (the same execution order), whose Awake starts the tutorial that moves the camera.
         var ctrl = Add<BoxCollider>("CameraCtrlt");
-        ctrl.transform.position = new Vector3(0, 0, 112);   // the limits' z -30..130: the world's 10..90 and the view's depth around it
-        ctrl.transform.localScale = new Vector3(1, 1, 440);
+        // The limits' z -70..170: the world's 10..90 in the middle, deep enough for the view at every
+        // zoom the pinch allows (at 60 the view is about 215 deep, the limits 240 less MaxExtand).
+        ctrl.transform.position = new Vector3(0, 0, 143);
+        ctrl.transform.localScale = new Vector3(1, 1, 660);
         var cc = ctrl.gameObject.AddComponent<CameraCtrlt>();
         cc.sizeList = new[] { 200, 260, 320, 380, 440 }.Select(w => new CamSize { center = 10, size = w }).ToList();
         cc.MaxExtand = 20;

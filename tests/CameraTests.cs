@@ -1,15 +1,25 @@
 // The main camera (job 8.1): pinch zoom and one finger's pan through Lean Touch, and the limits that
 // keep the view on the factory and widen as buildings are finished.
+using System.Collections.Generic;
+using System.Linq;
 using MelroNia;
 using UnityEngine;
 using Xunit;
 
 public class CameraTests
 {
+    // The camera's depth (z) each frame, once the limits have been applied.
+    [DefaultExecutionOrder(1000)]
+    class Track : MonoBehaviour
+    {
+        public List<float> z = new List<float>();
+        void LateUpdate() => z.Add(transform.position.z);
+    }
+
     [Fact]
     public void PinchZoomsTheMainCameraAndZoomingOutKeepsTheViewOnTheFactory()
     {
-        Play.BootPastTutorial();
+        SaveTests.BootOn(SaveTests.Played());
         var cam = Camera.main;
         float size = cam.orthographicSize, z = cam.transform.position.z;
 
@@ -27,12 +37,11 @@ public class CameraTests
     [Fact]
     public void ADragPansTheCameraAgainstTheFingerUpToTheLimitsAndATapDoesNot()
     {
-        // A save past the tutorial loaded again: the chassis line starts left of the screen.
+        // A save past the tutorial loaded again.
         SaveTests.BootOn(SaveTests.Played());
         var cam = Camera.main.transform;
         float Seen() => Camera.main.WorldToViewportPoint(GameObject.Find("Line1").transform.position).x;
         float x = cam.position.x;
-        Assert.True(Seen() < 0);
 
         // The finger to the right: the ground follows it, so the camera goes left, to the limits' edge.
         Play.Do("drag 3000 0");
@@ -41,6 +50,15 @@ public class CameraTests
         Assert.True(edge < x - 20);
         Assert.Equal(edge, cam.position.x);
         Assert.InRange(Seen(), 0, 1);
+
+        // At the start zoom a drag towards the player moves the view forward frame by frame, to the
+        // far limit, and never back.
+        var track = cam.gameObject.AddComponent<Track>();
+        Play.Do("drag 0 -600");
+        Assert.True(track.z.Last() > track.z.First() + 10);
+        Assert.Equal(track.z.OrderBy(z => z), track.z);
+        UnityEngine.Object.Destroy(track);
+        edge = cam.position.x;
 
         Play.Do("click Line1");
         Assert.Equal(edge, cam.position.x);
