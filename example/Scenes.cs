@@ -72,9 +72,11 @@ public static class Scenes
         leave.AddComponent<ActionEffectMoneyText>().TriggerTime = TriggerTimeEnum.Reach;
         leave.AddComponent<ActionEffectMoneyBlast>().TriggerTime = TriggerTimeEnum.Reach;
         var walkOut = Pass<LinkDestroy>(groups, "PassengerExit", new Vector3(-30, 0, 5));
-        // Car-sharing: a leaving car stops at LSGEntr for the car-sharers queued at LSGExit, who board at PassengerOnCar2.
-        var pickUp = Group<TargetGroup>(groups, "LSGEntr");
-        var notify = Point<TargetPoint>(pickUp, new Vector3(-50, 0, 20));
+        // Car-sharing: leaving cars queue at LSGEntr; the first stops at (-50, 0, 20) (the queue's head,
+        // ten places along from its spot) for the car-sharers queued at LSGExit, who board at
+        // PassengerOnCar2, then goes on to the car exit once it has a place there.
+        var pickUp = Group<TargetGroup>(groups, "LSGEntr", carExit);
+        var notify = Selector<TargetQueue>(pickUp, new Vector3(-50, 0, 0), 0);
         var limits = notify.AddComponent<LinkGetOnNotify>();
         limits.LimitCount = 2;
         limits.LimitTime = 3;

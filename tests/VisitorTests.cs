@@ -158,6 +158,29 @@ public class VisitorTests
     }
 
     [Fact]
+    public void AtTheHighestParkLevelLeavingCarsStopAtThePickUpAMinuteAtMostAndGoOnToTheExit()
+    {
+        var d = Busy();
+        d.parkLot.lvPark = 20;
+        d.parkLot.lvEnter = 10;
+        SaveTests.BootOn(d);
+        // Each leaving car stops at the car-sharers' pick-up (LSGEntr) for them, then heads for the car exit.
+        var atPickUp = new Dictionary<EZAILerp, float>();
+        float lastExit = 0;
+        for (int i = 0; i < 300; i++)
+        {
+            Play.Do("run 1");
+            foreach (var a in UnityEngine.Object.FindObjectsOfType<EZAILerp>())
+            {
+                if (a.CurTarget && a.CurTarget.name == "CarExit_1") lastExit = Time.time;
+                if (!a.CurTarget || a.CurTarget.Group.TargetName != "LSGEntr") atPickUp.Remove(a);
+                else if (!atPickUp.TryAdd(a, Time.time)) Assert.True(Time.time - atPickUp[a] <= 60, "a car stands at the pick-up since " + atPickUp[a] + ", at " + Time.time);
+            }
+        }
+        Assert.True(Time.time - lastExit < 60, "no car has left since " + lastExit);
+    }
+
+    [Fact]
     public void TheThirdAndFourthLoungeSeatAndGymApparatusBoughtInPlayAreUsed()
     {
         SaveTests.BootOn(Busy());
