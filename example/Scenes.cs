@@ -206,7 +206,7 @@ public static class Scenes
         normal.MonitorTargetGroupList.Add(park);
         var ren = Spawner(world, "ren", AIEnum.Passenger, -1, new Vector3(-30, 0, 0), entr, gates, walkOut);
         ren.gameObject.AddComponent<ActionCarPoolAuto>().carParkLvUpType = CarParkLvUpEnum.PassengerSpawnTime;
-        ren.MonitorTargetGroupList.Add(gates);
+        ren.MonitorTargetGroupList.Add(entr);
         Spawner(world, "tempWorkers", AIEnum.Passenger, 0, ren.transform.position, factory, walkOut).gameObject.AddComponent<ActionTempWorker>();
         var gd = GameObject.Find("GlobalData").GetComponent<GlobalData>();
         gd.guidCarSpawn = cars.gameObject;

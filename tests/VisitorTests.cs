@@ -181,6 +181,21 @@ public class VisitorTests
     }
 
     [Fact]
+    public void AtTheHighestWalkerRateWalkersDoNotPileUpAtTheirSpawner()
+    {
+        var d = SaveTests.Played();
+        d.parkLot.lvEnterWoker = 20;
+        SaveTests.BootOn(d);
+        // A walker that found the entrance full waits by the spawner with no target.
+        var ren = GameObject.Find("ren").transform.position;
+        for (int i = 0; i < 200; i++)
+        {
+            Play.Do("run 1");
+            Assert.True(UnityEngine.Object.FindObjectsOfType<EZAILerp>().Count(a => !a.CurTarget && a.transform.position == ren) <= 2, "walkers pile up at the spawner, at " + Time.time);
+        }
+    }
+
+    [Fact]
     public void TheThirdAndFourthLoungeSeatAndGymApparatusBoughtInPlayAreUsed()
     {
         SaveTests.BootOn(Busy());
