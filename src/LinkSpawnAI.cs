@@ -67,6 +67,7 @@ public class LinkSpawnAI : LinkBase
                 }
                 groupSelector.Next(curAI);
                 curAI = null;
+                yield break;
             }
         }
     }

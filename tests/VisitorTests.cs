@@ -180,6 +180,33 @@ public class VisitorTests
         Assert.True(Time.time - lastExit < 60, "no car has left since " + lastExit);
     }
 
+    // The cars standing on the park's spaces.
+    static EZAILerp[] Parked() => UnityEngine.Object.FindObjectsOfType<EZAILerp>()
+        .Where(a => a.name.StartsWith("Car") && a.CurTarget && a.CurTarget.name.StartsWith("ParkLV") && a.transform.position == a.CurTarget.Position).ToArray();
+
+    [Fact]
+    public void ASpaceWhoseDriverCameBeforeItsCarKeepsTheCarsThatParkThereLater()
+    {
+        SaveTests.BootOn(SaveTests.Played());
+        // A car heads for a space, and a driver reaches the space's get-on spot before it.
+        EZAILerp car = null;
+        for (int i = 0; i < 300 && !car; i++)
+        {
+            Play.Do("run 0.2");
+            car = UnityEngine.Object.FindObjectsOfType<EZAILerp>().FirstOrDefault(a => a.name.StartsWith("Car") && a.CurTarget && a.CurTarget.name.StartsWith("ParkLV") && Vector3.Distance(a.transform.position, a.CurTarget.Position) > 10);
+        }
+        var space = car.CurTarget;
+        // Drivers come for the get-on spots the group hands out (the parked cars leave with them), until one is this space's.
+        while (space.GetComponent<AIPool>().CreateOneWithTargetGroup(TargetEnum.PassengerOnCar1).CurTarget.LinkTarget != space) { }
+        // The car parks and leaves with that driver; a later car parks on the space and stays.
+        Play.Do("run 10");
+        Assert.DoesNotContain(car, Parked());
+        for (int i = 0; i < 300 && !Parked().Any(a => a.CurTarget == space); i++) Play.Do("run 1");
+        Play.Do("run 5");
+        Assert.Contains(Parked(), a => a.CurTarget == space);
+        Assert.Equal(Parked().Length, GlobalData.Instance.UsedCarNum);
+    }
+
     [Fact]
     public void AtTheHighestWalkerRateWalkersDoNotPileUpAtTheirSpawner()
     {
