@@ -180,9 +180,10 @@ public class VisitorTests
         Assert.True(Time.time - lastExit < 60, "no car has left since " + lastExit);
     }
 
-    // The cars standing on the park's spaces.
-    static EZAILerp[] Parked() => UnityEngine.Object.FindObjectsOfType<EZAILerp>()
-        .Where(a => a.name.StartsWith("Car") && a.CurTarget && a.CurTarget.name.StartsWith("ParkLV") && a.transform.position == a.CurTarget.Position).ToArray();
+    // The cars heading for the park's spaces, and those standing on them.
+    static IEnumerable<EZAILerp> ForASpace() => UnityEngine.Object.FindObjectsOfType<EZAILerp>()
+        .Where(a => a.name.StartsWith("Car") && a.CurTarget && a.CurTarget.name.StartsWith("ParkLV"));
+    static EZAILerp[] Parked() => ForASpace().Where(a => a.transform.position == a.CurTarget.Position).ToArray();
 
     [Fact]
     public void ASpaceWhoseDriverCameBeforeItsCarKeepsTheCarsThatParkThereLater()
@@ -193,7 +194,7 @@ public class VisitorTests
         for (int i = 0; i < 300 && !car; i++)
         {
             Play.Do("run 0.2");
-            car = UnityEngine.Object.FindObjectsOfType<EZAILerp>().FirstOrDefault(a => a.name.StartsWith("Car") && a.CurTarget && a.CurTarget.name.StartsWith("ParkLV") && Vector3.Distance(a.transform.position, a.CurTarget.Position) > 10);
+            car = ForASpace().FirstOrDefault(a => Vector3.Distance(a.transform.position, a.CurTarget.Position) > 10);
         }
         var space = car.CurTarget;
         // Drivers come for the get-on spots the group hands out (the parked cars leave with them), until one is this space's.
