@@ -61,6 +61,27 @@ public class AdsTests : IDisposable
     }
 
     [Fact]
+    public void TheAdLoadedWhileAVideoPlaysIsKeptWhenTheVideoCloses()
+    {
+        Play.BootPastTutorial();
+        Play.Do("click btnAD");
+        Play.Do("run 1");
+        var log = new StringWriter();
+        var stdout = Console.Out;
+        Console.SetOut(log);
+        try
+        {
+            Play.Do("click Canavs_AD(Clone)/panel/btnAD");
+            Play.Do("run 1");
+        }
+        finally { Console.SetOut(stdout); }
+
+        // The completed video starts the next load; the close keeps what it loaded, asking for no other.
+        Assert.Contains("rewardVideoAd close", log.ToString());
+        Assert.Single(log.ToString().Split('\n').Where(l => l.Contains("ttAd=")));
+    }
+
+    [Fact]
     public void StartReportReachesTheStatsServer()
     {
         int port = FreePort();

@@ -25,8 +25,8 @@ namespace Core.Utilities
         /// </summary>
         public static AdManager instance;
         /// <summary>
-        /// Passed to the callback with either result; it starts at 0, and only OnVideoComplete sets
-        /// it, to 1.
+        /// Passed to the callback with either result; it starts at 0, only OnVideoComplete sets it,
+        /// to 1, and each report resets it.
         /// </summary>
         private int plf = 0;
         /// <summary>
@@ -71,11 +71,13 @@ namespace Core.Utilities
             }
             else if (msg.Equals("3")) //失败
             {
-                isShowAding = false;
                 Debug.LogError("rewardVideoAd error");
                 SendUmengEvent("GDTAd_LoadError");
-                // _opt and _errorCode are passed to WatchFailed only when isWillAward was not set
-                // during this show.
+                // A plugin failure while a Pangle video is on screen leaves that show to its own
+                // listener. _opt and _errorCode are passed to WatchFailed only when isWillAward was
+                // not set during this show.
+                if (isTTShowing) return;
+                isShowAding = false;
                 instance._opt = 2;
                 instance._errorCode = 10000;
             }
@@ -143,13 +145,14 @@ namespace Core.Utilities
 
         /// <summary>
         /// loadTimer sums seconds spent with no ad loaded. isShowAding is true while an ad is on
-        /// screen, isWillAward records an earned reward, and isWaitAd marks a callback still owed
-        /// to the caller.
+        /// screen, isWillAward records an earned reward, isWaitAd marks a callback still owed
+        /// to the caller, and isTTShowing marks a show that went to Pangle.
         /// </summary>
         float loadTimer = 0f;
         bool isShowAding = false;
         bool isWillAward = false;
         bool isWaitAd = false;
+        bool isTTShowing = false;
 
         void Update()
         {
@@ -196,6 +199,8 @@ namespace Core.Utilities
                     isWaitAd = false;
                     isWillAward = false;
                     showRewardDelay = 0;
+                    plf = 0;
+                    _errorCode = 0;
                 }
             }
         }
@@ -281,6 +286,7 @@ namespace Core.Utilities
             }
 
             // Pangle takes priority over the plugin when both are loaded.
+            isTTShowing = rewardAd != null;
             if (rewardAd != null)
             {
                 rewardAd.ShowRewardVideoAd();
@@ -360,14 +366,15 @@ namespace Core.Utilities
 
             /// <summary>
             /// Clearing isShowAding lets Update report, and _opt 2 is what WatchFailed receives if
-            /// no reward was flagged. DisposeAds also starts the next load.
+            /// no reward was flagged. Unless the video completed, which disposed the shown ad and
+            /// started the next load already, DisposeAds disposes it and starts the next load.
             /// </summary>
             public void OnAdClose()
             {
                 Debug.Log("rewardVideoAd close");
                 AdManager.instance._opt = 2;
                 AdManager.instance.isShowAding = false;
-                AdManager.instance.DisposeAds();
+                if (!AdManager.instance.isWillAward) AdManager.instance.DisposeAds();
             }
 
             /// <summary>
@@ -442,8 +449,8 @@ namespace Core.Utilities
         private int _errorCode = 0;
 
         /// <summary>
-        /// The null check means a second call (complete followed by close) disposes nothing, but
-        /// every call requests a new load.
+        /// The null check means a call with no ad held disposes nothing, but every call requests a
+        /// new load.
         /// </summary>
         public void DisposeAds()
         {
