@@ -144,7 +144,7 @@ public class Canvas_ADUi : MonoBehaviour, IRewardAdCallBack, EnableDisableK
         SetRightTimeFormat();
         GlobalData.Instance.saveDomain.allHaveTimeAD = allSecTime;
 
-        EZNetworkUtil.Instance.PostAD(3, 1, 1, 0, "", 1);
+        EZNetworkUtil.Instance.PostAD(3, plf, 1, 0, "", 1);
     }
 
     public void WatchFailed(int opt, int errorCode, int plf)

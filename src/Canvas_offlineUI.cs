@@ -92,7 +92,7 @@ public class Canvas_offlineUI : MonoBehaviour, IRewardAdCallBack,EnableDisableK
     {
 
         GlobalData.Instance.AddMoneyK(RuleManager.GetOfflineADreward(numReward));
-        EZNetworkUtil.Instance.PostAD(4,1, 1, 0, "",1);
+        EZNetworkUtil.Instance.PostAD(4,plf, 1, 0, "",1);
         MelroNia.EZSingletonMono<UIManagerK>.Instance.Hide(CanvasTypeK.OFFLINE, true, 0.4f);
         EffectsManager.Instance.ShowMoneyAndDiaBoom(BoomAwardType.Money);
     }

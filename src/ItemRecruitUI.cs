@@ -311,7 +311,7 @@ public class ItemRecruitUI : MonoBehaviour,IRewardAdCallBack
     public void WatchSuccess(int plf)
     {
         BuyItem();
-        EZNetworkUtil.Instance.PostAD(200 + dataC.ID, 1, 1, 0, "", 1);
+        EZNetworkUtil.Instance.PostAD(200 + dataC.ID, plf, 1, 0, "", 1);
     }
 
     public void WatchFailed(int opt, int errorCode, int plf)

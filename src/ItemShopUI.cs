@@ -163,7 +163,7 @@ public class ItemShopUI : MonoBehaviour, Core.Utilities.IRewardAdCallBack
 		string typeKing = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.Deskey);
 		typeKing = TypeOfMessage.UpdateProgressTime.ToString() + typeKing.GetGongXuNumBgString();
 		EZMessageT.Instance.SendMessage(typeKing, "");
-		EZNetworkUtil.Instance.PostAD(100 + dataC.ID, 1, 1, 0, "", 1);
+		EZNetworkUtil.Instance.PostAD(100 + dataC.ID, plf, 1, 0, "", 1);
 	}
 
 	public void WatchFailed(int opt, int errorCode, int plf)
