@@ -91,7 +91,7 @@ public class Canvas_ADUi : MonoBehaviour, IRewardAdCallBack, EnableDisableK
 
     private void CheckADCanWatch()
     {
-        if (AdManager.instance.isRewardLoaded)
+        if (AdManager.instance.isRewardLoaded && this.num < 2)
         {
             btnAD.enabled = true;
             btnAD.GetComponent<Image>().color = EZSingletonMono<UIManagerK>.Instance.red;
