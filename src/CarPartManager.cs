@@ -19,6 +19,7 @@ public class CarPartManager : EZSingletonMono<CarPartManager>
     {
         //随时间递增
         addTime_ += Time.deltaTime;
+        extra_Time += Time.deltaTime;
         if(addTime_ >= time_) 
         {
             if (partCount >= 1) 

@@ -47,6 +47,23 @@ public class SecondMapTests
     }
 
     [Fact]
+    public void PartsComeAgainAfterTheLineRunsEmptyWhileAFirstStageMachineIsFree()
+    {
+        IntoSecondMap();
+        var line = GameObject.FindGameObjectWithTag("IndiaCarList");
+        // Every part leaves the line as one past its end does, until no more come.
+        for (int i = 0; i < 40; i++)
+        {
+            Play.Do("run 1");
+            foreach (var part in line.GetComponentsInChildren<AssemblyMove>())
+                MelroNia.EZPool.Instance.Destory(part.gameObject);
+        }
+        // A free first-stage machine brings one more part every 15 seconds.
+        Play.Do("run 20");
+        Assert.NotEmpty(line.GetComponentsInChildren<AssemblyMove>());
+    }
+
+    [Fact]
     public void Map2LoungeTappedOpensThatLoungeAndItsBoughtSeatShowsInTheWorld()
     {
         IntoSecondMap();
