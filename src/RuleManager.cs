@@ -261,7 +261,7 @@ public class RuleManager
     /// <returns></returns>
     internal static float GetRestUpgradeBuy(JianZhuData datac, int shouhujiNum)
     {
-        return (int)(datac.value4 * UnityEngine.Mathf.Pow(10, (shouhujiNum)));
+        return (float)System.Math.Floor(datac.value4 * UnityEngine.Mathf.Pow(10, (shouhujiNum)));
     }
     internal static System.Numerics.BigInteger GetGymBuy(JianZhuData datac, int shouhujiNum)
     {

@@ -181,7 +181,7 @@ public class TaskManager
             }
            
             RestUIDomain domain = null;
-            GlobalData.Instance.saveDomain.restRoomDict.TryGetValue(k, out domain);
+            GlobalData.Instance.saveDomain.gymRoomDict.TryGetValue(k, out domain);
             if (domain == null)
             {
                 Debug.LogError("任务-没有找见你要升级的健身房：" + k);

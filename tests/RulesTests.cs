@@ -21,6 +21,8 @@ public class RulesTests
         Assert.Equal(8, RuleManager.GetRuKouLineNumMax(11));
         // A car that has passed no station sells for nothing.
         Assert.Equal("0", RuleManager.SaleMyCar(ProgressSpeedInSall.Link_1));
+        // The rest room's seventh unit from a base of 500 costs 5 billion, past what an int holds.
+        Assert.Equal(5e9f, RuleManager.GetRestUpgradeBuy(new JianZhuData { value4 = 500 }, 7));
     }
 
     [Fact]
@@ -47,6 +49,11 @@ public class RulesTests
         make.TaskDes = "生产10个轮胎";
         Assert.False(TaskManager.IsDone(make, ref progress));
         Assert.Equal(0f, progress);
+
+        // A gym task reads the gym's level, not the lounge's.
+        var gym = new TaskData { TaskType = "升级", TaskObj = "健身房", TaskDes = "把健身房1升到3级", TaskNum = 3 };
+        save.gymRoomDict[1].lv = 3;
+        Assert.True(TaskManager.IsDone(gym, ref progress));
 
         Assert.False(TaskManager.IsDone(new TaskData { TaskType = "其他" }, ref progress));
     }
