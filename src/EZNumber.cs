@@ -19,12 +19,12 @@ public static class EZNumber
         int i = 0;
         string str = currency.ToString();
         // The digit count divided by 3 gives a first unit index. For 1234567 (7 digits), i is 2
-        // and f becomes 1234/1000 = 1.234, which is shown as 1.23 with unit 2.
+        // and f becomes 1234567/1000000 = 1.234567, which is shown as 1.23 with unit 2.
         i = str.Length / 3;
         float f = 0;
         if (i > 1)
         {
-            f = (float)(currency / (BigInteger)Math.Pow(1000, i - 1)) / 1000;
+            f = (float)(currency / (BigInteger)Math.Pow(1000, i - 2)) / 1000000;
         }
         else
         {

@@ -25,7 +25,7 @@ public class ReadAnimationNameDtatCsv
         Debug.Log(filePath);
 
         DataTable dt = new DataTable();
-        StreamReader sr = new StreamReader(filePath, System.Text.Encoding.UTF8, false);//编码格式可按需求设置
+        using StreamReader sr = new StreamReader(filePath, System.Text.Encoding.UTF8, false);//编码格式可按需求设置
         int index = 0;
         while (!sr.EndOfStream)
         {

@@ -20,9 +20,9 @@ namespace MelroNia
             //转成 int 
             TimeSpan ts = new TimeSpan(0, 0, Convert.ToInt32(second));
 
-            if (ts.Hours > 0)
+            if (ts.TotalHours >= 1)
             {
-                timeFormat = string.Format("{0:D2}", ts.Hours) + ":";
+                timeFormat = string.Format("{0:D2}", (int)ts.TotalHours) + ":";
                 timeFormat = timeFormat + string.Format("{0:D2}", ts.Minutes) + ":";
                 timeFormat = timeFormat + string.Format("{0:D2}", ts.Seconds);
             }
