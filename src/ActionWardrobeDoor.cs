@@ -12,14 +12,14 @@ public class ActionWardrobeDoor : ActionBase
     {
         Init();
         link.RunAction += ReachAction;
-
+        link.NextAction += LeaveAction;
     }
     protected override void LeaveAction(MelroNia.EZAILerp ai)
     {
         ai.PlayAnimation(AnimationEnum.zou);
 
-        Invoke("Refresh", 3);
         CancelInvoke("Refresh");
+        Invoke("Refresh", 3);
         
     }
     public void Refresh()

@@ -251,4 +251,16 @@ public class VisitorTests
         Assert.Equal(2, GlobalData.Instance.GetGYSLV());
         Assert.True(Used(900, u => u.Any(s => s.StartsWith("Lockers2_"))));
     }
+
+    [Fact]
+    public void ALockersDoorClosesThreeSecondsAfterItsVisitorLeaves()
+    {
+        SaveTests.BootOn(SaveTests.Played());
+        var door = GameObject.Find("OAndCDoorChangeType").GetComponent<Animation>()["OAndCDoorChangeType"];
+        float left = 0;
+        foreach (var locker in GameObject.Find("Lockers1").GetComponentsInChildren<LinkGroupSelector>()) locker.NextAction += ai => left = Time.time;
+        for (int i = 0; i < 3000 && door.speed >= 0; i++) Play.Do("run 0.1");
+        Assert.True(left > 0 && door.speed < 0, "the door has not closed by " + Time.time);
+        Assert.Equal(3, Time.time - left, 0);
+    }
 }
