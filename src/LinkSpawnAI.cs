@@ -65,8 +65,7 @@ public class LinkSpawnAI : LinkBase
                 {
                     LinkAIGetOn.RunUntilSpawnAIReach();
                 }
-                groupSelector.Next(curAI);
-                curAI = null;
+                NextReal();
                 yield break;
             }
         }

@@ -84,4 +84,26 @@ public class MoverTests
         Assert.Equal(new[] { first, second }, seated);
         Assert.Empty(queue.AIQueue);
     }
+
+    [Fact]
+    public void ACarReachingASpaceWithNoSelectorWhoseDriverCameFirstGoesOn()
+    {
+        StandIn.Reset();
+        LinkSpawnAI space = null;
+        TargetPoint exit = null;
+        StandIn.RegisterScene("Path", () =>
+        {
+            var root = new GameObject("TargetGroups").AddComponent<TargetGroupManager>().transform;
+            var rules = new GameObject("rules").AddComponent<LinkGroupMustPass>();
+            space = Add<TargetPoint>("space", Group(root, TargetEnum.TestTarget1, rules).transform, new Vector3(8, 0, 0)).gameObject.AddComponent<LinkSpawnAI>();
+            exit = Add<TargetPoint>("exit", Group(root, TargetEnum.TestTarget2, rules).transform, new Vector3(0, 0, 8));
+        });
+        StandIn.Start("Path");
+        StandIn.Step();
+        // The driver is at the space's get-on spot before the car, so the space waits for it.
+        space.Next(new GameObject("driver").AddComponent<EZAILerp>());
+        var car = Visitor("car", TargetEnum.TestTarget1, TargetEnum.TestTarget2);
+        StandIn.Run(4);
+        Assert.Same(exit, car.CurTarget);
+    }
 }
