@@ -106,4 +106,33 @@ public class MoverTests
         StandIn.Run(4);
         Assert.Same(exit, car.CurTarget);
     }
+
+    [Fact]
+    public void AVisitorBoundForAnAreaWithNoSpotShownWaitsAndTakesOneOnceShown()
+    {
+        StandIn.Reset();
+        TargetGroup group = null;
+        TargetPoint seat = null;
+        StandIn.RegisterScene("Path", () =>
+        {
+            var root = new GameObject("TargetGroups").AddComponent<TargetGroupManager>().transform;
+            var rules = new GameObject("rules").AddComponent<LinkGroupMustPass>();
+            var area = Add<TargetArea>("area", root, Vector3.zero);
+            area.TargetName = TargetEnum.TestTarget1.ToString();
+            area.linkGroupMustPass = rules;
+            group = Group(area.transform, TargetEnum.TestTarget2, rules);
+            seat = Add<TargetPoint>("seat", group.transform, new Vector3(8, 0, 0));
+            seat.gameObject.SetActive(false);
+        });
+        StandIn.Start("Path");
+        StandIn.Step();
+
+        var ai = Visitor("walker", TargetEnum.TestTarget1);
+        Assert.Equal(AIStateEnum.Waiting, ai.AIState);
+        // The level logic shows the spot and refreshes its group.
+        seat.gameObject.SetActive(true);
+        group.AwakeManual();
+        StandIn.Run(2);
+        Assert.Same(seat, ai.CurTarget);
+    }
 }

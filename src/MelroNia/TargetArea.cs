@@ -11,7 +11,7 @@ namespace MelroNia
         public override TargetBase GetNextTarget()
         {
             var group = this.GetNextTargetGroup();
-            return group.GetNextTarget();
+            return group ? group.GetNextTarget() : null;
         }
 
         public override TargetBase GetNextAngryTarget()
