@@ -116,8 +116,9 @@ public class LinkGroupSelector : LinkBase
                 waittingCount = (int)(WaitingTime * 10f);
                 ai.AddReachCount(Target.Group.IsParentArea ? Target.Group.Area.TargetType : Target.Group.TargetType);
                 curAI = ai;
-                var enumObj = GetNextTargetGroupNormal().TargetType;
-                curAI.TargetGroupList.Insert(curAI.curTargetGroupIndex, enumObj);
+                var nextGroup = GetNextTargetGroupNormal();
+                if (nextGroup)
+                    curAI.TargetGroupList.Insert(curAI.curTargetGroupIndex, nextGroup.TargetType);
                 curAI.canMove = true;
                 if (hasAngryTarget && !WaitWhileNoToGo)
                     Target.CallBack(curAI, WaitingAngryAction);
@@ -136,8 +137,9 @@ public class LinkGroupSelector : LinkBase
         curAI = ai;
         base.Run(ai);
         isReached = true;
-        var enumObj = GetNextTargetGroupNormal().TargetType;
-        curAI.TargetGroupList.Insert(curAI.curTargetGroupIndex, enumObj);
+        var nextGroup = GetNextTargetGroupNormal();
+        if (nextGroup)
+            curAI.TargetGroupList.Insert(curAI.curTargetGroupIndex, nextGroup.TargetType);
         curAI.canMove = false;
         if (selfGroup.TargetType == TargetEnum.Lounge1Exit
             || selfGroup.TargetType == TargetEnum.Lounge2Exit

@@ -108,6 +108,38 @@ public class MoverTests
     }
 
     [Fact]
+    public void AVisitorWhoseSelectorFindsEveryNextGroupHiddenGoesOnByItsRoute()
+    {
+        StandIn.Reset();
+        TargetPoint exit = null;
+        StandIn.RegisterScene("Path", () =>
+        {
+            var root = new GameObject("TargetGroups").AddComponent<TargetGroupManager>().transform;
+            var rules = new GameObject("rules").AddComponent<LinkGroupMustPass>();
+            var hidden = Group(root, TargetEnum.TestTarget2, rules);
+            Add<TargetPoint>("seat", hidden.transform, new Vector3(0, 0, 8));
+            hidden.gameObject.SetActive(false);
+            var stop = Group(root, TargetEnum.TestTarget1, rules);
+            stop.gameObject.AddComponent<LinkGroupMustPass>().NextTargetGroupList.Add(hidden);
+            Add<TargetPoint>("stop", stop.transform, new Vector3(8, 0, 0)).gameObject.AddComponent<LinkGroupSelector>();
+            exit = Add<TargetPoint>("exit", Group(root, TargetEnum.TestTarget3, rules).transform, new Vector3(-8, 0, 0));
+        });
+        StandIn.Start("Path");
+        StandIn.Step();
+        var errors = new System.IO.StringWriter();
+        var console = System.Console.Error;
+        System.Console.SetError(errors);
+        try
+        {
+            var ai = Visitor("walker", TargetEnum.TestTarget1, TargetEnum.TestTarget3);
+            StandIn.Run(5);
+            Assert.Same(exit, ai.CurTarget);
+        }
+        finally { System.Console.SetError(console); }
+        Assert.Equal("", errors.ToString());
+    }
+
+    [Fact]
     public void AVisitorBoundForAnAreaWithNoSpotShownWaitsAndTakesOneOnceShown()
     {
         StandIn.Reset();
