@@ -54,10 +54,14 @@ public class LinkTransferEnd : LinkBase
 
     IEnumerator _SpawnAI(EZAILerp ai)
     {
-        yield return SpawnWaitForSeconds;
-        GetNextTargetGroup();
+        do
+        {
+            yield return SpawnWaitForSeconds;
+            GetNextTargetGroup();
+        }
+        while (!minGroup);
         EZAILerp newAI = aiPool.CreateOneWithTargetGroup(linkTargetGroupEnum, ai.SkinIndex);
-        if (newAI.AIState == AIStateEnum.ToTarget)
+        if (newAI.AIState == AIStateEnum.Waiting && hasAngryTarget)
         {
             newAI.TargetGroupList.Insert(newAI.curTargetGroupIndex, selfGroup.AngryTarget.TargetType);
             Target.CallBack(newAI);
@@ -90,6 +94,7 @@ public class LinkTransferEnd : LinkBase
             if (hasAngryTarget)
                 minGroup = selfGroup.AngryTarget;
         }
-        linkTargetGroupEnum = minGroup.TargetType;
+        if (minGroup)
+            linkTargetGroupEnum = minGroup.TargetType;
     }
 }

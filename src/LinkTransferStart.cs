@@ -27,7 +27,7 @@ public class LinkTransferStart : LinkBase
         base.Run(ai);
         Target.IsEmpty = true;
         GetNextTargetGroup();
-        endTarget = minGroup.GetNextTarget();
+        endTarget = minGroup ? minGroup.GetNextTarget() : null;
         if (endTarget)
         {
             curTransferEnd = endTarget.GetComponent<LinkTransferEnd>();
@@ -52,9 +52,11 @@ public class LinkTransferStart : LinkBase
         do
         {
             yield return waitForSeconds;
-            endTarget = minGroup.GetNextTarget();
+            if (!minGroup)
+                GetNextTargetGroup();
+            endTarget = minGroup ? minGroup.GetNextTarget() : null;
         }
-        while (!endTarget);
+        while (!endTarget || endTarget.GetComponent<LinkTransferEnd>().IsSpawning);
 
         curTransferEnd = endTarget.GetComponent<LinkTransferEnd>();
         curTransferEnd.SpawnAI(ai);

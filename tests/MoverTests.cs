@@ -167,4 +167,44 @@ public class MoverTests
         StandIn.Run(2);
         Assert.Same(seat, ai.CurTarget);
     }
+
+    [Fact]
+    public void ATransferWaitsWhileItsWayOnIsHiddenAndItsEndLetsOutOneVisitorAtATime()
+    {
+        StandIn.Reset();
+        TargetGroup end = null, on = null;
+        StandIn.RegisterScene("Path", () =>
+        {
+            var root = new GameObject("TargetGroups").AddComponent<TargetGroupManager>().transform;
+            var rules = new GameObject("rules").AddComponent<LinkGroupMustPass>();
+            on = Group(root, TargetEnum.TestTarget3, rules);
+            for (int i = 0; i < 2; i++) Add<TargetPoint>("seat", on.transform, new Vector3(4 * i, 0, 8));
+            end = Group(root, TargetEnum.TestTarget2, rules);
+            end.gameObject.AddComponent<LinkGroupMustPass>().NextTargetGroupList.Add(on);
+            Add<TargetQueue>("end", end.transform, new Vector3(-8, 0, 0)).gameObject.AddComponent<LinkTransferEnd>().DelayTime = 3;
+            var start = Group(root, TargetEnum.TestTarget1, rules);
+            start.gameObject.AddComponent<LinkGroupMustPass>().NextTargetGroupList.Add(end);
+            Add<TargetPoint>("start", start.transform, new Vector3(8, 0, 0)).gameObject.AddComponent<LinkTransferStart>();
+        });
+        StandIn.Start("Path");
+        StandIn.Step();
+        // The level logic hides the way on, the transfer's end and the group after it, while a visitor comes to the start.
+        end.gameObject.SetActive(false);
+        on.gameObject.SetActive(false);
+        Visitor("first", TargetEnum.TestTarget1);
+        StandIn.Run(4);
+        end.gameObject.SetActive(true);
+        StandIn.Run(1);
+        Visitor("second", TargetEnum.TestTarget1);
+        StandIn.Run(5);
+        on.gameObject.SetActive(true);
+        // Both come out of the end, the second once the first is out.
+        var cameOut = new List<float>();
+        for (int i = 0; i < 300 && cameOut.Count < 2; i++)
+        {
+            StandIn.Step();
+            if (Object.FindObjectsOfType<EZAILerp>().Count(a => a.name.StartsWith("TestCar")) > cameOut.Count) cameOut.Add(Time.time);
+        }
+        Assert.True(cameOut.Count == 2 && cameOut[1] - cameOut[0] >= 3, string.Join(" ", cameOut));
+    }
 }
