@@ -26,8 +26,9 @@ public class LvUpPath : MonoBehaviour
         targetGroupCount = LvUpTargetGroupList.Count;
     }
 
-    public void UpdateTarget()
+    public void UpdateTarget(int levelIndex)
     {
+        level = levelIndex;
         for (int i = 0; i < targetCount; i++)
         {
             if (i < level)

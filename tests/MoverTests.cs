@@ -207,4 +207,26 @@ public class MoverTests
         }
         Assert.True(cameOut.Count == 2 && cameOut[1] - cameOut[0] >= 3, string.Join(" ", cameOut));
     }
+
+    [Fact]
+    public void APathsLevelShowsItsPointsAndGroupsUpToThatLevel()
+    {
+        StandIn.Reset();
+        LvUpPath path = null;
+        StandIn.RegisterScene("Path", () =>
+        {
+            var root = new GameObject("TargetGroups").AddComponent<TargetGroupManager>().transform;
+            var rules = new GameObject("rules").AddComponent<LinkGroupMustPass>();
+            var points = Group(root, TargetEnum.TestTarget1, rules);
+            path = new GameObject("path").AddComponent<LvUpPath>();
+            for (int i = 0; i < 2; i++) path.LvUpTargetList.Add(Add<TargetPoint>("point", points.transform, new Vector3(4 * i, 0, 0)));
+            path.LvUpTargetGroupList.AddRange(new TargetGroupBase[] { Group(root, TargetEnum.TestTarget2, rules), Group(root, TargetEnum.TestTarget3, rules) });
+        });
+        StandIn.Start("Path");
+        StandIn.Step();
+
+        path.UpdateTarget(1);
+        Assert.Equal(new[] { true, false }, path.LvUpTargetList.Select(t => t.gameObject.activeSelf));
+        Assert.Equal(new[] { true, false }, path.LvUpTargetGroupList.Select(g => g.gameObject.activeSelf));
+    }
 }
