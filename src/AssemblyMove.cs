@@ -127,19 +127,19 @@ public class AssemblyMove : MonoBehaviour, IIndiaConversionVariable
             }
             else
             {
-                Reset();
+                ResetPart();
                 ResetState();
             }
         }
         else
         {
-            Reset();
+            ResetPart();
             ResetState();
         }
         return pointPosition;
     }
 
-    private void Reset()
+    private void ResetPart()
     {
         EZPool.Instance.Destory(this.gameObject);
         IndiaLevelEndEffectController.Instance.LevelEndEffectController();

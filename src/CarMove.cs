@@ -154,13 +154,13 @@ public class CarMove : MonoBehaviour, IConversionVariable
             }
             else
             {
-                Reset();
+                ResetCar();
                 ResetState();
             }
         }
         else
         {
-            Reset();
+            ResetCar();
             ResetState();
         }
 
@@ -180,7 +180,7 @@ public class CarMove : MonoBehaviour, IConversionVariable
     }
 
 
-    void Reset()
+    void ResetCar()
     {
         EZPool.Instance.Destory(this.gameObject);
 
