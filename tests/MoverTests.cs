@@ -1,5 +1,6 @@
-// The mover: visitors walk a target graph placed as a scene would place it (a queue group whose
-// angry target is a third group, a one-seat point group), through EZAILerp and the game's targets.
+// The mover: visitors walk target graphs placed as a scene would place them (a queue group whose
+// angry target is a third group, a one-seat point group; a car space, a selector, an area, a
+// transfer, a path's levels), through EZAILerp and the game's targets and links.
 using System.Collections.Generic;
 using System.Linq;
 using MelroNia;
