@@ -314,9 +314,13 @@ public class CameraCtrlt : MonoBehaviour
             position = Vector3.Lerp(position, _targetPosition, _timer);
             _cameraTransform.position = position;
         }
+        else if (IsFocus)
+        {
+            _timer += Time.deltaTime * 2;
+        }
 
 
-        // Runs even when not following, using whatever value _timer currently holds.
+        // Runs even when not following: a focus grows _timer above, so the zoom eases to its goal.
         this._pinch.Zoom = Mathf.Lerp(this._pinch.Zoom, this._targetSize, _timer);
     }
 

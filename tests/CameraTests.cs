@@ -35,6 +35,17 @@ public class CameraTests
     }
 
     [Fact]
+    public void AFocusEasesTheZoomToItsGoalAndThenLetsGo()
+    {
+        SaveTests.BootOn(SaveTests.Played());
+        Play.Do("pinch 300");
+        CameraCtrlt.Instance.OnCameraFocus(GameObject.Find("Line1").transform.position);
+        Play.Do("run 2");
+        Assert.Equal(CameraCtrlt.Instance.maxZoomSize, Camera.main.orthographicSize, 1);
+        Assert.False(CameraCtrlt.Instance.IsFocus);
+    }
+
+    [Fact]
     public void ADragPansTheCameraAgainstTheFingerUpToTheLimitsAndATapDoesNot()
     {
         // A save past the tutorial loaded again.
