@@ -252,6 +252,7 @@ public class CameraManager : MonoBehaviour
     }
     private void EasyTouch_On_TwistEnd(Gesture gesture)
     {
+        EasyTouch.SetEnablePinch(true);
     }
 
     private void EasyTouch_On_DragStart(Gesture gesture)
@@ -287,7 +288,7 @@ public class CameraManager : MonoBehaviour
         // more per pixel. For example, a 100 px move on a 1000 px wide screen at distance 25 with
         // MoveSpeed 10 gives 0.1 × 25 × 10 = 25 units against the root's right axis.
         float distance = Vector3.Distance(WorldCameraObj.transform.position, CameraRoot.transform.position);
-        Vector3 _targetPos = CameraRoot.transform.position;
+        Vector3 _targetPos = TargetPos;
         _targetPos -= CameraRoot.transform.right * gesture.deltaPosition.x / (float)Screen.width * distance * MoveSpeed;
         _targetPos -= CameraRoot.transform.forward * gesture.deltaPosition.y / (float)Screen.height * distance * MoveSpeed;
         // A target on or past either bound is dropped rather than clamped, so the target stops at
