@@ -45,7 +45,8 @@ public class DrawBesizerLine : MonoBehaviour
 		// stays below 1.
 		int positionCount = track.Length * this.baseCount;
 		this.lineRender.positionCount = positionCount;
-		for (int i = 1; i < positionCount; i++)
+		DrawBesizerLine.lsPoint.Clear();
+		for (int i = 0; i < positionCount; i++)
 		{
 			float t = (float)i / (float)positionCount;
 			Vector3 vector = this.Interp(array, t);

@@ -92,6 +92,26 @@ public class CameraTests
     }
 
     [Fact]
+    public void ACurveIsDrawnFromItsFirstPointAndEachBuildReplacesTheSharedSamples()
+    {
+        StandIn.Reset();
+        DrawBesizerLine curve = null;
+        var points = new[] { new Vector3(10, 0, 0), new Vector3(20, 0, 5), new Vector3(30, 0, 0) };
+        StandIn.RegisterScene("Curve", () =>
+        {
+            curve = new GameObject("Curve", typeof(LineRenderer)).AddComponent<DrawBesizerLine>();
+            curve.basePoint = points.Select(p => new GameObject("point") { transform = { position = p } }).ToArray();
+        });
+        StandIn.Start("Curve");
+        StandIn.Step();
+        Assert.True(curve.GetComponent<LineRenderer>().GetPosition(0) == points[0]);
+
+        // Built again (as a reloaded scene's curve is), it samples only its own 150 points.
+        curve.GetTrackPoint(points);
+        Assert.Equal(150, DrawBesizerLine.lsPoint.Count);
+    }
+
+    [Fact]
     public void TheCameraLimitsWidenAsBuildingsAreFinished()
     {
         Play.BootPastTutorial();
