@@ -13,7 +13,7 @@ public class EZCamera : EZSingletonMono<EZCamera>
     /// <summary>
     /// 视口坐标
     /// </summary>
-    private Vector2 _viewPos;
+    private Vector3 _viewPos;
 
     protected EZCamera()
     {
@@ -27,7 +27,7 @@ public class EZCamera : EZSingletonMono<EZCamera>
     public bool IsInCamera(Camera camera, Vector3 worldPos, float offset = 0.2f)
     {
         _viewPos = camera.WorldToViewportPoint(worldPos);
-        if (_viewPos.x >= 0 - offset && _viewPos.x <= 1 + offset && _viewPos.y >= 0 - offset && _viewPos.y <= 1 + offset)
+        if (_viewPos.z > 0 && _viewPos.x >= 0 - offset && _viewPos.x <= 1 + offset && _viewPos.y >= 0 - offset && _viewPos.y <= 1 + offset)
         {
             return true;
         }
@@ -37,7 +37,7 @@ public class EZCamera : EZSingletonMono<EZCamera>
     public bool IsInMainCamera(Vector3 worldPos, float offset = 0.2f)
     {
         _viewPos = MainCamera.WorldToViewportPoint(worldPos);
-        if (_viewPos.x >= 0 - offset && _viewPos.x <= 1 + offset && _viewPos.y >= 0 - offset && _viewPos.y <= 1 + offset)
+        if (_viewPos.z > 0 && _viewPos.x >= 0 - offset && _viewPos.x <= 1 + offset && _viewPos.y >= 0 - offset && _viewPos.y <= 1 + offset)
         {
             return true;
         }

@@ -112,6 +112,17 @@ public class CameraTests
     }
 
     [Fact]
+    public void APointBehindTheCameraIsOutOfView()
+    {
+        StandIn.Reset();
+        var cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        cam.orthographic = true;
+        var view = cam.gameObject.AddComponent<EZCamera>();
+        Assert.True(view.IsInMainCamera(cam.transform.forward * 10));
+        Assert.False(view.IsInMainCamera(-cam.transform.forward * 10));
+    }
+
+    [Fact]
     public void TheCameraLimitsWidenAsBuildingsAreFinished()
     {
         Play.BootPastTutorial();
