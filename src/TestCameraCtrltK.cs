@@ -80,10 +80,12 @@ public class TestCameraCtrltK : MonoBehaviour
         // Zoom fraction, 1 at ClampMin and 0 at ClampMax: with limits 10 and 60 and a size of 35
         // it is 0.5, scaling the collider's x and z by 1.5.
         var scale = (_pinch.ClampMax - _mainCamera.orthographicSize) / (_pinch.ClampMax - _pinch.ClampMin);
+        _baseScale = transform.localScale;
         boundCol.transform.localScale = new Vector3(transform.localScale.x * (scale + 1), transform.localScale.y, transform.localScale.z * (scale + 1));
-        // Disabled, so the collider takes no part in physics or raycasts.
-        boundCol.enabled = false;
         _minBounds = boundCol.bounds;
+        // Disabled once read (a disabled collider's bounds are empty), so the collider takes no
+        // part in physics or raycasts.
+        boundCol.enabled = false;
         _curBounds = new Bounds(_minBounds.center, _minBounds.size);
         // Expand grows each axis's size by the amount, moving each face out by half of it: scale
         // 0.5 with MaxExtand 20 adds 5 per side.
@@ -116,9 +118,12 @@ public class TestCameraCtrltK : MonoBehaviour
             var curZoomSize = _mainCamera.orthographicSize;
             _targetSize = curZoomSize;
             var scale = (_pinch.ClampMax - curZoomSize) / (_pinch.ClampMax - _pinch.ClampMin);
-            // Unlike Start, the collider is scaled uniformly by ten times the zoom fraction.
-            boundCol.transform.localScale = transform.localScale * (scale * 10);
+            // As in Start, from the collider's own scale, so the scale does not build up frame on
+            // frame; the collider is switched on just long enough to read its bounds.
+            boundCol.transform.localScale = new Vector3(_baseScale.x * (scale + 1), _baseScale.y, _baseScale.z * (scale + 1));
+            boundCol.enabled = true;
             _minBounds = boundCol.bounds;
+            boundCol.enabled = false;
             _curBounds = new Bounds(_minBounds.center, _minBounds.size);
             _curBounds.Expand(scale * MaxExtand);
             var topLeftRay = _mainCamera.ViewportPointToRay(new Vector3(0, 1));
@@ -195,6 +200,7 @@ public class TestCameraCtrltK : MonoBehaviour
     }
 
     private BoxCollider boundCol;
+    private Vector3 _baseScale;
 
     public float jumpSpeed;
 

@@ -123,6 +123,31 @@ public class CameraTests
     }
 
     [Fact]
+    public void TheTestRigKeepsTheViewOverItsColliderAtTheScaleTheZoomGives()
+    {
+        StandIn.Reset();
+        TestCameraCtrltK rig = null;
+        StandIn.RegisterScene("Rig", () =>
+        {
+            var cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+            cam.orthographic = true;
+            cam.orthographicSize = 50;
+            cam.transform.rotation = Quaternion.Euler(45, 0, 0);
+            cam.gameObject.AddComponent<Lean.Touch.LeanPinchCamera>();
+            rig = new GameObject("Bounds", typeof(BoxCollider)).AddComponent<TestCameraCtrltK>();
+            rig.transform.position = new Vector3(1000, 0, 1000);
+            rig.transform.localScale = new Vector3(400, 1, 400);
+        });
+        StandIn.Start("Rig");
+        Play.Do("run 2");
+
+        // The box is the collider's, 400 wide times 1.2 at size 50: the view's centre is over it.
+        Assert.Equal(480, rig.transform.localScale.x, 1);
+        Assert.InRange(rig.followObj.position.x, 760, 1240);
+        Assert.InRange(rig.followObj.position.z, 760, 1240);
+    }
+
+    [Fact]
     public void TheCameraLimitsWidenAsBuildingsAreFinished()
     {
         Play.BootPastTutorial();
