@@ -18,7 +18,7 @@ public class WorldEffectBase : MonoBehaviour
         _transform = _gameObject.transform;
     }
 
-    public void StartEffect(Vector3 offset = new Vector3(), float scale = 0)
+    public void StartEffect(Vector3 offset = new Vector3(), float scale = 1)
     {
         posOrigin = _transform.position;
         scaleOrigin = _transform.localScale;

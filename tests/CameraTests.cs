@@ -148,6 +148,19 @@ public class CameraTests
     }
 
     [Fact]
+    public void TheMoneyBlastOfALeavingCarShowsAtItsOwnScale()
+    {
+        SaveTests.BootOn(SaveTests.Played());
+        WorldEffectMoneyBlast blast = null;
+        for (int i = 0; i < 120 && blast == null; i++)
+        {
+            Play.Do("run 1");
+            blast = Object.FindObjectsOfType<WorldEffectMoneyBlast>().FirstOrDefault(b => b.gameObject.activeInHierarchy);
+        }
+        Assert.True(blast.transform.localScale == Vector3.one);
+    }
+
+    [Fact]
     public void TheCameraLimitsWidenAsBuildingsAreFinished()
     {
         Play.BootPastTutorial();
