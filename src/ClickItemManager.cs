@@ -12,7 +12,7 @@ public class ClickItemManager : MonoBehaviour
     {
         if (timer < longTap)
         {
-            if (EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+            if (EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1))
             {
                 return;
             }

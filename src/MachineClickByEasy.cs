@@ -19,7 +19,7 @@ public class MachineClickByEasy : MonoBehaviour
 	{
 		if (timer < longTap)
 		{
-			if (EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+			if (EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1))
 			{
 				return;
 			}

@@ -1,5 +1,6 @@
 // The camera input: a drag on the screen pans the camera rig so the floor follows the finger, and
-// the release carries on as a flick.
+// the release carries on as a flick; a mouse click, with no touch, on a building opens its screen.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -32,5 +33,20 @@ public class CameraInputTests
         Assert.True(dragged < 0);
         Assert.True(rig.lookPosition.x < dragged);
         Assert.True(rig.cachedCamera.transform.position == rig.lookPosition + new Vector3(0, 20, -20));
+    }
+
+    [Fact]
+    public void AMouseClickWithNoTouchOpensTheBuildingsScreen()
+    {
+        SaveTests.BootOn(SaveTests.Played());
+        // A mouse click: the engine sends the mouse messages while Input reports no touch.
+        foreach (var (name, screen) in new[] { ("Line1", "Canvas_Upgrade"), ("feijiClickObj", "Canvas_popup") })
+        {
+            var tap = StandIn.AllObjects.First(g => g.name == name).transform;
+            tap.SendMessage("OnMouseDown");
+            tap.SendMessage("OnMouseUp");
+            Play.Do("run 1");
+            Assert.Contains(screen, Play.Show());
+        }
     }
 }
