@@ -35,7 +35,7 @@ public class CamEasyTouchK : MonoBehaviour
         EasyTouch.On_TouchUp2Fingers += On_TouchUp2Fingers;
     }
 
-    void OnDestroy()
+    void OnDisable()
     {
         EasyTouch.On_Swipe -= On_Swipe;
         EasyTouch.On_Drag -= On_Drag;

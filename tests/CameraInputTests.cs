@@ -49,4 +49,29 @@ public class CameraInputTests
             Assert.Contains(screen, Play.Show());
         }
     }
+
+    [Fact]
+    public void TheEasyTouchPanLetsGoOfTheFingerWhileSwitchedOff()
+    {
+        StandIn.Reset();
+        CamEasyTouchK pan = null;
+        StandIn.RegisterScene("Cam", () =>
+        {
+            var cam = new GameObject("Main Camera").AddComponent<Camera>();
+            cam.orthographic = true;
+            var k = cam.gameObject.AddComponent<CameraK>();
+            k.camBound = new BoundK { minX = -100, minY = -100, minZ = -100, maxX = 100, maxY = 100, maxZ = 100 };
+            k.maxZoom = 10;
+            pan = cam.gameObject.AddComponent<CamEasyTouchK>();
+        });
+        StandIn.Start("Cam");
+        StandIn.Step();
+
+        pan.enabled = false;
+        ConsolePlayer.Execute("drag 200 0");
+        Assert.True(pan.transform.position == Vector3.zero);
+        pan.enabled = true;
+        ConsolePlayer.Execute("drag 200 0");
+        Assert.True(pan.transform.position.x < 0);
+    }
 }
