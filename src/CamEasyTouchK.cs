@@ -98,6 +98,7 @@ public class CamEasyTouchK : MonoBehaviour
         if (gesture.deltaPosition.sqrMagnitude > canFlickDis)
         {
             canSwipe = true;
+            swipeDisTimer = AutoSwipeTimer;
             float disSqr = gesture.deltaPosition.sqrMagnitude / (autoMoveDis * autoMoveDis);
             autoMoveDisTimer = Mathf.Lerp(0.1f, autoMoveDis, disSqr);
         }

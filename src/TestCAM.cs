@@ -28,7 +28,7 @@ public class TestCAM : MonoBehaviour
         EasyTouch.On_Pinch += On_Pinch;
         EasyTouch.On_SimpleTap += On_SimpleTap;
     }
-    void OnDestroy()
+    void OnDisable()
     {
         EasyTouch.On_Swipe -= On_Swipe;
         EasyTouch.On_Drag -= On_Drag;
@@ -105,12 +105,12 @@ public class TestCAM : MonoBehaviour
                 }
             case EasyTouch.SwipeDirection.Left:
                 {
-                    this.cam.transform.Translate(cam.transform.right, Space.Self);//自身坐标——左移动
+                    this.cam.transform.Translate(Vector3.right, Space.Self);//自身坐标——左移动
                     break;
                 }
             case EasyTouch.SwipeDirection.Right:
                 {
-                    this.cam.transform.Translate(-cam.transform.right, Space.Self);//自身坐标-右下移动
+                    this.cam.transform.Translate(-Vector3.right, Space.Self);//自身坐标-右下移动
                     break;
                 }
             // The up and right vectors added together have length about 1.41, so this diagonal
@@ -129,8 +129,8 @@ public class TestCAM : MonoBehaviour
     private void On_Pinch(Gesture gesture)
     {
         // Scaling by frame time ties the change to frame length. For example, a deltaPinch of 20
-        // in a 0.02 s frame adds 0.4 to the size.
-        cam.orthographicSize += gesture.deltaPinch * Time.deltaTime ;//直接改变相机距离改变相机的缩放倍数
+        // in a 0.02 s frame adds 0.4 to the size, kept within camK's zoom limits.
+        cam.orthographicSize = camK.ClampSize(cam.orthographicSize + gesture.deltaPinch * Time.deltaTime);//直接改变相机距离改变相机的缩放倍数
     }
 
     private void Update()

@@ -58,12 +58,14 @@ public class TestCam2 : MonoBehaviour
         EasyTouch.On_TouchUp2Fingers += On_TouchUp2Fingers;
         EasyTouch.On_SimpleTap += On_SimpleTap;
     }
-    void OnDestroy()
+    void OnDisable()
     {
         EasyTouch.On_Swipe -= On_Swipe;
         EasyTouch.On_Drag -= On_Drag;
         EasyTouch.On_SimpleTap -= On_SimpleTap;
         EasyTouch.On_Pinch -= On_Pinch;
+        EasyTouch.On_DragEnd -= On_DragEnd;
+        EasyTouch.On_TouchUp2Fingers -= On_TouchUp2Fingers;
 
     }
 
@@ -163,6 +165,7 @@ public class TestCam2 : MonoBehaviour
     private void On_DragEnd(Gesture gesture)
     {
         canSwipe = true;
+        swipeDisTimer = AutoSwipeTimer;
         // Mathf.Lerp clamps its factor to 0..1. For example, a delta of (0.5, 0) with autoMoveDis
         // 1 gives 0.25, so the timer becomes 0.1 + 0.25 × 0.9 = 0.325.
         float dragDis = gesture.deltaPosition.sqrMagnitude / (autoMoveDis * autoMoveDis); //拖动距离占比  1 拖动距离无限长  0拖动距离为0 1决定自动拖动的距离 

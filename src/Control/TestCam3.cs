@@ -81,7 +81,7 @@ namespace Control
         bool canFuZhi;
         /// <summary>
         /// Cleared at the start of every MoveKDown call, so LateUpdate eases only in frames where
-        /// the pointer moved more than 0.1 pixels.
+        /// the pointer moved more than 0.1 pixels, or after a MoveCamEasy call.
         /// </summary>
         bool canGo;
         private void Start()
@@ -305,7 +305,7 @@ namespace Control
             Vector3 addZ = transform.up * y3;
             newPos += addX;
             newPos += addZ;
-            canGrag = true;
+            canGo = true;
 
         }
         private void LateUpdate()
