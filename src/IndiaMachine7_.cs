@@ -64,8 +64,8 @@ public class IndiaMachine7_ : MachineCallBack, IIndiaConversionVariable
     {
         meshRenderer_Part4 = India_car.transform.GetChild(4).GetComponent<MeshRenderer>();
         meshRenderer_Part4.material.color = tmpColor;
-        tmpColor = new Color(tmpColor.r * 0.6f, tmpColor.g * 0.6f, tmpColor.b * 0.6f);
-        meshRenderer_Part4.material.SetColor("_EmissionColor", tmpColor);
+        var emissionColor = new Color(tmpColor.r * 0.6f, tmpColor.g * 0.6f, tmpColor.b * 0.6f);
+        meshRenderer_Part4.material.SetColor("_EmissionColor", emissionColor);
     }
 
     public Color RandomColor()

@@ -8,6 +8,7 @@ public class LevelEndSoundController : EZSingletonMono<LevelEndSoundController>
     private EZAudioEnum audioEnum;
     public void SoundEndLevel()
     {
+        soundTest = null;
         foreach (var levelEndSound in EntranceManager._instance.allLevelEndSound)
         {
             if (levelEndSound.gameObject.activeInHierarchy)
@@ -17,7 +18,7 @@ public class LevelEndSoundController : EZSingletonMono<LevelEndSoundController>
             }          
         }
 
-        if (EZCamera.Instance.IsInMainCamera(vector3Test, 0f) && GlobalData.Instance.CanPlaySound())
+        if (soundTest != null && EZCamera.Instance.IsInMainCamera(vector3Test, 0f) && GlobalData.Instance.CanPlaySound())
         {
             MelroNia.EZAudio.Play("Audios/SoundFX/回收部件/MoneyChange", 1, audioEnum, TestSound.Instance.Money);
         }
