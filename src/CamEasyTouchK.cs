@@ -35,7 +35,7 @@ public class CamEasyTouchK : MonoBehaviour
         EasyTouch.On_TouchUp2Fingers += On_TouchUp2Fingers;
     }
 
-    void OnDestroy()
+    void OnDisable()
     {
         EasyTouch.On_Swipe -= On_Swipe;
         EasyTouch.On_Drag -= On_Drag;
@@ -98,6 +98,7 @@ public class CamEasyTouchK : MonoBehaviour
         if (gesture.deltaPosition.sqrMagnitude > canFlickDis)
         {
             canSwipe = true;
+            swipeDisTimer = AutoSwipeTimer;
             float disSqr = gesture.deltaPosition.sqrMagnitude / (autoMoveDis * autoMoveDis);
             autoMoveDisTimer = Mathf.Lerp(0.1f, autoMoveDis, disSqr);
         }

@@ -35,6 +35,17 @@ public class CameraTests
     }
 
     [Fact]
+    public void AFocusEasesTheZoomToItsGoalAndThenLetsGo()
+    {
+        SaveTests.BootOn(SaveTests.Played());
+        Play.Do("pinch 300");
+        CameraCtrlt.Instance.OnCameraFocus(GameObject.Find("Line1").transform.position);
+        Play.Do("run 2");
+        Assert.Equal(CameraCtrlt.Instance.maxZoomSize, Camera.main.orthographicSize, 1);
+        Assert.False(CameraCtrlt.Instance.IsFocus);
+    }
+
+    [Fact]
     public void ADragPansTheCameraAgainstTheFingerUpToTheLimitsAndATapDoesNot()
     {
         // A save past the tutorial loaded again.
@@ -78,6 +89,75 @@ public class CameraTests
             Assert.InRange(seen.x, 0.1f, 0.9f);
             Assert.InRange(seen.y, 0.1f, 0.9f);
         }
+    }
+
+    [Fact]
+    public void ACurveIsDrawnFromItsFirstPointAndEachBuildReplacesTheSharedSamples()
+    {
+        StandIn.Reset();
+        DrawBesizerLine curve = null;
+        var points = new[] { new Vector3(10, 0, 0), new Vector3(20, 0, 5), new Vector3(30, 0, 0) };
+        StandIn.RegisterScene("Curve", () =>
+        {
+            curve = new GameObject("Curve", typeof(LineRenderer)).AddComponent<DrawBesizerLine>();
+            curve.basePoint = points.Select(p => new GameObject("point") { transform = { position = p } }).ToArray();
+        });
+        StandIn.Start("Curve");
+        StandIn.Step();
+        Assert.True(curve.GetComponent<LineRenderer>().GetPosition(0) == points[0]);
+
+        // Built again (as a reloaded scene's curve is), it samples only its own 150 points.
+        curve.GetTrackPoint(points);
+        Assert.Equal(150, DrawBesizerLine.lsPoint.Count);
+    }
+
+    [Fact]
+    public void APointBehindTheCameraIsOutOfView()
+    {
+        StandIn.Reset();
+        var cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        cam.orthographic = true;
+        var view = cam.gameObject.AddComponent<EZCamera>();
+        Assert.True(view.IsInMainCamera(cam.transform.forward * 10));
+        Assert.False(view.IsInMainCamera(-cam.transform.forward * 10));
+    }
+
+    [Fact]
+    public void TheTestRigKeepsTheViewOverItsColliderAtTheScaleTheZoomGives()
+    {
+        StandIn.Reset();
+        TestCameraCtrltK rig = null;
+        StandIn.RegisterScene("Rig", () =>
+        {
+            var cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+            cam.orthographic = true;
+            cam.orthographicSize = 50;
+            cam.transform.rotation = Quaternion.Euler(45, 0, 0);
+            cam.gameObject.AddComponent<Lean.Touch.LeanPinchCamera>();
+            rig = new GameObject("Bounds", typeof(BoxCollider)).AddComponent<TestCameraCtrltK>();
+            rig.transform.position = new Vector3(1000, 0, 1000);
+            rig.transform.localScale = new Vector3(400, 1, 400);
+        });
+        StandIn.Start("Rig");
+        Play.Do("run 2");
+
+        // The box is the collider's, 400 wide times 1.2 at size 50: the view's centre is over it.
+        Assert.Equal(480, rig.transform.localScale.x, 1);
+        Assert.InRange(rig.followObj.position.x, 760, 1240);
+        Assert.InRange(rig.followObj.position.z, 760, 1240);
+    }
+
+    [Fact]
+    public void TheMoneyBlastOfALeavingCarShowsAtItsOwnScale()
+    {
+        SaveTests.BootOn(SaveTests.Played());
+        WorldEffectMoneyBlast blast = null;
+        for (int i = 0; i < 120 && blast == null; i++)
+        {
+            Play.Do("run 1");
+            blast = Object.FindObjectsOfType<WorldEffectMoneyBlast>().FirstOrDefault(b => b.gameObject.activeInHierarchy);
+        }
+        Assert.True(blast.transform.localScale == Vector3.one);
     }
 
     [Fact]
