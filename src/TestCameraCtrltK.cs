@@ -118,9 +118,10 @@ public class TestCameraCtrltK : MonoBehaviour
             var curZoomSize = _mainCamera.orthographicSize;
             _targetSize = curZoomSize;
             var scale = (_pinch.ClampMax - curZoomSize) / (_pinch.ClampMax - _pinch.ClampMin);
-            // As in Start, from the collider's own scale, so the scale does not build up frame on
-            // frame; the collider is switched on just long enough to read its bounds.
-            boundCol.transform.localScale = new Vector3(_baseScale.x * (scale + 1), _baseScale.y, _baseScale.z * (scale + 1));
+            // Unlike Start, the collider is scaled uniformly by ten times the zoom fraction, from
+            // its own scale, so the scale does not build up frame on frame; the collider is
+            // switched on just long enough to read its bounds.
+            boundCol.transform.localScale = _baseScale * (scale * 10);
             boundCol.enabled = true;
             _minBounds = boundCol.bounds;
             boundCol.enabled = false;

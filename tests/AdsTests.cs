@@ -78,7 +78,7 @@ public class AdsTests : IDisposable
 
         // The completed video starts the next load; the close keeps what it loaded, asking for no other.
         Assert.Contains("rewardVideoAd close", log.ToString());
-        Assert.Single(log.ToString().Split('\n').Where(l => l.Contains("ttAd=")));
+        Assert.Single(log.ToString().Split('\n'), l => l.Contains("ttAd="));
     }
 
     [Fact]

@@ -141,10 +141,10 @@ public class CameraTests
         StandIn.Start("Rig");
         Play.Do("run 2");
 
-        // The box is the collider's, 400 wide times 1.2 at size 50: the view's centre is over it.
-        Assert.Equal(480, rig.transform.localScale.x, 1);
-        Assert.InRange(rig.followObj.position.x, 760, 1240);
-        Assert.InRange(rig.followObj.position.z, 760, 1240);
+        // The box is the collider's, 400 wide times ten times 0.2 at size 50: the view's centre is over it.
+        Assert.Equal(800, rig.transform.localScale.x, 1);
+        Assert.InRange(rig.followObj.position.x, 600, 1400);
+        Assert.InRange(rig.followObj.position.z, 600, 1400);
     }
 
     [Fact]
