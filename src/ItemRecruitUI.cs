@@ -148,6 +148,7 @@ public class ItemRecruitUI : MonoBehaviour,IRewardAdCallBack
                  EZMessageT.Instance.SendMessage(typeMsg, "");
                  typeMsg = TypeOfMessage.UpdateProgressTime + "305";
 
+                 EZMessageT.Instance.SendMessage(typeMsg, "");
 
         }
         else

@@ -76,4 +76,28 @@ public class RecruitTests
         Assert.Equal(card.dataC.effectVal * 1.1f, hired.effectVal, 4);
         Assert.Equal(0, GlobalData.Instance.saveDomain.currency.diamond);
     }
+
+    [Fact]
+    public void AnEntranceHireShortensEveryBoughtGate()
+    {
+        Play.BootPastTutorial();
+        GlobalData.Instance.AddMoneyK(100000000);
+        Play.Do("click Gate");
+        Play.Do("run 1");
+        for (int i = 0; i < 4; i++)
+        {
+            Play.Do("click rukouItemObj(Clone)/btnBuy");
+            Play.Do("run 1");
+        }
+        Play.Do("click btnRecruit");
+        Play.Do("run 1");
+        // The first card dealt as the entrance hire (+10 %), bought for the 100 diamonds.
+        Cards()[0].UpdateUI(TabToySpace.MelroNia.EZTable.Instance.GameTable.RecuitDataByID[1]);
+        Play.Do("click btnBuyDiamond");
+        Play.Do("run 1");
+
+        // Gates 2-5, at level 1, let 6 a minute through, plus 10 %.
+        var gates = Enumerable.Range(2, 4).Select(i => GameObject.Find("PassengerMP1_" + i).GetComponent<LinkGroupSelector>().DelayTime);
+        Assert.All(gates, t => Assert.Equal(60f / 6.6f, t, 3));
+    }
 }
