@@ -49,6 +49,7 @@ public class Canvas_taskUI : MonoBehaviour {
             else {
                 TaskData dataC = null;
                 EZTable.Instance.GameTable.TaskDataByID.TryGetValue(startID, out dataC);
+                if (dataC == null) break;
                 if (dataC.TaskName.IndexOf("更衣室") != -1 ||
                     dataC.TaskName.IndexOf("停车场") != -1 ||
                     dataC.TaskName.IndexOf("入口") != -1 ||
@@ -90,6 +91,7 @@ public class Canvas_taskUI : MonoBehaviour {
         while (true) {
             dataC = null;
             ConfigManager.Instance.config.TaskDataByID.TryGetValue(startID, out dataC);
+            if (dataC == null) return;
             if (dataC.TaskName.IndexOf("更衣室") == -1 && dataC.TaskName.IndexOf("停车场") == -1 && dataC.TaskName.IndexOf("入口") == -1 &&
                 dataC.TaskName.IndexOf("车流量") == -1 && dataC.TaskName.IndexOf("人流量") == -1) {
                 break;
