@@ -437,7 +437,7 @@ public class Canvas_RestUIMap2 : MonoBehaviour
             }
 
             data1.lv += 1;
-            data1.time = dataC.value2 * Mathf.Pow(0.95f, data1.lv);
+            data1.time -= dataC.value2 * (Mathf.Pow(0.95f, data1.lv - 1) - Mathf.Pow(0.95f, data1.lv));
 			UpdateUI();
 
 			EffectsManager.Instance.ShowUIStarEffect(btnRest.GetComponent<RectTransform>());

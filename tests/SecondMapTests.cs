@@ -100,4 +100,21 @@ public class SecondMapTests
         Assert.Equal(300, (int)GlobalData.Instance.GetMoney());
         Assert.Contains("objBtnDoneLine", Play.Show("normal"));
     }
+
+    [Fact]
+    public void Map2LoungeUpgradeKeepsTheSecondsAQueueLineCut()
+    {
+        IntoSecondMap();
+        GlobalData.Instance.AddMoneyK(1000);
+        Play.Do("click Lounge1");
+        Play.Do("run 1");
+        Play.Do("click btnBuy");
+        Play.Do("run 1");
+        Play.Do("click btnLine");
+        Play.Do("run 1");
+        Assert.Contains("txtTime \"6.0", Play.Show("normal"));   // the fourth line cuts 4 s from 10
+        Play.Do("click btnRest");
+        Play.Do("run 1");
+        Assert.Contains("txtTime \"5.5", Play.Show("normal"));   // level 2 cuts 5 % of the room's 10.5 s more
+    }
 }
