@@ -129,6 +129,10 @@ public class Canvas_GengYiShiUI : MonoBehaviour
 
     public void Btn_Upgrade_Click()
     {
+        if (data1.lv >= dataC.maxLV)
+        {
+            return;
+        }
         if (GlobalData.Instance.canGuid)
         {
             EZSingletonMono<EZMessageT>.Instance.SendMessage(TypeOfMessage.CreateNewWardrobe, "Wardrobe1");

@@ -282,4 +282,20 @@ public class FacilityTests
         Play.Do("click Canvas_GengYiShi(Clone)/panel/btnUpgrade");
         Assert.Equal(2, room.lv);
     }
+
+    [Fact]
+    public void ChangingRoomStopsAtItsMaxLevel()
+    {
+        Play.BootPastTutorial();
+        var room = Save.gysRoomDict[1];
+        room.lv = 20;
+        Money(1000000000);
+        Play.Do("click Wardrobe");
+        Play.Do("run 1");
+        Assert.Contains("objBtnDone", Play.Show("Canvas_GengYiShi(Clone)"));
+        Play.Do("click Canvas_GengYiShi(Clone)/panel/btnUpgrade");
+        Play.Do("run 1");
+        Assert.Equal(20, room.lv);
+        Assert.Equal(1000000000, (long)GlobalData.Instance.GetMoney());
+    }
 }
