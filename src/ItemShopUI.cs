@@ -34,7 +34,7 @@ public class ItemShopUI : MonoBehaviour, Core.Utilities.IRewardAdCallBack
 		originColor =  txtBtnDia.color;
 		btnBuyDiamond.onClick.AddListener(Btn_DiamondBuy_Click);
 		btnBuyWatch.onClick.AddListener(Btn_WatchBuy_Click);
-		txtCost.text = ConfigManager.CostDiaRecruit.ToString();
+		txtCost.text = RuleManager.GetShopCostByDia(dataC).ToString();
 	}
 
 	private void Btn_WatchBuy_Click()
@@ -142,7 +142,7 @@ public class ItemShopUI : MonoBehaviour, Core.Utilities.IRewardAdCallBack
 
 	private void CheckIsUpgradeOver()
 	{
-		if (dataC.effectMax >= dataSave.lv)
+		if (dataC.effectMax > dataSave.lv)
 		{
 			maxHideObj.gameObject.SetActive(true);
 			btnMAX.gameObject.SetActive(false);

@@ -82,6 +82,20 @@ public class ShopTests
         Assert.DoesNotContain("btnBuy", item);
     }
 
+    [Fact]
+    public void AShopItemExactlyAtItsMaxShowsMax()
+    {
+        Play.BootPastTutorial();
+        Play.Do("click btnShop");
+        Play.Do("run 1");
+        GlobalData.Instance.saveDomain.shopDict[1].lv = 1f;   // a save that holds the first item at its 100 %
+        Play.Do("run 1");
+
+        string item = Play.Show("itemObj(Clone)");
+        Assert.Contains("btnMAX", item);
+        Assert.DoesNotContain("btnBuy", item);
+    }
+
     const string PopupAD = "click GUI/popup/Canvas_popup(Clone)/panel/btnAD";
 
     [Fact]
