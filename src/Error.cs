@@ -258,6 +258,7 @@ public class GuidCtrl : EZSingletonMono<GuidCtrl>
         _timer = 0;
         id = Mathf.Clamp(id, 1, EZSingleton<EZTable>.Instance.GameTable.TalkDataByid.Count);
         EZSingleton<EZTable>.Instance.GameTable.TalkDataByid.TryGetValue(id, out curGuidData);
+        _delayTimer = curGuidData.delayTimeFinger;
 
         curGuidData.nameTalker = EZSingletonMono<EZLocalization>.Instance.GetRightGuidTalkerName();
         curGuidData.wordsDes = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(curGuidData.localKey);
@@ -409,7 +410,7 @@ public class GuidCtrl : EZSingletonMono<GuidCtrl>
                     fingerObj.SetActive(false);
                     TalkData td = null;
                     EZSingleton<EZTable>.Instance.GameTable.TalkDataByid.TryGetValue(guidID + 1, out td);
-                    if (td.fingerPointName.IndexOf("返回") != -1)
+                    if (td != null && td.fingerPointName.IndexOf("返回") != -1)
                     {
                         fingerObj.transform.localScale = new Vector3(-1f, 1f, 1f);
                     }
@@ -571,6 +572,7 @@ public class GuidCtrl : EZSingletonMono<GuidCtrl>
     void GetFingerDesPos()
     {
         FingerPointObj[] fingerPointObjArr = GameObject.FindObjectsOfType<FingerPointObj>();
+        fingerTarget = null;
 
         foreach (var item in fingerPointObjArr)
         {
