@@ -487,6 +487,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
             else
             {
                 dataC = s;
+                data1.idXL--;
             }
 
         }
@@ -590,6 +591,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
         UpgradeCanavsConfigData tmpData = ConfigManager.Instance.GetUpgradeItemData(nameDL, idXL);
         if (tmpData != null)
         {
+            dataC = tmpData;
             UpdateUI();
         }
     }
