@@ -210,7 +210,7 @@ public class Canvas_GymUI : MonoBehaviour
 	/// </summary>
 	public void CreateNewRestRoom()
 	{
-		gymRoomDict.Add(gymRoomDict.Count + 1, new RestUIDomain());
+		gymRoomDict.Add(gymRoomDict.Count + 1, new RestUIDomain { idk = gymRoomDict.Count + 1 });
 	}
 
 	/// <summary>
