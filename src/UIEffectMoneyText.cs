@@ -78,6 +78,7 @@ public class UIEffectMoneyText : UIEffectBase
     void OnComplete()
     {
         isAnimating = false;
+        addForceRemoveTime = 0;
         offSet = offSetOrigin;
         delayTime = 0;
         moneyText.color = colorOrigin;
