@@ -297,7 +297,7 @@ public static class Scenes
         adDia.gameObject.SetActive(false);
 
         var flow = Add<Canvas_FlowIcon>("Canvas_FlowIcon", gui);
-        flow.iconList = Enumerable.Range(1, 5).Select(i =>
+        flow.iconList = Enumerable.Range(1, Enum.GetValues(typeof(RecruitItemTypeEnum)).Length).Select(i =>
         {
             var icon = Add<ItemFlowIconUI>("icon" + i, flow.transform);
             icon.idK = i;

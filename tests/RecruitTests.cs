@@ -29,6 +29,26 @@ public class RecruitTests
     }
 
     [Fact]
+    public void HiresOfEveryKindRunTheirCountdownsSideBySide()
+    {
+        Play.BootPastTutorial();
+        Play.Do("click btnRecruit");
+        Play.Do("run 1");
+        foreach (var row in TabToySpace.MelroNia.EZTable.Instance.GameTable.RecuitData.GroupBy(r => r.itemType).Select(g => g.First()))
+        {
+            GlobalData.Instance.AddDiamond(200);
+            Play.Do("click btnFresh");
+            Play.Do("run 1");
+            Cards()[0].UpdateUI(row);
+            Play.Do("click btnBuyDiamond");
+            Play.Do("run 1");
+        }
+
+        Assert.Equal(7, GlobalData.Instance.saveDomain.recruitDict.Count);
+        Assert.Equal(7, Play.Show("Canvas_FlowIcon").Split('\n').Count(l => l.Contains("txtCD")));
+    }
+
+    [Fact]
     public void RefreshCostsAHundredDiamondsAndNeverDealsTheHiredRecruit()
     {
         Play.BootPastTutorial();
