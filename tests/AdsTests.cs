@@ -66,19 +66,11 @@ public class AdsTests : IDisposable
         Play.BootPastTutorial();
         Play.Do("click btnAD");
         Play.Do("run 1");
-        var log = new StringWriter();
-        var stdout = Console.Out;
-        Console.SetOut(log);
-        try
-        {
-            Play.Do("click Canavs_AD(Clone)/panel/btnAD");
-            Play.Do("run 1");
-        }
-        finally { Console.SetOut(stdout); }
+        string log = Play.Output("click Canavs_AD(Clone)/panel/btnAD", "run 1");
 
         // The completed video starts the next load; the close keeps what it loaded, asking for no other.
-        Assert.Contains("rewardVideoAd close", log.ToString());
-        Assert.Single(log.ToString().Split('\n'), l => l.Contains("ttAd="));
+        Assert.Contains("rewardVideoAd close", log);
+        Assert.Single(log.Split('\n'), l => l.Contains("ttAd="));
     }
 
     [Fact]

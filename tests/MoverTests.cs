@@ -127,17 +127,13 @@ public class MoverTests
         });
         StandIn.Start("Path");
         StandIn.Step();
-        var errors = new System.IO.StringWriter();
-        var console = System.Console.Error;
-        System.Console.SetError(errors);
-        try
+        string errors = Play.Errors(() =>
         {
             var ai = Visitor("walker", TargetEnum.TestTarget1, TargetEnum.TestTarget3);
             StandIn.Run(5);
             Assert.Same(exit, ai.CurTarget);
-        }
-        finally { System.Console.SetError(console); }
-        Assert.Equal("", errors.ToString());
+        });
+        Assert.Equal("", errors);
     }
 
     [Fact]

@@ -29,13 +29,27 @@ static class Play
 
     public static void Do(string command) => ConsolePlayer.Execute(command);
 
-    public static string Show(string name = "")
+    public static string Show(string name = "") => Output("show " + name);
+
+    // What the commands print: the player's answers and the game's log lines.
+    public static string Output(params string[] commands)
     {
-        var shown = new StringWriter();
+        var printed = new StringWriter();
         var console = Console.Out;
-        Console.SetOut(shown);
-        try { ConsolePlayer.Execute("show " + name); }
+        Console.SetOut(printed);
+        try { foreach (var command in commands) ConsolePlayer.Execute(command); }
         finally { Console.SetOut(console); }
-        return shown.ToString();
+        return printed.ToString();
+    }
+
+    // What the game writes to standard error (warnings, errors, exceptions) while the action runs.
+    public static string Errors(Action action)
+    {
+        var errors = new StringWriter();
+        var console = Console.Error;
+        Console.SetError(errors);
+        try { action(); }
+        finally { Console.SetError(console); }
+        return errors.ToString();
     }
 }

@@ -1,6 +1,4 @@
 // Jobs 3.6 (lounges), 3.8 (gyms), 3.9 (data overview), 3.10 (change scene), 3.11 (settings) on the main map.
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -119,10 +117,7 @@ public class RoomsTests
         Assert.True(GlobalData.Instance.IsBuyedScene(2));
 
         // Back and forth again: the first map keeps its stages, and nothing of a left map throws.
-        var errors = new StringWriter();
-        var console = Console.Error;
-        Console.SetError(errors);
-        try
+        string errors = Play.Errors(() =>
         {
             Play.Do("click btnChangeScene");
             Play.Do("run 1");
@@ -136,9 +131,8 @@ public class RoomsTests
             Play.Do("click btnGoto");
             Play.Do("run 20");
             Assert.Equal("india_new", SceneManager.GetActiveScene().name);
-        }
-        finally { Console.SetError(console); }
-        Assert.DoesNotContain("Exception", errors.ToString());
+        });
+        Assert.DoesNotContain("Exception", errors);
     }
 
     [Fact]

@@ -1,6 +1,4 @@
 // Jobs 4.3 (claim a done task's reward) and 2.3's red dot on the home screen's task button.
-using System;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -59,19 +57,15 @@ public class TaskTests
         var save = GlobalData.Instance.saveDomain;
         save.taskDoneList.AddRange(Enumerable.Range(1, 28));   // all but the last two of the 30 claimed
         save.upgradeDict[2].lvPart = 20;   // the tyres at level 20: task 30 is done
-        var errors = new StringWriter();
-        var console = Console.Error;
-        Console.SetError(errors);
-        try
+        string errors = Play.Errors(() =>
         {
             Play.Do("click btnTask");
             Play.Do("run 1");
             Assert.Contains("taskName \"升级轮胎\"", Play.Show("Canvas_task(Clone)"));
             Play.Do("click btnGet 2");
             Play.Do("run 1");
-        }
-        finally { Console.SetError(console); }
-        Assert.DoesNotContain("Exception", errors.ToString());
+        });
+        Assert.DoesNotContain("Exception", errors);
         Assert.Equal(120, save.currency.diamond);
         string shown = Play.Show("Canvas_task(Clone)");
         Assert.DoesNotContain("升级轮胎", shown);
