@@ -407,8 +407,6 @@ public class Canvas_RestUIMap2 : MonoBehaviour
             }
             else if (nowShowNum == 4)
             {
-                EZMessageT.Instance.SendMessage(TypeOfMessage.UnlockThirdLoungePlus, "thirdLoungePlus1");
-                EZMessageT.Instance.SendMessage(TypeOfMessage.CreateNewLoungeThird, "LTBox" + data1.shouHJNum);
                 EZMessageT.Instance.SendMessage(IndiaTypeOfMessage.UnlockIndiaFourthLoungePlus.ToString(), IndiaFourthLoungePlusType.IndiaFourthLoungePlus.ToString());
                 EZMessageT.Instance.SendMessage(IndiaTypeOfMessage.UnlockIndiaLoungeFourth.ToString(), IndiaLoungeFourthType.ILFBox.ToString());
             }

@@ -70,11 +70,16 @@ public class SecondMapTests
         GlobalData.Instance.AddMoneyK(100000);
         Play.Do("click Lounge4");
         Play.Do("run 1");
+        var toThird = new System.Collections.Generic.List<string>();
+        foreach (var message in new[] { TypeOfMessage.UnlockThirdLoungePlus, TypeOfMessage.CreateNewLoungeThird })
+            EZMessageT.Instance.RegisterEvent_M<string, EZMessageT.MessageDelegate>(message.ToString(), toThird.Add);
         Play.Do("click btnBuy");
         Play.Do("run 1");
         Assert.Equal(1, GlobalData.Instance.saveDomain.restRoomDict[4].shouHJNum);
         Assert.NotNull(GameObject.Find("IndiaLoungeFourthList2"));
         Assert.Null(GameObject.Find("IndiaFourthLoungePlus2"));
+        // The fourth lounge's buy leaves the third lounge alone.
+        Assert.Empty(toThird);
     }
 
     [Fact]
