@@ -219,7 +219,7 @@ public class CameraManager : MonoBehaviour
         // The step along forward is deltaPinch times frame time times 10, divided by the aspect
         // ratio. For example, deltaPinch 30, 0.02 s and a 16:9 screen (1.78) give 6 / 1.78, about
         // 3.4 units.
-        Vector3 _targetPos = WorldCameraObj.transform.position + WorldCameraObj.transform.forward * (gesture.deltaPinch * Time.deltaTime * 10f / ((float)Screen.width / (float)Screen.height));
+        Vector3 _targetPos = WorldCameraObj.transform.position + WorldCameraObj.transform.forward * (gesture.deltaPinch * Time.deltaTime * 10f / ((float)Screen.width / Screen.height));
         float distance = Vector3.Distance(CameraRoot_.position, _targetPos);
         // A step that would leave the 20..110 range is dropped whole rather than cut short.
         if (distance < MinDistance || distance > MaxDistance) return;
@@ -289,8 +289,8 @@ public class CameraManager : MonoBehaviour
         // MoveSpeed 10 gives 0.1 × 25 × 10 = 25 units against the root's right axis.
         float distance = Vector3.Distance(WorldCameraObj.transform.position, CameraRoot.transform.position);
         Vector3 _targetPos = TargetPos;
-        _targetPos -= CameraRoot.transform.right * gesture.deltaPosition.x / (float)Screen.width * distance * MoveSpeed;
-        _targetPos -= CameraRoot.transform.forward * gesture.deltaPosition.y / (float)Screen.height * distance * MoveSpeed;
+        _targetPos -= CameraRoot.transform.right * gesture.deltaPosition.x / Screen.width * distance * MoveSpeed;
+        _targetPos -= CameraRoot.transform.forward * gesture.deltaPosition.y / Screen.height * distance * MoveSpeed;
         // A target on or past either bound is dropped rather than clamped, so the target stops at
         // the last step that landed inside.
         if (_targetPos.x <= BoundX.min || _targetPos.x >= BoundX.max)
