@@ -233,7 +233,7 @@ public class CameraCtrlt : MonoBehaviour
         }
 
         var plane = new Plane(Vector3.up, Vector3.zero);
-        var bl = plane.Raycast(ray, out var distance);
+        plane.Raycast(ray, out var distance);
         var offsetPos = ray.GetPoint(distance);
         // When worldPos lies on the ground plane, shifting the camera by this vector moves the
         // ground point under the chosen screen spot onto worldPos.
@@ -276,7 +276,7 @@ public class CameraCtrlt : MonoBehaviour
         }
 
         var plane = new Plane(Vector3.up, Vector3.zero);
-        var bl = plane.Raycast(ray, out var distance);
+        plane.Raycast(ray, out var distance);
         var offsetPos = ray.GetPoint(distance);
         var offset = worldPos - offsetPos;
 
@@ -306,13 +306,10 @@ public class CameraCtrlt : MonoBehaviour
         }
 
 
-        var position = Vector3.zero;
         if (_isFollowing)
         {
             _timer += Time.deltaTime * 2;
-            position = _cameraTransform.position;
-            position = Vector3.Lerp(position, _targetPosition, _timer);
-            _cameraTransform.position = position;
+            _cameraTransform.position = Vector3.Lerp(_cameraTransform.position, _targetPosition, _timer);
         }
         else if (IsFocus)
         {
@@ -360,7 +357,7 @@ public class CameraCtrlt : MonoBehaviour
 
 
             var plane = new Plane(Vector3.up, Vector3.zero);
-            var f = plane.Raycast(ray0, out float distance);
+            plane.Raycast(ray0, out float distance);
 
             var p0 = ray0.GetPoint(distance);
             plane.Raycast(ray1, out distance);
@@ -406,8 +403,7 @@ public class CameraCtrlt : MonoBehaviour
             _targetPosition = b;
         }
 
-        var pos = _targetPosition;
-        _cameraTransform.position = pos;
+        _cameraTransform.position = _targetPosition;
 
         _pinch.Zoom = Mathf.Lerp(this._pinch.Zoom, this._targetSize, _timer);
     }
@@ -421,7 +417,7 @@ public class CameraCtrlt : MonoBehaviour
     {
         var ray0 = _mainCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f));
         var plane = new Plane(Vector3.up, Vector3.zero);
-        var f = plane.Raycast(ray0, out float distance);
+        plane.Raycast(ray0, out float distance);
         return Vector3.Distance(ray0.GetPoint(distance), vec3);
     }
 }

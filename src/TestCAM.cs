@@ -140,8 +140,6 @@ public class TestCAM : MonoBehaviour
             Touch touch = Input.GetTouch(0);
             if (touch.phase == TouchPhase.Moved)
             {
-                Vector2 pos = touch.deltaPosition;
-
                 Debug.Log("touch.deltaPosition  " + touch.deltaPosition);
             }
         }
@@ -149,8 +147,6 @@ public class TestCAM : MonoBehaviour
 
     void GetRightDir(Gesture gesture)
     {
-        Vector2 startPosition = gesture.startPosition;
-        Vector2 position = gesture.position;
         // The z term added is this component's own local z, so each call also shifts the camera
         // along z by that amount, while x and y move by raw screen pixels.
         cam.transform.localPosition += new Vector3(gesture.deltaPosition.x, gesture.deltaPosition.y, transform.localPosition.z);

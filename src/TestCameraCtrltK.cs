@@ -72,8 +72,7 @@ public class TestCameraCtrltK : MonoBehaviour
         boundCol = GetComponent<BoxCollider>();
         
         _mainCamera = Camera.main;
-        var tran = _mainCamera.transform;
-        _cameraTransform = tran;
+        _cameraTransform = _mainCamera.transform;
         _cameraTransform.position = StartPos;
         _pinch = _mainCamera.GetComponent<LeanPinchCamera>();
 
@@ -93,7 +92,7 @@ public class TestCameraCtrltK : MonoBehaviour
         var testRay = _mainCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f));
         var floor = new Plane(Vector3.up, Vector3.zero);
         float distance;
-        var btn = floor.Raycast(testRay, out distance);
+        floor.Raycast(testRay, out distance);
         _audioOffset = _cameraTransform.position - AudioListener.position;
     }
     
@@ -173,11 +172,9 @@ public class TestCameraCtrltK : MonoBehaviour
             _targetPosition = temp;
         }
         _timer += Time.deltaTime;
-        var cameraPos = _cameraTransform.position;
         // Lerp clamps t to 1, so as _timer grows the camera closes in faster and lands on the
         // target once the timer reaches one second.
-        cameraPos = Vector3.Lerp(cameraPos, _targetPosition, _timer);
-        _cameraTransform.position = cameraPos;
+        _cameraTransform.position = Vector3.Lerp(_cameraTransform.position, _targetPosition, _timer);
         _pinch.Zoom = Mathf.Lerp(_pinch.Zoom, _targetSize, _timer);
 
         SetObjFollowCameraCenterOnGround(followObj);
