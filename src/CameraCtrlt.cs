@@ -376,31 +376,31 @@ public class CameraCtrlt : MonoBehaviour
             float maxX = p3.x;
             float minZ = p2.z;
             float maxZ = p1.z;
-            Vector3 b = _cameraTransform.position;
+            Vector3 position = _cameraTransform.position;
 
             if (_curBounds.min.x > minX)
             {
                 float plusX = _curBounds.min.x - minX;
-                b.x += plusX;
+                position.x += plusX;
             }
             else if (_curBounds.max.x < maxX)
             {
                 float minussX = maxX - _curBounds.max.x;
-                b.x -= minussX;
+                position.x -= minussX;
             }
 
             if (_curBounds.min.z > minZ)
             {
                 float plusZ = _curBounds.min.z - minZ;
-                b.z += plusZ;
+                position.z += plusZ;
             }
             else if (_curBounds.max.z < maxZ)
             {
                 float minusZ = maxZ - _curBounds.max.z;
-                b.z -= minusZ;
+                position.z -= minusZ;
             }
 
-            _targetPosition = b;
+            _targetPosition = position;
         }
 
         _cameraTransform.position = _targetPosition;

@@ -142,34 +142,34 @@ public class TestCameraCtrltK : MonoBehaviour
             var bottomRightPoint = bottomRightRay.GetPoint(distance);
             // Left and right edges come from the top-left and bottom-right hits, near and far
             // edges from bottom-left and top-right.
-            var tmpX1 = topLeftPoint.x;
-            var tmpX2 = bottomRightPoint.x;
-            var tmpZ1 = bottomLeftPoint.z;
-            var tmpZ2 = topRightPoint.z;
-            var temp = _cameraTransform.position;
+            var minX = topLeftPoint.x;
+            var maxX = bottomRightPoint.x;
+            var minZ = bottomLeftPoint.z;
+            var maxZ = topRightPoint.z;
+            var position = _cameraTransform.position;
             // Each axis is pushed back from one side only, minimum side first: a minimum x of -50
             // with the view's left edge at -60 moves the target by +10.
-            if (_curBounds.min.x > tmpX1)
+            if (_curBounds.min.x > minX)
             {
-                var x = _curBounds.min.x - tmpX1;
-                temp.x = temp.x + x;
+                var x = _curBounds.min.x - minX;
+                position.x = position.x + x;
             }
-            else if (_curBounds.max.x < tmpX2)
+            else if (_curBounds.max.x < maxX)
             {
-                var x = tmpX2 - _curBounds.max.x;
-                temp.x = temp.x - x;
+                var x = maxX - _curBounds.max.x;
+                position.x = position.x - x;
             }
-            if (_curBounds.min.z > tmpZ1)
+            if (_curBounds.min.z > minZ)
             {
-                var z = _curBounds.min.z - tmpZ1;
-                temp.z = temp.z + z;
+                var z = _curBounds.min.z - minZ;
+                position.z = position.z + z;
             }
-            else if (_curBounds.max.z < tmpZ2)
+            else if (_curBounds.max.z < maxZ)
             {
-                var z = tmpZ2 - _curBounds.max.z;
-                temp.z = temp.z - z;
+                var z = maxZ - _curBounds.max.z;
+                position.z = position.z - z;
             }
-            _targetPosition = temp;
+            _targetPosition = position;
         }
         _timer += Time.deltaTime;
         // Lerp clamps t to 1, so as _timer grows the camera closes in faster and lands on the
