@@ -37,11 +37,11 @@ public class CameraInching: MonoBehaviour
 
     public void Initial()
     {
-        GetComponent();  
+        FindMainCamera();  
         ANDROID_B = true;
     }
 
-    void GetComponent()
+    void FindMainCamera()
     {
         m_Camera = GameObject.Find("Main Camera").GetComponent<Camera>();
     }
