@@ -184,7 +184,7 @@ public class TestCam2 : MonoBehaviour
         canGrag = false;
         // The pinch delta is subtracted, scaled by frame time, and the result is then passed
         // through camK.ClampSize before it is applied.
-        float _y = cam.orthographicSize - gesture.deltaPinch * Time.deltaTime;//方案2：直接改变相机距离改变相机的缩放倍数
-        cam.orthographicSize = camK.ClampSize(_y);//限制
+        float size = cam.orthographicSize - gesture.deltaPinch * Time.deltaTime;//方案2：直接改变相机距离改变相机的缩放倍数
+        cam.orthographicSize = camK.ClampSize(size);//限制
     }
 }
