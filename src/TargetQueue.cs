@@ -47,7 +47,7 @@ public class TargetQueue : TargetBase
     ActionAICounter aiCounter;
     bool hasAICounter;
 
-    public override float Weight => LimitCount + GetWeight02() + ExtraWeight;
+    public override float Weight => LimitCount + GetMachineOccupiedWeight() + ExtraWeight;
 
     [HideInInspector]
     public override bool IsFull => TotalAICount >= LimitCount;
@@ -101,7 +101,7 @@ public class TargetQueue : TargetBase
         NotifyAIQueueCallBack();
     }
 
-    int GetWeight02()
+    int GetMachineOccupiedWeight()
     {
         if (hasAnimMachine)
         {
