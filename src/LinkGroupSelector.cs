@@ -95,7 +95,7 @@ public class LinkGroupSelector : LinkBase
             }
             else
             {
-                StartCoroutine(WaitForMachineState2(ai));
+                StartCoroutine(WaitForMachineProcess(ai));
             }
         }
         else
@@ -104,7 +104,7 @@ public class LinkGroupSelector : LinkBase
         }
     }
 
-    IEnumerator WaitForMachineState2(EZAILerp ai)
+    IEnumerator WaitForMachineProcess(EZAILerp ai)
     {
         do
         {
@@ -223,7 +223,7 @@ public class LinkGroupSelector : LinkBase
                         if (item.Weight > minGroup.Weight)
                             minGroup = item;
                     }
-                    else if ((float)(item.TotalAICount / item.Weight) < (float)(minGroup.TotalAICount / minGroup.Weight))
+                    else if (item.TotalAICount / item.Weight < minGroup.TotalAICount / minGroup.Weight)
                         minGroup = item;
                 }
             }
