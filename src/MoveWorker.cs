@@ -12,10 +12,10 @@ public class MoveWorker : MonoBehaviour
 {
 	private void Update()
 	{
-		this.Guid2();
+		this.FollowGuideRoutes();
 	}
 
-	private void Guid2()
+	private void FollowGuideRoutes()
 	{
 		if (EZSingletonMono<GuidManagerK2>.Instance == null)
 		{
