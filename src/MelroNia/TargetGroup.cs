@@ -340,7 +340,7 @@ namespace MelroNia
                     }
                     else
                     {
-                        if ((float)target.TotalAICount / target.Weight < (float)result.TotalAICount / result.Weight)
+                        if (target.TotalAICount / target.Weight < result.TotalAICount / result.Weight)
                         {
                             result = target;
                         }
