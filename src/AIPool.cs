@@ -123,7 +123,6 @@ public class AIPool : MonoBehaviour
     protected IEnumerator _CreateCoroutine(Action finish = null)
     {
         yield return delayWaitForSeconds;
-        Action spawn = finish;
         while (true)
         {
             // -1 spawns forever and never calls finish, and counts below -1 take the last branch
@@ -138,9 +137,9 @@ public class AIPool : MonoBehaviour
             else if (SpawnCount == 0)
             {
                 //停止协程之前先执行Action
-                if (spawn != null)
+                if (finish != null)
                 {
-                    spawn();
+                    finish();
                 }
                 break;
             }
@@ -217,8 +216,8 @@ public class AIPool : MonoBehaviour
         {
             //传入机制确定生成个数，暂时使用配置决定
             int randomNum = UnityEngine.Random.Range(0, 100);
-            int tmpPricNum = GlobalData.Instance.GetCarShareProbability();
-            if (randomNum < tmpPricNum)
+            int shareProbability = GlobalData.Instance.GetCarShareProbability();
+            if (randomNum < shareProbability)
             {
                 SpawnCount = 1;
             }
