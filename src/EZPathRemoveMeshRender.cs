@@ -10,7 +10,7 @@ public class EZPathRemoveMeshRender : MonoBehaviour
 
     Transform tmpTr;
     MeshRenderer tmpMeshRenderer;
-    MeshCollider tmpMeshRCollider;
+    MeshCollider tmpMeshCollider;
     void Awake()
     {
         if (Remove)
@@ -28,18 +28,18 @@ public class EZPathRemoveMeshRender : MonoBehaviour
             if (tmpTr.GetComponent<EZPathNotRemove>()) continue;
 
                 tmpMeshRenderer = tmpTr.GetComponent<MeshRenderer>();
-                tmpMeshRCollider = tmpTr.GetComponent<MeshCollider>();
+                tmpMeshCollider = tmpTr.GetComponent<MeshCollider>();
                 if (tmpMeshRenderer)
                 {
                     Destroy(tmpMeshRenderer);
                 }
-                if (tmpMeshRCollider)
+                if (tmpMeshCollider)
                 {
-                    Destroy(tmpMeshRCollider);
+                    Destroy(tmpMeshCollider);
                 }
                 // Descends only into children that had neither component; a child that lost one
                 // keeps its own children untouched.
-                if (!tmpMeshRenderer && !tmpMeshRCollider)
+                if (!tmpMeshRenderer && !tmpMeshCollider)
                 {
                     RemoveMeshRender(tmpTr);
                     continue;
