@@ -14,18 +14,18 @@ public class TargetTakeOffGroup : TargetGroup
         minTarget = null;
         if (IsQueue == false)
         {
-            targetList.Clear();
+            candidateList.Clear();
             //通过信号判断
             foreach (var t in TargetList)
             {
                 if (t.IsEmpty && t.LinkTarget.IsEmpty == false)
                 {
-                    targetList.Add(t);
+                    candidateList.Add(t);
                 }
             }
-            if (targetList.Count > 0)
+            if (candidateList.Count > 0)
             {
-                minTarget = targetList[Random.Range(0, targetList.Count)] as TargetTakePoint;
+                minTarget = candidateList[Random.Range(0, candidateList.Count)] as TargetTakePoint;
                 minTarget.IsEmpty = false;
                 minTarget.LinkObject.NextAction += minTarget.SetEmptyTrue;//拿过后替换节点空为true
             }
@@ -52,5 +52,5 @@ public class TargetTakeOffGroup : TargetGroup
         return allCount;
     }
 
-    List<TargetBase> targetList = new List<TargetBase>();
+    List<TargetBase> candidateList = new List<TargetBase>();
 }
