@@ -28,26 +28,26 @@ public class TargetGroupManager : MonoBehaviour
         int count = trans.childCount;
         for (int i = 0; i < count; i++)
         {
-            var tParent = trans.GetChild(i);
-            var tParentGroup = tParent.GetComponent<TargetGroupBase>();
-            if (tParentGroup)
+            var child = trans.GetChild(i);
+            var childGroup = child.GetComponent<TargetGroupBase>();
+            if (childGroup)
             {
                 //只有激活状态的才能加入
-                if (tParentGroup.gameObject.activeInHierarchy)
+                if (childGroup.gameObject.activeInHierarchy)
                 {
-                    if (TargetGroupDic.ContainsKey(tParentGroup.TargetType))
+                    if (TargetGroupDic.ContainsKey(childGroup.TargetType))
                     {
-                        Debug.LogError($"ERROR：InitTargetGroup() 重复包含路点组名称：{tParentGroup.TargetType}");
+                        Debug.LogError($"ERROR：InitTargetGroup() 重复包含路点组名称：{childGroup.TargetType}");
                     }
                     else
                     {
-                        TargetGroupDic.Add(tParentGroup.TargetType, tParentGroup);
+                        TargetGroupDic.Add(childGroup.TargetType, childGroup);
                     }
                 }
             }
             else
             {
-                InitTargetGroup(tParent);
+                InitTargetGroup(child);
             }
         }
     }
