@@ -164,7 +164,7 @@ public class EZNetworkUtil : MonoBehaviour
         // finishes, so the response text must be read inside the block.
         using (UnityWebRequest www = new UnityWebRequest(url, "POST"))
         {
-            www.uploadHandler = (UploadHandler) new UploadHandlerRaw(bodyRaw);
+            www.uploadHandler = new UploadHandlerRaw(bodyRaw);
             www.downloadHandler = new DownloadHandlerBuffer();
             www.SetRequestHeader("Content-Type", "application/json");
 
@@ -214,7 +214,7 @@ public class EZNetworkUtil : MonoBehaviour
         Debug.Log("channel=" + AppDataManager.Channel);
         using (UnityWebRequest www = new UnityWebRequest(url, "POST"))
         {
-            www.uploadHandler = (UploadHandler) new UploadHandlerRaw(bodyRaw);
+            www.uploadHandler = new UploadHandlerRaw(bodyRaw);
             www.downloadHandler = new DownloadHandlerBuffer();
             www.SetRequestHeader("Content-Type", "application/json");
 
@@ -282,7 +282,7 @@ public class EZNetworkUtil : MonoBehaviour
         byte[] bodyRaw = new System.Text.UTF8Encoding().GetBytes(postData);
         using (UnityWebRequest www = new UnityWebRequest(url, "POST"))
         {
-            www.uploadHandler = (UploadHandler) new UploadHandlerRaw(bodyRaw);
+            www.uploadHandler = new UploadHandlerRaw(bodyRaw);
             www.downloadHandler = new DownloadHandlerBuffer();
             www.SetRequestHeader("Content-Type", "application/json");
 
@@ -331,7 +331,7 @@ public class EZNetworkUtil : MonoBehaviour
         byte[] bodyRaw = new System.Text.UTF8Encoding().GetBytes(postData);
         using (UnityWebRequest www = new UnityWebRequest(url, "POST"))
         {
-            www.uploadHandler = (UploadHandler) new UploadHandlerRaw(bodyRaw);
+            www.uploadHandler = new UploadHandlerRaw(bodyRaw);
             www.downloadHandler = new DownloadHandlerBuffer();
             www.SetRequestHeader("Content-Type", "application/json");
 
