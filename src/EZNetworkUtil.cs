@@ -386,27 +386,27 @@ public class EZNetworkUtil : MonoBehaviour
                     {
                         // Each field of param overrides its AppDataManager value only when it is
                         // non-empty, so a blank field keeps whatever value was set before.
-                        AdConfig adParam = JsonUtility.FromJson<AdConfig>(data);
-                        if (!string.IsNullOrEmpty(adParam.param.video))
+                        AdConfig adConfig = JsonUtility.FromJson<AdConfig>(data);
+                        if (!string.IsNullOrEmpty(adConfig.param.video))
                         {
-                            AppDataManager.RATE = adParam.param.video;
+                            AppDataManager.RATE = adConfig.param.video;
                         }
 
-                        if (!string.IsNullOrEmpty(adParam.param.nativeAds))
+                        if (!string.IsNullOrEmpty(adConfig.param.nativeAds))
                         {
                             // int.Parse throws on non-numeric text. That ends the coroutine, and
                             // the scene, tips and log steps below are never applied.
-                            AppDataManager.TOTAL_GDT_SHOW_COUNT = int.Parse(adParam.param.nativeAds);
+                            AppDataManager.TOTAL_GDT_SHOW_COUNT = int.Parse(adConfig.param.nativeAds);
                         }
 
-                        if (!string.IsNullOrEmpty(adParam.param.banner))
+                        if (!string.IsNullOrEmpty(adConfig.param.banner))
                         {
-                            AppDataManager.TIPS = adParam.param.banner;
+                            AppDataManager.TIPS = adConfig.param.banner;
                         }
 
-                        if (!string.IsNullOrEmpty(adParam.param.scene))
+                        if (!string.IsNullOrEmpty(adConfig.param.scene))
                         {
-                            AppDataManager.LastFacilityID01 = int.Parse(adParam.param.scene);
+                            AppDataManager.LastFacilityID01 = int.Parse(adConfig.param.scene);
                         }
 
                         // Reads AppDataManager.TIPS rather than this reply's banner, so an earlier
@@ -417,8 +417,8 @@ public class EZNetworkUtil : MonoBehaviour
                             // Random.Range with int arguments excludes the upper bound, so the
                             // index always stays within the array. Example: "a,b,c" splits into 3
                             // entries, and index 0, 1 or 2 is picked.
-                            int length = Random.Range(0, tipsArrs.Length);
-                            AppDataManager.TIP = tipsArrs[length];
+                            int index = Random.Range(0, tipsArrs.Length);
+                            AppDataManager.TIP = tipsArrs[index];
                         }
 
                         Debug.Log("小强看到你了：" + AppDataManager.RATE + "total_count = " + AppDataManager.TOTAL_GDT_SHOW_COUNT);
