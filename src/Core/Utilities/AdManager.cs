@@ -578,8 +578,8 @@ namespace Core.Utilities
                 return mGDTRewardVideo;
             }
 
-            AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.ralrilor.GDTRewardVideo");
-            mGDTRewardVideo = UnityPlayer.CallStatic<AndroidJavaObject>("getInstance");
+            AndroidJavaClass gdtRewardVideoClass = new AndroidJavaClass("com.ralrilor.GDTRewardVideo");
+            mGDTRewardVideo = gdtRewardVideoClass.CallStatic<AndroidJavaObject>("getInstance");
             return mGDTRewardVideo;
         }
 
