@@ -144,12 +144,12 @@ public class Canvas_ADUi : MonoBehaviour, IRewardAdCallBack, EnableDisableK
         SetRightTimeFormat();
         GlobalData.Instance.saveDomain.allHaveTimeAD = allSecTime;
 
-        EZNetworkUtil.Instance.PostAD(3, plf, 1, 0, "", 1);
+        EZNetworkUtil.Instance.PostAD((int)ADTypeEnum.DoublePanel, plf, 1, 0, "", 1);
     }
 
     public void WatchFailed(int opt, int errorCode, int plf)
     {
-        EZNetworkUtil.Instance.PostAD(3, plf, opt, errorCode, "", 1);
+        EZNetworkUtil.Instance.PostAD((int)ADTypeEnum.DoublePanel, plf, opt, errorCode, "", 1);
     }
     #endregion
 
