@@ -21,7 +21,7 @@ public class MachineCallBack : MonoBehaviour
     //通过关卡类型来找到下一个需要匹配的机器
     public void IndiaFindTriggerPointWhenEnd(TypeOfIndiaMachine typeOfIndiaMachine)
     {
-        if ((int)typeOfIndiaMachine < (int)TypeOfIndiaMachine.Machine1In21) 
+        if (typeOfIndiaMachine < TypeOfIndiaMachine.Machine1In21) 
         {
             if(!BuildingDataManager.Instance.IsAllOccupiedState("machine2"))
             {
@@ -29,7 +29,7 @@ public class MachineCallBack : MonoBehaviour
                 return;
             }
         }
-        if ((int)typeOfIndiaMachine < (int)TypeOfIndiaMachine.Machine2In21)
+        if (typeOfIndiaMachine < TypeOfIndiaMachine.Machine2In21)
         {
             if (!BuildingDataManager.Instance.IsAllOccupiedState("machine3"))
             {
@@ -37,7 +37,7 @@ public class MachineCallBack : MonoBehaviour
                 return;
             }
         }
-        if ((int)typeOfIndiaMachine < (int)TypeOfIndiaMachine.Machine3In21)
+        if (typeOfIndiaMachine < TypeOfIndiaMachine.Machine3In21)
         {
             if (!BuildingDataManager.Instance.IsAllOccupiedState("machine4"))
             {
@@ -45,7 +45,7 @@ public class MachineCallBack : MonoBehaviour
                 return;
             }
         }
-        if ((int)typeOfIndiaMachine < (int)TypeOfIndiaMachine.Machine4In21)
+        if (typeOfIndiaMachine < TypeOfIndiaMachine.Machine4In21)
         {
             if (!BuildingDataManager.Instance.IsAllOccupiedState("machine5"))
             {
@@ -53,7 +53,7 @@ public class MachineCallBack : MonoBehaviour
                 return;
             }
         }
-        if ((int)typeOfIndiaMachine < (int)TypeOfIndiaMachine.Machine5In21)
+        if (typeOfIndiaMachine < TypeOfIndiaMachine.Machine5In21)
         {
             if (!BuildingDataManager.Instance.IsAllOccupiedState("machine6"))
             {
@@ -61,7 +61,7 @@ public class MachineCallBack : MonoBehaviour
                 return;
             }
         }
-        if ((int)typeOfIndiaMachine < (int)TypeOfIndiaMachine.Machine6In21)
+        if (typeOfIndiaMachine < TypeOfIndiaMachine.Machine6In21)
         {
             if (!BuildingDataManager.Instance.IsAllOccupiedState("machine7"))
             {
@@ -69,7 +69,7 @@ public class MachineCallBack : MonoBehaviour
                 return;
             }
         }
-        if ((int)typeOfIndiaMachine < (int)TypeOfIndiaMachine.Machine7In21)
+        if (typeOfIndiaMachine < TypeOfIndiaMachine.Machine7In21)
         {
             if (!BuildingDataManager.Instance.IsAllOccupiedState("machine8"))
             {
@@ -77,7 +77,7 @@ public class MachineCallBack : MonoBehaviour
                 return;
             }
         }
-        if ((int)typeOfIndiaMachine < (int)TypeOfIndiaMachine.Machine8In21) 
+        if (typeOfIndiaMachine < TypeOfIndiaMachine.Machine8In21) 
         {
             if (!BuildingDataManager.Instance.IsAllOccupiedState("machine9")) 
             {
