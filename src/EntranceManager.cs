@@ -93,18 +93,14 @@ public class EntranceManager : MonoBehaviour
     {
         _instance = this;
         //添加闪烁三加
-        int childCountThird = thirdLoungePlus.childCount;
-        for (int i = 0; i < childCountThird; i++)
+        for (int i = 0; i < thirdLoungePlus.childCount; i++)
         {
-            Transform ThirdTrans = thirdLoungePlus.GetChild(i);
-            allThirdLoungePlusList.Add(ThirdTrans);
+            allThirdLoungePlusList.Add(thirdLoungePlus.GetChild(i));
         }
-        int childCountSecond = secondLoungePlus.childCount;
 
-        for (int i = 0; i < childCountSecond; i++)
+        for (int i = 0; i < secondLoungePlus.childCount; i++)
         {
-            Transform SecondTrans = secondLoungePlus.GetChild(i);
-            allSecondLoungePlusList.Add(SecondTrans);
+            allSecondLoungePlusList.Add(secondLoungePlus.GetChild(i));
         }
 
         for (int i = 0; i < WardrobeRoot.childCount; i++)
@@ -167,8 +163,7 @@ public class EntranceManager : MonoBehaviour
     {
         foreach (var item in allWardrobeBaseList)
         {
-            int cout = item.transform.childCount;
-            for (int i = 0; i < cout; i++)
+            for (int i = 0; i < item.childCount; i++)
             {
                 item.GetChild(i).GetComponent<Animation>().Play();
             }
