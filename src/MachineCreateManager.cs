@@ -11,12 +11,11 @@ public class MachineCreateManager : EZSingletonMono<MachineCreateManager>
     private Quaternion carStartRotate;
     private Transform carParent;
 
-    private int flag;
+    private int carNumber;
 
     public void MachineCreateInit()
     {
-        Transform CarNode = GameObject.Find("CarList").transform;
-        carParent = CarNode;
+        carParent = GameObject.Find("CarList").transform;
         carStartPos = vector3_car;
         carStartRotate = quaternion_car;
         
@@ -28,8 +27,8 @@ public class MachineCreateManager : EZSingletonMono<MachineCreateManager>
         GameObject CarModel = EZPool.Instance.Create(car_Pool);
         CarModel.transform.position = carStartPos;
         CarModel.transform.rotation = carStartRotate;
-        flag += 1;
-        CarModel.name = "Car" + flag;
+        carNumber += 1;
+        CarModel.name = "Car" + carNumber;
         CarModel.transform.SetParent(carParent);
         CarModel.gameObject.SetActive(true);
         CarModel.GetComponent<CarMove>().isRun = "运动";
