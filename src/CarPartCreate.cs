@@ -5,7 +5,7 @@ public class CarPartCreate : EZSingletonMono<CarPartCreate>
 {
     private const string carCreate_Pool = "carCreate_Pool";
 
-    private int sortPart = 0;
+    private int partNumber = 0;
     private Vector3 carBeginPosition;
     private Transform carPartParent;
 
@@ -13,8 +13,7 @@ public class CarPartCreate : EZSingletonMono<CarPartCreate>
 
     public void CarPartCreateInit()
     {
-        var indiaCarListTransform = GameObject.FindGameObjectWithTag("IndiaCarList").transform;
-        this.carPartParent = indiaCarListTransform;
+        this.carPartParent = GameObject.FindGameObjectWithTag("IndiaCarList").transform;
         this.carBeginPosition = vector3_carPart;
         DelayCreateCarPart();
     }
@@ -24,8 +23,8 @@ public class CarPartCreate : EZSingletonMono<CarPartCreate>
     {
         var go = EZPool.Instance.Create(carCreate_Pool);
         go.transform.position = this.carBeginPosition;
-        this.sortPart +=1;
-        go.name = $"carPart{this.sortPart}";
+        this.partNumber +=1;
+        go.name = $"carPart{this.partNumber}";
         go.transform.SetParent(this.carPartParent);
         go.gameObject.SetActive(true);
         go.GetComponent<AssemblyMove>().isMove = "运动";
