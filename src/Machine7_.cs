@@ -62,11 +62,10 @@ public class Machine7_:MachineCallbackBase, IConversionVariable//机器人7工�
         }
         public Color RandomColor()
         {
-            float randomRe = Random.Range(0f, 1f);
+            float randomR = Random.Range(0f, 1f);
             float randomG = Random.Range(0f, 1f);
             float randomB = Random.Range(0f, 1f);
-            Color color = new Color(randomRe,randomG, randomB);
-            return color;
+            return new Color(randomR,randomG, randomB);
         }
 
         #region 机器人的改变

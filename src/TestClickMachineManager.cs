@@ -23,7 +23,7 @@ public class TestClickMachineManager : MonoBehaviour
             if (levelObj == null) continue;
             Transform clickTran = levelObj.transform.Find("add");
             if (clickTran == null) continue;
-            GameObject os=GameObject.Instantiate(clickObj[i], clickTran);
+            GameObject.Instantiate(clickObj[i], clickTran);
         }
     }
 }
