@@ -3,22 +3,22 @@ using UnityEngine;
 
 public class LevelEndSoundController : EZSingletonMono<LevelEndSoundController>
 {
-    private Transform soundTest;
-    private Vector3 vector3Test;
+    private Transform lastLevelEnd;
+    private Vector3 lastLevelEndPos;
     private EZAudioEnum audioEnum;
     public void SoundEndLevel()
     {
-        soundTest = null;
+        lastLevelEnd = null;
         foreach (var levelEndSound in EntranceManager._instance.allLevelEndSound)
         {
             if (levelEndSound.gameObject.activeInHierarchy)
             {
-                soundTest = levelEndSound.transform;
-                vector3Test = soundTest.position;
+                lastLevelEnd = levelEndSound.transform;
+                lastLevelEndPos = lastLevelEnd.position;
             }          
         }
 
-        if (soundTest != null && EZCamera.Instance.IsInMainCamera(vector3Test, 0f) && GlobalData.Instance.CanPlaySound())
+        if (lastLevelEnd != null && EZCamera.Instance.IsInMainCamera(lastLevelEndPos, 0f) && GlobalData.Instance.CanPlaySound())
         {
             MelroNia.EZAudio.Play("Audios/SoundFX/回收部件/MoneyChange", 1, audioEnum, TestSound.Instance.Money);
         }
