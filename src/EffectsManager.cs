@@ -13,7 +13,7 @@ public class EffectsManager : MonoBehaviour
     public RectTransform coinCollectPos;
     public RectTransform diaCollectPos;
 
-    private string prevPath = "Prefabs/Effects/";
+    private string effectPrefabPath = "Prefabs/Effects/";
 
     // 爆炸特效预制体
     public GameObject effectBoom;
@@ -52,7 +52,7 @@ public class EffectsManager : MonoBehaviour
 
     void RegistAllEffects() {
         foreach (var myEnum in System.Enum.GetValues(typeof(EffectEnum))) {
-            EZSingletonMono<EZPool>.Instance.Regist(myEnum.ToString(), Resources.Load(prevPath + myEnum.ToString()) as GameObject, 2, true);
+            EZSingletonMono<EZPool>.Instance.Regist(myEnum.ToString(), Resources.Load(effectPrefabPath + myEnum.ToString()) as GameObject, 2, true);
         }
     }
 
