@@ -36,7 +36,7 @@ public class PoleRotate : MonoBehaviour
                 LeftPoleRecover();
                 break;
             case PoleType.Right:
-                RightPolerecover();
+                RightPoleRecover();
                 break;
             default:
                 break;
@@ -53,7 +53,7 @@ public class PoleRotate : MonoBehaviour
         Pole.DOLocalRotate(new Vector3(0, 70, 0), 0.5f, RotateMode.LocalAxisAdd);
     }
 
-    private void RightPolerecover()                                       //场景1.14闸机1.15闸机关门  
+    private void RightPoleRecover()                                       //场景1.14闸机1.15闸机关门  
     {
         Pole.DOLocalRotate(new Vector3(0, -70, 0), 0.5f, RotateMode.LocalAxisAdd);
     } 
