@@ -363,16 +363,16 @@ public class AssemblyMove : MonoBehaviour, IIndiaConversionVariable
 
     public string Transformation<T1>(T1 t1)
     {
-        var targetPoint = "";
+        var result = "";
         switch (t1)
         {
-            case IndiaTypeOfMessage indiaTeller:
-                targetPoint = t1.ToString();
+            case IndiaTypeOfMessage _:
+                result = t1.ToString();
                 break;
-            case TypeOfIndiaMachine typeOfIndiaMachin:
-                targetPoint = t1.ToString();
+            case TypeOfIndiaMachine _:
+                result = t1.ToString();
                 break;
         }
-        return targetPoint;
+        return result;
     }
 }
