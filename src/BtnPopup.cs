@@ -11,7 +11,7 @@ public class BtnPopup : BtnSound
 
 	protected override void ClickK()
 	{
-		// For touzizhe the camera first jumps to HelipPos, with NornalClick handed to OnCameraJump
+		// For touzizhe the camera first jumps to HelipPos, with NormalClick handed to OnCameraJump
 		// as its callback instead of running directly.
 		if (this.popupKey == PopupEnum.touzizhe)
 		{
@@ -19,16 +19,16 @@ public class BtnPopup : BtnSound
 		}
 		else
 		{
-			this.NornalClick();
+			this.NormalClick();
 		}
 	}
 
 	private void Btn_CoinIcon_Click()
 	{
-		CameraCtrlt.Instance.OnCameraJump(GlobalData.Instance.HelipPos.position, new Action(this.NornalClick), CameraCtrlt.FocusPos.HeliCop);
+		CameraCtrlt.Instance.OnCameraJump(GlobalData.Instance.HelipPos.position, new Action(this.NormalClick), CameraCtrlt.FocusPos.HeliCop);
 	}
 
-	private void NornalClick()
+	private void NormalClick()
 	{
 		MelroNia.EZAudio.PlayOnShortSound(GlobalData.Instance.dirPathSound + GlobalData.Instance.soundBtnOpen, 1f);
 		if (base.canCtrlUICanvas)
