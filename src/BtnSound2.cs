@@ -22,32 +22,32 @@ public class BtnSound2 : MonoBehaviour
     private Button btn;
     private BtnLongTap btnLong;
 
-    private string name3;
+    private string soundName;
 
     private void Start()
     {
         switch (type3)
         {
             case BtnSoundType.TYPE1:
-                name3 = GlobalData.Instance.soundBtnOpen;
+                soundName = GlobalData.Instance.soundBtnOpen;
                 break;
             case BtnSoundType.TYPE2:
-                name3 = GlobalData.Instance.soundBtnInside;
+                soundName = GlobalData.Instance.soundBtnInside;
                 break;
             case BtnSoundType.TYPE3:
-                name3 = GlobalData.Instance.soundBtnUpgrade;
+                soundName = GlobalData.Instance.soundBtnUpgrade;
                 break;
             case BtnSoundType.TYPE4:
                 break;
             default:
-                name3 = GlobalData.Instance.soundBtnOpen;
+                soundName = GlobalData.Instance.soundBtnOpen;
                 break;
         }
 
         btn = GetComponent<Button>();
         btn.onClick.AddListener(() =>
         {
-            EZAudio.PlayOnShortSound(GlobalData.Instance.dirPathSound + name3);
+            EZAudio.PlayOnShortSound(GlobalData.Instance.dirPathSound + soundName);
         });
 
         btnLong = GetComponent<BtnLongTap>();
@@ -57,7 +57,7 @@ public class BtnSound2 : MonoBehaviour
             {
                 if (btn.enabled)
                 {
-                    EZAudio.PlayOnShortSound(GlobalData.Instance.dirPathSound + name3);
+                    EZAudio.PlayOnShortSound(GlobalData.Instance.dirPathSound + soundName);
                 }
                 else
                 {
