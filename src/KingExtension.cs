@@ -24,43 +24,43 @@ public static class KingExtension
 		tmp.text = str;
 	}
 
-	public static int GetGongXuNumBgString(this string name3)
+	public static int GetGongXuNumBgString(this string stageName)
 	{
 		// The substring checks run in order and the first hit wins, so a name containing two stage
 		// words gets the lower number. A name with no match returns -1.
-		if (name3.IndexOf("底盘") != -1)
+		if (stageName.IndexOf("底盘") != -1)
 		{
 			return 1;
 		}
-		if (name3.IndexOf("轮胎") != -1)
+		if (stageName.IndexOf("轮胎") != -1)
 		{
 			return 2;
 		}
-		if (name3.IndexOf("车架") != -1)
+		if (stageName.IndexOf("车架") != -1)
 		{
 			return 3;
 		}
-		if (name3.IndexOf("引擎") != -1)
+		if (stageName.IndexOf("引擎") != -1)
 		{
 			return 4;
 		}
-		if (name3.IndexOf("内部") != -1)
+		if (stageName.IndexOf("内部") != -1)
 		{
 			return 5;
 		}
-		if (name3.IndexOf("门窗") != -1)
+		if (stageName.IndexOf("门窗") != -1)
 		{
 			return 6;
 		}
-		if (name3.IndexOf("涂装") != -1)
+		if (stageName.IndexOf("涂装") != -1)
 		{
 			return 7;
 		}
-		if (name3.IndexOf("质量") != -1)
+		if (stageName.IndexOf("质量") != -1)
 		{
 			return 8;
 		}
-		return (name3.IndexOf("性能") == -1) ? -1 : 9;
+		return (stageName.IndexOf("性能") == -1) ? -1 : 9;
 	}
 
 	/// <summary>
@@ -104,9 +104,8 @@ public static class KingExtension
 		return (num != 9) ? "no" : "性能";
 	}
 
-	public static Sprite GetRightPicRecruit(this string path2)
+	public static Sprite GetRightPicRecruit(this string iconName)
 	{
-		string path3 = "ui/招聘市场icon/" + path2;
-		return MelroNia.EZSingletonMono<EZResource>.Instance.LoadRes<Sprite>(path3, false);
+		return MelroNia.EZSingletonMono<EZResource>.Instance.LoadRes<Sprite>("ui/招聘市场icon/" + iconName, false);
 	}
 }
