@@ -39,11 +39,11 @@ public class GanTanHaoManager : MonoBehaviour
 		}
 		else
 		{
-			System.Numerics.BigInteger num = EZNumber.DeserializeNumber(m);
+			System.Numerics.BigInteger moneyValue = EZNumber.DeserializeNumber(m);
 			var cost = EZSingleton<EZTable>.Instance
 							.GameTable.BuildCanavsConfigDataByid[tempBuildItemOver.idK].cost;
-			System.Numerics.BigInteger cost3 = EZNumber.DeserializeNumber(cost);
-			if (num >= cost3)
+			System.Numerics.BigInteger costValue = EZNumber.DeserializeNumber(cost);
+			if (moneyValue >= costValue)
 			{
 				gameObject.SetActive(true);
 			}
