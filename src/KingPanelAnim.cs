@@ -118,18 +118,18 @@ public class KingPanelAnim : MonoBehaviour
 
         // Each channel takes its from and to values from data and the stored start value, then
         // tweens with updateData false. Fade uses StartAlpha, which is 1, as its base.
-        Vector3 from = UIAnimator.GetAnimationMoveFrom(rect, data, StartPosition);
-        Vector3 to = UIAnimator.GetAnimationMoveTo(rect, data, StartPosition);
-        UIAnimator.Move(rect, data, from, to, updateData: false, null);
-        Vector3 from2 = UIAnimator.GetAnimationRotateFrom(data, StartRotation);
-        Vector3 to2 = UIAnimator.GetAnimationRotateTo(data, StartRotation);
-        UIAnimator.Rotate(rect, data, from2, to2, updateData: false, null);
-        Vector3 from3 = UIAnimator.GetAnimationScaleFrom(data, StartScale);
-        Vector3 to3 = UIAnimator.GetAnimationScaleTo(data, StartScale);
-        UIAnimator.Scale(rect, data, from3, to3, updateData: false, null);
-        float from4 = UIAnimator.GetAnimationFadeFrom(data, StartAlpha);
-        float to4 = UIAnimator.GetAnimationFadeTo(data, StartAlpha);
-        UIAnimator.Fade(rect, data, from4, to4, updateData: false, null);
+        Vector3 moveFrom = UIAnimator.GetAnimationMoveFrom(rect, data, StartPosition);
+        Vector3 moveTo = UIAnimator.GetAnimationMoveTo(rect, data, StartPosition);
+        UIAnimator.Move(rect, data, moveFrom, moveTo, updateData: false, null);
+        Vector3 rotateFrom = UIAnimator.GetAnimationRotateFrom(data, StartRotation);
+        Vector3 rotateTo = UIAnimator.GetAnimationRotateTo(data, StartRotation);
+        UIAnimator.Rotate(rect, data, rotateFrom, rotateTo, updateData: false, null);
+        Vector3 scaleFrom = UIAnimator.GetAnimationScaleFrom(data, StartScale);
+        Vector3 scaleTo = UIAnimator.GetAnimationScaleTo(data, StartScale);
+        UIAnimator.Scale(rect, data, scaleFrom, scaleTo, updateData: false, null);
+        float fadeFrom = UIAnimator.GetAnimationFadeFrom(data, StartAlpha);
+        float fadeTo = UIAnimator.GetAnimationFadeTo(data, StartAlpha);
+        UIAnimator.Fade(rect, data, fadeFrom, fadeTo, updateData: false, null);
     }
 
 }
