@@ -79,10 +79,10 @@ public class KingBtnAnim : MonoBehaviour
         // callbacks that are already scheduled.
         Coroutiner.Start(InvokeCallbacks(data, actStart, actEnd));
     }
-    public void SetButton(UnityAction act1, UnityAction act2)
+    public void SetButton(UnityAction onStart, UnityAction onEnd)
     {
-        actStart = act1;
-        actEnd = act2;
+        actStart = onStart;
+        actEnd = onEnd;
     }
 
     private static IEnumerator InvokeCallbacks(UIAnimation animation, UnityAction onStartCallback, UnityAction onCompleteCallback)
