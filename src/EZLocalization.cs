@@ -49,25 +49,25 @@ public class EZLocalization : EZSingletonMono<EZLocalization>
     /// 文字
     /// </summary>
     /// <returns></returns>
-    public string GetRightLanguage(LocalEnum localEnum1)
+    public string GetRightLanguage(LocalEnum localEnum)
     {
 
         // Any language other than English reads the Chinese column. LocalEnum.无 or a null entry
         // falls through to the error string returned at the end.
         if (this.type == LocalTypeEnum.ENGLISH)
         {
-            if (localEnum1 != LocalEnum.无)
+            if (localEnum != LocalEnum.无)
             {
-                var data = EZSingleton<EZTable>.Instance.GameTable.LocalizationDataBybtnKey[localEnum1];
+                var data = EZSingleton<EZTable>.Instance.GameTable.LocalizationDataBybtnKey[localEnum];
                 if (data != null)
                     return data.EngLish;
             }
         }
         else
         {
-            if (localEnum1 != LocalEnum.无)
+            if (localEnum != LocalEnum.无)
             {
-                var data = EZSingleton<EZTable>.Instance.GameTable.LocalizationDataBybtnKey[localEnum1];
+                var data = EZSingleton<EZTable>.Instance.GameTable.LocalizationDataBybtnKey[localEnum];
                 if (data != null)
                     return data.Chinese;
             }
