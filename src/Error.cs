@@ -704,9 +704,9 @@ public class GuidManagerK2 : EZSingletonMono<GuidManagerK2>
     [HideInInspector]
     public int idContinue = 1;
     [HideInInspector]
-    public System.Numerics.BigInteger newMachineMoney = (System.Numerics.BigInteger)20000000;
+    public System.Numerics.BigInteger newMachineMoney = 20000000;
     [HideInInspector]
-    public System.Numerics.BigInteger newSceneMoney = (System.Numerics.BigInteger)40000000;
+    public System.Numerics.BigInteger newSceneMoney = 40000000;
     [HideInInspector]
     //人物过来了，关了
     public bool isNotArriveMachine = true;
