@@ -716,7 +716,7 @@ public class GuidManagerK2 : EZSingletonMono<GuidManagerK2>
     private CamPosJumpDirEnum lastJumpPos;
     void Awake()
     {
-        InitNaniDict();
+        InitPosDicts();
 
         //为了不在保存的时候记录车辆和人，一注销之后会重建
         car = null;
@@ -835,7 +835,7 @@ public class GuidManagerK2 : EZSingletonMono<GuidManagerK2>
         CameraCtrlt.Instance.OnCameraJump(camPosJumpDict[t].position, null, CameraCtrlt.FocusPos.Custom);
     }
 
-    private void InitNaniDict()
+    private void InitPosDicts()
     {
         arrowPosDict.Clear();
         arrowPosDict.Add(ArrowPosEnum.JIQI, arrowPosArr[0]);
