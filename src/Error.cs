@@ -36,11 +36,11 @@ public class BoomAward : MonoBehaviour
 	public void Init(BoomAwardType type, int count = 8)
     {
         cam = EZSingletonMono<UIManagerK>.Instance.uicam;
-        Vector3 mp = cam.WorldToScreenPoint(EffectsManager.Instance.diaTrans.position);
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(EffectsManager.Instance.rectBoomParent, mp, cam, out m_DiamondEndPos);
+        Vector3 diaScreenPos = cam.WorldToScreenPoint(EffectsManager.Instance.diaTrans.position);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(EffectsManager.Instance.rectBoomParent, diaScreenPos, cam, out m_DiamondEndPos);
 
-        Vector3 mp2 = cam.WorldToScreenPoint(EffectsManager.Instance.moneyTrans.position);
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(EffectsManager.Instance.rectBoomParent, mp2, cam, out m_MoneyEndPos);
+        Vector3 moneyScreenPos = cam.WorldToScreenPoint(EffectsManager.Instance.moneyTrans.position);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(EffectsManager.Instance.rectBoomParent, moneyScreenPos, cam, out m_MoneyEndPos);
 
         m_type = type;
         if (type == BoomAwardType.money)
@@ -138,7 +138,6 @@ public class BoomAward : MonoBehaviour
 		}
 
 
-		var crt = transform.localPosition;
 		for(var i = 0; i < m_elements.Length; i++)
 		{
 			var par = new TweenParams();
@@ -185,9 +184,9 @@ public class FingerPointObj : MonoBehaviour
 {
     public string fingerName;
 
-    public bool IsSame(string name1)
+    public bool IsSame(string pointName)
     {
-        if (name1.IndexOf(fingerName)!=-1)
+        if (pointName.IndexOf(fingerName)!=-1)
         {
             return true;
         }
