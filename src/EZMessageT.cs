@@ -40,14 +40,14 @@ public class EZMessageT : MelroNia.EZSingletonMono<EZMessageT>
 			}
 			else if (delegete is MessageDelegateCar)
 			{
-				MessageDelegateCar messageDelegate2 = delegete as MessageDelegateCar;
+				MessageDelegateCar carDelegate = delegete as MessageDelegateCar;
 				if (!this.eventListenersCar.ContainsKey(key))
 				{
-					this.eventListenersCar.Add(key, messageDelegate2);
+					this.eventListenersCar.Add(key, carDelegate);
 				}
 				else
 				{
-					this.eventListenersCar[key] = (MessageDelegateCar)Delegate.Combine(this.eventListenersCar[key], messageDelegate2);
+					this.eventListenersCar[key] = (MessageDelegateCar)Delegate.Combine(this.eventListenersCar[key], carDelegate);
 				}
 			}
 		}
@@ -63,20 +63,20 @@ public class EZMessageT : MelroNia.EZSingletonMono<EZMessageT>
 		{
 			if (dataContent is string)
 			{
-				string m = eventID as string;
-				string m2 = dataContent as string;
-				if (this.eventListeners.ContainsKey(m))
+				string key = eventID as string;
+				string message = dataContent as string;
+				if (this.eventListeners.ContainsKey(key))
 				{
-					this.eventListeners[m](m2);
+					this.eventListeners[key](message);
 				}
 			}
 			else if (dataContent is GameObject)
 			{
-				string m3 = eventID as string;
-				GameObject m4 = dataContent as GameObject;
-				if (this.eventListenersCar.ContainsKey(m3))
+				string key = eventID as string;
+				GameObject car = dataContent as GameObject;
+				if (this.eventListenersCar.ContainsKey(key))
 				{
-					this.eventListenersCar[m3](m4);
+					this.eventListenersCar[key](car);
 				}
 			}
 		}
@@ -117,10 +117,10 @@ public class EZMessageT : MelroNia.EZSingletonMono<EZMessageT>
 			}
 			else if (method is MessageDelegateCar)
 			{
-				string key2 = eventID as string;
-				if (this.eventListenersCar.ContainsKey(key2))
+				string key = eventID as string;
+				if (this.eventListenersCar.ContainsKey(key))
 				{
-					this.eventListenersCar.Remove(key2);
+					this.eventListenersCar.Remove(key);
 				}
 			}
 		}
