@@ -581,22 +581,22 @@ public class GlobalData : MonoBehaviour
 
 	public string GetEntertamentUsed()
 	{
-		int num = 0;
-		num += this.UsedRestRoom1;
-		num += this.UsedRestRoom2;
-		num += this.UsedRestRoom3;
-		num += this.UsedGymRoom1;
-		num += this.UsedGymRoom2;
-		int num2 = 0;
+		int used = 0;
+		used += this.UsedRestRoom1;
+		used += this.UsedRestRoom2;
+		used += this.UsedRestRoom3;
+		used += this.UsedGymRoom1;
+		used += this.UsedGymRoom2;
+		int total = 0;
 		foreach (RestUIDomain restUIDomain in this.saveDomain.restRoomDict.Values)
 		{
-			num2 += restUIDomain.shouHJNum;
+			total += restUIDomain.shouHJNum;
 		}
 		foreach (RestUIDomain restUIDomain2 in this.saveDomain.gymRoomDict.Values)
 		{
-			num2 += restUIDomain2.shouHJNum;
+			total += restUIDomain2.shouHJNum;
 		}
-		return num + "/" + num2;
+		return used + "/" + total;
 	}
 
 	public void SetCanGuid()
@@ -676,30 +676,30 @@ public class GlobalData : MonoBehaviour
 		GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(gongXuNumi, out itemUpgradeUIDomain);
 		UpgradeCanavsConfigData upgradeItemData = EZSingleton<ConfigManager>.Instance.GetUpgradeItemData(itemUpgradeUIDomain.nameDL, itemUpgradeUIDomain.idXL);
 		itemUpgradeUIDomain.priceSale = RuleManager.GetUpgradeCanavsDanJian(itemUpgradeUIDomain.lvPart, upgradeItemData).ToString();
-		float num = 1f;
-		float num2 = 1f;
-		float num3 = 1f;
+		float recruitFactor = 1f;
+		float shopFactor = 1f;
+		float adFactor = 1f;
 		if (this.canADdouble)
 		{
-			num3 = 2f;
+			adFactor = 2f;
 		}
 		if (GlobalData.Instance.saveDomain.recruitDict.ContainsKey(RecruitItemTypeEnum.Sale))
 		{
-			num = GlobalData.Instance.saveDomain.recruitDict[RecruitItemTypeEnum.Sale].effectVal + 1f;
+			recruitFactor = GlobalData.Instance.saveDomain.recruitDict[RecruitItemTypeEnum.Sale].effectVal + 1f;
 		}
-		num2 = this.GetShopShouYiItem(gongXuNumi) + 1f;
+		shopFactor = this.GetShopShouYiItem(gongXuNumi) + 1f;
 		if (itemUpgradeUIDomain != null && itemUpgradeUIDomain.priceSale != null && itemUpgradeUIDomain.priceSale != "")
 		{
-			int num4 = (int)(num2 * num * num3 * 10000f);
-			bigInteger = EZNumber.DeserializeNumber(itemUpgradeUIDomain.priceSale) * new BigInteger(num4);
+			int factorTimes10000 = (int)(shopFactor * recruitFactor * adFactor * 10000f);
+			bigInteger = EZNumber.DeserializeNumber(itemUpgradeUIDomain.priceSale) * new BigInteger(factorTimes10000);
 			bigInteger /= new BigInteger(10000);
 		}
 		return bigInteger;
 	}
 
-	public void SetPopupKey(string k3)
+	public void SetPopupKey(string key)
 	{
-		this.popupKey = k3;
+		this.popupKey = key;
 	}
 
 	public string GetPopupKey()
@@ -750,10 +750,10 @@ public class GlobalData : MonoBehaviour
 		return this.saveDomain.upgradeDict[level].liuShuiNum;
 	}
 
-	public static long GetTimeStamp(bool bflag = true)
+	public static long GetTimeStamp(bool inSeconds = true)
 	{
 		TimeSpan timeSpan = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
-		if (!bflag)
+		if (!inSeconds)
 		{
 			return Convert.ToInt64(timeSpan.TotalMilliseconds);
 		}
@@ -917,12 +917,12 @@ public class GlobalData : MonoBehaviour
 
 	public float GetProgressTime(int num)
 	{
-		float num2 = EZSingleton<ConfigManager>.Instance.config.ConfigDataByidK[2].val;
+		float progressTime = EZSingleton<ConfigManager>.Instance.config.ConfigDataByidK[2].val;
 		if (0 < num && num < 10)
 		{
 			if (this.MachineCirleTime(num) != -1f)
 			{
-				num2 = this.MachineCirleTime(num);
+				progressTime = this.MachineCirleTime(num);
 			}
 		}
 		else if (num > 100 && num < 104)
@@ -930,17 +930,17 @@ public class GlobalData : MonoBehaviour
 			if (num == 101)
 			{
 				EZSingleton<ConfigManager>.Instance.GetJianZhuConfig("休息室1");
-				num2 = GlobalData.Instance.saveDomain.restRoomDict[1].time;
+				progressTime = GlobalData.Instance.saveDomain.restRoomDict[1].time;
 			}
 			else if (num == 102)
 			{
 				EZSingleton<ConfigManager>.Instance.GetJianZhuConfig("休息室2");
-				num2 = GlobalData.Instance.saveDomain.restRoomDict[2].time;
+				progressTime = GlobalData.Instance.saveDomain.restRoomDict[2].time;
 			}
 			else if (num == 103)
 			{
 				EZSingleton<ConfigManager>.Instance.GetJianZhuConfig("休息室3");
-				num2 = GlobalData.Instance.saveDomain.restRoomDict[3].time;
+				progressTime = GlobalData.Instance.saveDomain.restRoomDict[3].time;
 			}
 		}
 		else if (num > 200 && num < 204)
@@ -948,56 +948,56 @@ public class GlobalData : MonoBehaviour
 			if (num == 201)
 			{
 				EZSingleton<ConfigManager>.Instance.GetJianZhuConfig("健身房1");
-				num2 = GlobalData.Instance.saveDomain.gymRoomDict[1].time;
+				progressTime = GlobalData.Instance.saveDomain.gymRoomDict[1].time;
 			}
 			else if (num == 202)
 			{
 				EZSingleton<ConfigManager>.Instance.GetJianZhuConfig("健身房2");
-				num2 = GlobalData.Instance.saveDomain.gymRoomDict[2].time;
+				progressTime = GlobalData.Instance.saveDomain.gymRoomDict[2].time;
 			}
 		}
 		else if (num > 300 && num < 360)
 		{
-			float num3 = 1f;
+			float entranceLv = 1f;
 			if (num == 301)
 			{
 				if (GlobalData.Instance.saveDomain.rukouList.Count >= 1 && !GlobalData.Instance.saveDomain.rukouList[0].isSHowBtnBuy)
 				{
-					num3 = (float)GlobalData.Instance.saveDomain.rukouList[0].lv;
+					entranceLv = (float)GlobalData.Instance.saveDomain.rukouList[0].lv;
 				}
 			}
 			else if (num == 302)
 			{
 				if (GlobalData.Instance.saveDomain.rukouList.Count >= 2 && !GlobalData.Instance.saveDomain.rukouList[1].isSHowBtnBuy)
 				{
-					num3 = (float)GlobalData.Instance.saveDomain.rukouList[1].lv;
+					entranceLv = (float)GlobalData.Instance.saveDomain.rukouList[1].lv;
 				}
 			}
 			else if (num == 303)
 			{
 				if (GlobalData.Instance.saveDomain.rukouList.Count >= 3 && !GlobalData.Instance.saveDomain.rukouList[2].isSHowBtnBuy)
 				{
-					num3 = (float)GlobalData.Instance.saveDomain.rukouList[2].lv;
+					entranceLv = (float)GlobalData.Instance.saveDomain.rukouList[2].lv;
 				}
 			}
 			else if (num == 304)
 			{
 				if (GlobalData.Instance.saveDomain.rukouList.Count >= 4 && !GlobalData.Instance.saveDomain.rukouList[3].isSHowBtnBuy)
 				{
-					num3 = (float)GlobalData.Instance.saveDomain.rukouList[3].lv;
+					entranceLv = (float)GlobalData.Instance.saveDomain.rukouList[3].lv;
 				}
 			}
 			else if (num == 305 && GlobalData.Instance.saveDomain.rukouList.Count >= 5 && !GlobalData.Instance.saveDomain.rukouList[4].isSHowBtnBuy)
 			{
-				num3 = (float)GlobalData.Instance.saveDomain.rukouList[4].lv;
+				entranceLv = (float)GlobalData.Instance.saveDomain.rukouList[4].lv;
 			}
-			num2 = 60f / this.RuKouPassThroughPerMin(num3, num);
+			progressTime = 60f / this.RuKouPassThroughPerMin(entranceLv, num);
 		}
-		if (num2 <= 0f)
+		if (progressTime <= 0f)
 		{
-			num2 = 0f;
+			progressTime = 0f;
 		}
-		return num2;
+		return progressTime;
 	}
 
 	private float MachineCirleTime(int num)
@@ -1099,18 +1099,18 @@ public class GlobalData : MonoBehaviour
 
 	public float GetNPCSpeed()
 	{
-		float num = 4f;
-		float num2 = 0f;
-		float num3 = 0f;
+		float baseSpeed = 4f;
+		float shopBonus = 0f;
+		float recruitBonus = 0f;
 		if (GlobalData.Instance.saveDomain.shopDict.ContainsKey(3))
 		{
-			num2 = GlobalData.Instance.saveDomain.shopDict[3].lv;
+			shopBonus = GlobalData.Instance.saveDomain.shopDict[3].lv;
 		}
 		if (GlobalData.Instance.saveDomain.recruitDict.ContainsKey(RecruitItemTypeEnum.Move))
 		{
-			num3 = GlobalData.Instance.saveDomain.recruitDict[RecruitItemTypeEnum.Move].effectVal;
+			recruitBonus = GlobalData.Instance.saveDomain.recruitDict[RecruitItemTypeEnum.Move].effectVal;
 		}
-		return num * (1f + num2 + num3);
+		return baseSpeed * (1f + shopBonus + recruitBonus);
 	}
 
 	public float GetCarSpawnTime()
@@ -1285,9 +1285,9 @@ public class GlobalData : MonoBehaviour
 		return CameraCtrlt.Instance._mainCamera;
 	}
 
-	public bool IsBuyedScene(int iD)
+	public bool IsBuyedScene(int id)
 	{
-		return this.saveMultiDomain.sceneDomainDict.ContainsKey(iD);
+		return this.saveMultiDomain.sceneDomainDict.ContainsKey(id);
 	}
 
 	public GlobalData()
@@ -1383,5 +1383,5 @@ public class GlobalData : MonoBehaviour
 
 	private List<RecruitItemTypeEnum> needDeleteList;
 
-	public delegate void CurrencyChangeFunc(string m, string d);
+	public delegate void CurrencyChangeFunc(string money, string diamond);
 }
