@@ -172,7 +172,7 @@ public class GlobalData : MonoBehaviour
 		{
 			this.heliADTtimer += Time.deltaTime;
 		}
-		if (this.heliADTtimer > (float)ConfigManager.showHelicopterADInterval && AdManager.instance.isRewardLoaded)
+		if (this.heliADTtimer > ConfigManager.showHelicopterADInterval && AdManager.instance.isRewardLoaded)
 		{
 			this.canShowHeliAD = false;
 			this.heliADTtimer = 0f;
@@ -182,7 +182,7 @@ public class GlobalData : MonoBehaviour
 		{
 			this.diaADTtimer += Time.deltaTime;
 		}
-		if (this.diaADTtimer > (float)ConfigManager.showLeftADInterval && AdManager.instance.isRewardLoaded)
+		if (this.diaADTtimer > ConfigManager.showLeftADInterval && AdManager.instance.isRewardLoaded)
 		{
 			this.canShowDiaLeftAD = false;
 			this.diaADTtimer = -10f;
@@ -770,10 +770,9 @@ public class GlobalData : MonoBehaviour
 		}
 		if (timeSpan.Minutes > 0)
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				" ",
 				timeSpan.Minutes,
 				"分钟"
@@ -781,10 +780,9 @@ public class GlobalData : MonoBehaviour
 		}
 		if (timeSpan.Seconds > 0)
 		{
-			string text2 = text;
 			text = string.Concat(new object[]
 			{
-				text2,
+				text,
 				" ",
 				timeSpan.Seconds,
 				"秒"
@@ -963,33 +961,33 @@ public class GlobalData : MonoBehaviour
 			{
 				if (GlobalData.Instance.saveDomain.rukouList.Count >= 1 && !GlobalData.Instance.saveDomain.rukouList[0].isSHowBtnBuy)
 				{
-					entranceLv = (float)GlobalData.Instance.saveDomain.rukouList[0].lv;
+					entranceLv = GlobalData.Instance.saveDomain.rukouList[0].lv;
 				}
 			}
 			else if (num == 302)
 			{
 				if (GlobalData.Instance.saveDomain.rukouList.Count >= 2 && !GlobalData.Instance.saveDomain.rukouList[1].isSHowBtnBuy)
 				{
-					entranceLv = (float)GlobalData.Instance.saveDomain.rukouList[1].lv;
+					entranceLv = GlobalData.Instance.saveDomain.rukouList[1].lv;
 				}
 			}
 			else if (num == 303)
 			{
 				if (GlobalData.Instance.saveDomain.rukouList.Count >= 3 && !GlobalData.Instance.saveDomain.rukouList[2].isSHowBtnBuy)
 				{
-					entranceLv = (float)GlobalData.Instance.saveDomain.rukouList[2].lv;
+					entranceLv = GlobalData.Instance.saveDomain.rukouList[2].lv;
 				}
 			}
 			else if (num == 304)
 			{
 				if (GlobalData.Instance.saveDomain.rukouList.Count >= 4 && !GlobalData.Instance.saveDomain.rukouList[3].isSHowBtnBuy)
 				{
-					entranceLv = (float)GlobalData.Instance.saveDomain.rukouList[3].lv;
+					entranceLv = GlobalData.Instance.saveDomain.rukouList[3].lv;
 				}
 			}
 			else if (num == 305 && GlobalData.Instance.saveDomain.rukouList.Count >= 5 && !GlobalData.Instance.saveDomain.rukouList[4].isSHowBtnBuy)
 			{
-				entranceLv = (float)GlobalData.Instance.saveDomain.rukouList[4].lv;
+				entranceLv = GlobalData.Instance.saveDomain.rukouList[4].lv;
 			}
 			progressTime = 60f / this.RuKouPassThroughPerMin(entranceLv, num);
 		}
@@ -1015,7 +1013,7 @@ public class GlobalData : MonoBehaviour
 			int lvRuanJian = itemUpgradeUIDomain.lvRuanJian;
 			float shopProgress = this.GetShopPorgressItem(num);
 			float recruitBonus = this.GetRecruitItem(num);
-			result = (baseTime - timeStep * (float)(lvRuanJian - 1)) * (1f - shopProgress) / (1f + recruitBonus);
+			result = (baseTime - timeStep * (lvRuanJian - 1)) * (1f - shopProgress) / (1f + recruitBonus);
 		}
 		return result;
 	}
@@ -1115,12 +1113,12 @@ public class GlobalData : MonoBehaviour
 
 	public float GetCarSpawnTime()
 	{
-		return 60f / (3f + (float)GlobalData.Instance.saveDomain.parkLot.lvEnter * 1.6f);
+		return 60f / (3f + GlobalData.Instance.saveDomain.parkLot.lvEnter * 1.6f);
 	}
 
 	public float GetPassengerSpawnTime()
 	{
-		return 60f / (2f + (float)GlobalData.Instance.saveDomain.parkLot.lvEnterWoker * 1.7f);
+		return 60f / (2f + GlobalData.Instance.saveDomain.parkLot.lvEnterWoker * 1.7f);
 	}
 
 	public int GetCarMoveSpeed()
