@@ -57,8 +57,7 @@ public class RuleManager
             return "0";
         else
         {
-            System.Numerics.BigInteger zengliang = 0;
-            zengliang = GlobalData.Instance.GetSaleMoney(gongXuIndex);
+            System.Numerics.BigInteger zengliang = GlobalData.Instance.GetSaleMoney(gongXuIndex);
             GlobalData.Instance.AddMoneyK(zengliang);
             string outStr = EZNumber.serializeNumber(zengliang);
             GlobalData.Instance.MadePart(gongXuIndex);
@@ -166,8 +165,7 @@ public class RuleManager
 
     internal static System.Numerics.BigInteger GetPopupADawardCoin(PopupData datac)
     {
-        int multi = 1;
-        multi = UnityEngine.Random.Range(10, 16);
+        int multi = UnityEngine.Random.Range(10, 16);
         return GlobalData.Instance.GetValueForAllGongXu() * multi;
     }
 
@@ -238,7 +236,7 @@ public class RuleManager
     /// <returns></returns>
     internal static System.Numerics.BigInteger GetRestLineCost(JianZhuData datac, int lv)
     {
-        return (System.Numerics.BigInteger)(lv * 100 + 500);
+        return lv * 100 + 500;
     }
 
     #region 仓库
