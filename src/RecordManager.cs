@@ -109,7 +109,6 @@ public class RecordManager : MonoBehaviour {
     }
 
     private void SetAudio() {
-        bool fxOn = _domain.music.fxOn;
         bool musicOn = _domain.music.musicOn;
         if (musicOn) {
             GlobalData.Instance.PlayBgm();
