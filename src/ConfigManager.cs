@@ -72,10 +72,10 @@ public class ConfigManager : EZSingleton<ConfigManager>
         InitUpgradeDict();
     }
 
-    internal TabToySpace.JianZhuData GetJianZhuConfig(string v)
+    internal TabToySpace.JianZhuData GetJianZhuConfig(string buildName)
     {
         TabToySpace.JianZhuData jiangZhuData = null;
-        config.JianZhuDataBybuildName.TryGetValue(v, out jiangZhuData);
+        config.JianZhuDataBybuildName.TryGetValue(buildName, out jiangZhuData);
         return jiangZhuData;
     }
 
@@ -136,10 +136,10 @@ public class ConfigManager : EZSingleton<ConfigManager>
         return data;
     }
 
-    internal TabToySpace.PopupData GetPopupData(string v)
+    internal TabToySpace.PopupData GetPopupData(string type)
     {
         TabToySpace.PopupData popupData = null;
-        config.PopupDataBytype.TryGetValue(v, out popupData);
+        config.PopupDataBytype.TryGetValue(type, out popupData);
         return popupData;
     }
 }

@@ -57,9 +57,9 @@ public static class EZNumber
         return str;
     }
 
-    public static BigInteger DeserializeNumber(string money2)
+    public static BigInteger DeserializeNumber(string money)
     {
-        return BigInteger.Parse(money2);
+        return BigInteger.Parse(money);
     }
 
     //时间转化
