@@ -408,8 +408,7 @@ public class LevelDataManager : EZSingletonMono<LevelDataManager>, IConversionVa
             }
         }
         //隐藏level一个以上关卡
-        int m = pointDIC.Count;
-        for (int i = level + 1; i <= m; i++)
+        for (int i = level + 1; i <= pointDIC.Count; i++)
         {
             foreach (Transform item in pointDIC[i])
             {
