@@ -190,8 +190,8 @@ public class LevelDataManager : EZSingletonMono<LevelDataManager>, IConversionVa
     int area1_Count = 0, area2_Count = 0, area3_Count = 0, area4_Count = 0, area5_Count = 0, area6_Count = 0, area7_Count = 0, area8_Count = 0, area9_Count = 0;
     GameObject machine_;
 
-    public const string state_1 = "未占用";
-    public const string state_2 = "已占用";
+    public const string unOccupyState = "未占用";
+    public const string occupyState = "已占用";
 
     public int CurrentLevel
     {
@@ -649,7 +649,7 @@ public class LevelDataManager : EZSingletonMono<LevelDataManager>, IConversionVa
             machine_ = item.gameObject;
             if (machineTag.Equals(machine_.tag))
             {
-                if (machineStateDic[item] == AreaEquipState.Build && machine_.GetComponent<MachineBase>().MachineIsOccupied.Equals(state_1))
+                if (machineStateDic[item] == AreaEquipState.Build && machine_.GetComponent<MachineBase>().MachineIsOccupied.Equals(unOccupyState))
                 {
                     EZSingletonMono<EZMessageT>.Instance.SendMessage_M(Transformation_M(TypeOfMessage.GetTriggerPoint), machine_.transform.GetChild(0).gameObject);
                     EZSingletonMono<EZMessageT>.Instance.SendMessage_M(Transformation_M(TypeOfMessage.AppointMachine), machine_);
@@ -663,7 +663,7 @@ public class LevelDataManager : EZSingletonMono<LevelDataManager>, IConversionVa
     {
         foreach (var item in machineStateDic.Keys)
         {
-            if (item.gameObject.CompareTag(tag) && machineStateDic[item] == AreaEquipState.Build && item.gameObject.GetComponent<MachineBase>().MachineIsOccupied.Equals(state_1))
+            if (item.gameObject.CompareTag(tag) && machineStateDic[item] == AreaEquipState.Build && item.gameObject.GetComponent<MachineBase>().MachineIsOccupied.Equals(unOccupyState))
             {
                 return false;
             }

@@ -55,7 +55,7 @@ public class WorldTests
         Assert.Equal(CarMove.stop, car.isRun);
         Assert.Same(machine, car.GetAppointMachine_M());
         Assert.True(UnityEngine.Vector3.Distance(car.transform.position, machine.transform.GetChild(0).position) < 1.2f);
-        Assert.Equal(LevelDataManager.state_2, machine.GetComponent<MachineBase>().MachineIsOccupied);
+        Assert.Equal(LevelDataManager.occupyState, machine.GetComponent<MachineBase>().MachineIsOccupied);
         Assert.True(machine.GetComponent<Animation>().IsPlaying("jiqi_01Change_1"));
         Assert.True(GameObject.Find("TruckAnim").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("货车"));
     }
