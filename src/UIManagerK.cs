@@ -27,7 +27,7 @@ public class UIManagerK : EZSingletonMono<UIManagerK>
     [HideInInspector]
     public Camera uicam;
 
-    private GameObject cam1;
+    private GameObject canvasObj;
     private Queue<CanvasTypeK> canvasQueue;
     
     void Awake()
@@ -107,80 +107,80 @@ public class UIManagerK : EZSingletonMono<UIManagerK>
         canvasNameDict.Add(CanvasTypeK.Canvas_restMap2,CanvasTypeK.Canvas_restMap2.ToString());
     }
 
-    private GameObject GetShowCanvas(CanvasTypeK type1)
+    private GameObject GetShowCanvas(CanvasTypeK type)
     {
-        if (!canvasNameDict.ContainsKey(type1))
+        if (!canvasNameDict.ContainsKey(type))
         {
-            Debug.LogError("没有这个类型的画布:  "+type1);
+            Debug.LogError("没有这个类型的画布:  "+type);
             return null;
         }
-        if (!canvasObjDict.ContainsKey(type1))
+        if (!canvasObjDict.ContainsKey(type))
         {
-            string path = "ui/canvas/" + canvasNameDict[type1];
+            string path = "ui/canvas/" + canvasNameDict[type];
             GameObject prefabRes = EZResource.Instance.LoadRes<GameObject>(path, false);
             if (prefabRes == null)
             {
-                Debug.LogError("你没有这个类型的画布预制体:  " + type1);
+                Debug.LogError("你没有这个类型的画布预制体:  " + type);
                 return null;
             }
             GameObject tmp = null;
-            if (type1 == CanvasTypeK.POPUP
-                || type1 == CanvasTypeK.OFFLINE
-                || type1 == CanvasTypeK.SETTING
+            if (type == CanvasTypeK.POPUP
+                || type == CanvasTypeK.OFFLINE
+                || type == CanvasTypeK.SETTING
                 )
             {
                  tmp =  GameObject.Instantiate(prefabRes, popupParent);
                 tmp.SetActive(true);
-                canvasObjDict.Add(type1, tmp);
+                canvasObjDict.Add(type, tmp);
             }
             else
             {
                  tmp = GameObject.Instantiate(prefabRes, normalParent);
                 tmp.SetActive(true);
-                canvasObjDict.Add(type1, tmp);
+                canvasObjDict.Add(type, tmp);
             }
          
             return tmp;
         }
-        canvasObjDict[type1].SetActive(true);
-        return canvasObjDict[type1];
+        canvasObjDict[type].SetActive(true);
+        return canvasObjDict[type];
     }
 
-    public GameObject HideCanvas(CanvasTypeK type1)
+    public GameObject HideCanvas(CanvasTypeK type)
     {
-        if (!canvasObjDict.ContainsKey(type1))
+        if (!canvasObjDict.ContainsKey(type))
         {
-            Debug.Log("隐藏界面出错 ui字典里面没有这个ui 类型："+type1);
+            Debug.Log("隐藏界面出错 ui字典里面没有这个ui 类型："+type);
             return null;
         }
-        return canvasObjDict[type1];
+        return canvasObjDict[type];
     }
 
-    public void Show(CanvasTypeK type1)
+    public void Show(CanvasTypeK type)
     {
-        if (canvasQueue != null && !canvasQueue.Contains(type1))
+        if (canvasQueue != null && !canvasQueue.Contains(type))
         {
             foreach (var item in canvasQueue)
             {
                 Hide(item, false,0.4f);
             }
             canvasQueue.Clear();
-            canvasQueue.Enqueue(type1);
+            canvasQueue.Enqueue(type);
         }
 
-        cam1 = this.GetShowCanvas(type1);
-        CanvasAnimationManager script = cam1.GetComponent<CanvasAnimationManager>();
-        if (type1==CanvasTypeK.DATAGET)
+        canvasObj = this.GetShowCanvas(type);
+        CanvasAnimationManager script = canvasObj.GetComponent<CanvasAnimationManager>();
+        if (type==CanvasTypeK.DATAGET)
         {
             if (Canvas_DataGetUI.Instance)
             {
                 Canvas_DataGetUI.Instance.Init();
             }
         }
-        var temp1 = cam1.GetComponent<EnableDisableK>();
-        if (temp1!=null)
+        var enableDisable = canvasObj.GetComponent<EnableDisableK>();
+        if (enableDisable!=null)
         {
-            temp1.EnableK();
+            enableDisable.EnableK();
         }
        
         if (script != null)
@@ -190,22 +190,22 @@ public class UIManagerK : EZSingletonMono<UIManagerK>
         }
     }
 
-    public void Hide(CanvasTypeK type1, bool canRemove = true
+    public void Hide(CanvasTypeK type, bool canRemove = true
         , float waitTime = 0.4f)
     {
         if (canvasQueue != null
-            && canvasQueue.Contains(type1)
+            && canvasQueue.Contains(type)
             && canRemove)
         {
        
             canvasQueue.Dequeue();
         }
 
-        cam1 = EZSingletonMono<UIManagerK>.Instance.HideCanvas(type1);
-        if (cam1!=null)
+        canvasObj = EZSingletonMono<UIManagerK>.Instance.HideCanvas(type);
+        if (canvasObj!=null)
         {
-            EZSingletonMono<AnimationManagerK>.Instance.needHideObj = cam1.gameObject;
-            CanvasAnimationManager script = cam1.GetComponent<CanvasAnimationManager>();
+            EZSingletonMono<AnimationManagerK>.Instance.needHideObj = canvasObj.gameObject;
+            CanvasAnimationManager script = canvasObj.GetComponent<CanvasAnimationManager>();
             if (script != null)
             {
                 script.Show();
@@ -213,7 +213,7 @@ public class UIManagerK : EZSingletonMono<UIManagerK>
             }
             else
             {
-                cam1.SetActive(false);
+                canvasObj.SetActive(false);
             }
            
         }
