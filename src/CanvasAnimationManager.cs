@@ -6,18 +6,18 @@ using MelroNia;
 /// </summary>
 public class CanvasAnimationManager : MonoBehaviour
 {
-	MoveK[] animArr;
-	FadeK[] animArr2;
+	MoveK[] moveArr;
+	FadeK[] fadeArr;
 	KingPanelAnim[] animKingArr;
 	void Awake()
 	{
 		//拿到需要播放入场动画的对象
-		animArr = this.GetComponentsInChildren<MoveK>();
-		animArr2 = this.GetComponentsInChildren<FadeK>();
+		moveArr = this.GetComponentsInChildren<MoveK>();
+		fadeArr = this.GetComponentsInChildren<FadeK>();
 		animKingArr = GetComponentsInChildren<KingPanelAnim>();
 
 		//让需要淡入的对象先透明
-		foreach (var item in animArr2)
+		foreach (var item in fadeArr)
 		{
 			item.GetComponent<CanvasGroup>().alpha = 0;
 		}
@@ -28,16 +28,16 @@ public class CanvasAnimationManager : MonoBehaviour
     public void Show()
 	{
 		EZSingletonMono<AnimationManagerK>.Instance.canAnim = false;
-		EZSingletonMono<AnimationManagerK>.Instance.allAnimCount = animArr.Length + animArr2.Length;
+		EZSingletonMono<AnimationManagerK>.Instance.allAnimCount = moveArr.Length + fadeArr.Length;
 
 		//所有需要移动展示的
-		foreach (var item in animArr)
+		foreach (var item in moveArr)
 		{
 			item.Show();
 		}
 
 		//所有需要淡入展示的
-		foreach (var item in animArr2)
+		foreach (var item in fadeArr)
 		{
 			item.Show();
 		}
