@@ -5,7 +5,7 @@ public class ShouJiBack : MonoBehaviour
 {
 
 	public static ShouJiBack Instance;
-	CanvasTypeK type1;
+	CanvasTypeK hideCanvasType;
 	void Awake()
 	{
 		Instance = this;
@@ -19,8 +19,8 @@ public class ShouJiBack : MonoBehaviour
 
 	}
 
-	public void SetHideCanvas(CanvasTypeK type3)
+	public void SetHideCanvas(CanvasTypeK type)
 	{
-		this.type1 = type3;
+		this.hideCanvasType = type;
 	}
 }
