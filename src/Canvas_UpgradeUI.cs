@@ -194,16 +194,16 @@ public class Canvas_UpgradeUI : MonoBehaviour
     private void CheckMoneyEnough()
     {
         //价格的计算
-        System.Numerics.BigInteger needLVCost = RuleManager.GetUpgradeCanavRJCost(data1.lvRuanJian, dataC,dataFirst);
+        System.Numerics.BigInteger needRJCost = RuleManager.GetUpgradeCanavRJCost(data1.lvRuanJian, dataC,dataFirst);
         System.Numerics.BigInteger needBuyCost = RuleManager.GetUpgradeCanavBuyCost(data1.liuShuiNum, dataC,dataFirst);
-        System.Numerics.BigInteger needRJCost = (System.Numerics.BigInteger)RuleManager.GetUpgradeCanavLVCost(data1.lvPart, dataC,dataFirst);
+        System.Numerics.BigInteger needLVCost = (System.Numerics.BigInteger)RuleManager.GetUpgradeCanavLVCost(data1.lvPart, dataC,dataFirst);
 
-        var isUp = GlobalData.Instance.GetMoneyInt() >= needLVCost;
-        var isBuy = GlobalData.Instance.GetMoneyInt() >= needBuyCost;
         var isRJ = GlobalData.Instance.GetMoneyInt() >= needRJCost;
+        var isBuy = GlobalData.Instance.GetMoneyInt() >= needBuyCost;
+        var isUp = GlobalData.Instance.GetMoneyInt() >= needLVCost;
 
         //钱是否足够
-        if (isUp)
+        if (isRJ)
         {
             btnUpdate.enabled = true;
             btnUpdate.GetComponent<Image>().color = UIManagerK.Instance.red;
@@ -225,7 +225,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
             btnBuy.GetComponent<Image>().color = UIManagerK.Instance.gray;
         }
 
-        if (isRJ)
+        if (isUp)
         {
             btnUpgrade.enabled = true;
             btnUpgrade.GetComponent<Image>().color = UIManagerK.Instance.red;
