@@ -98,9 +98,9 @@ public class ItemBuildUI : MonoBehaviour
     }
 
 
-    public void UpdateUI(ItemBuildUIDomain data3)
+    public void UpdateUI(ItemBuildUIDomain data)
     {
-        data1 = data3;
+        data1 = data;
         btnBuild.gameObject.SetActive(!data1.isBuildDone);
         imgBuildDone.gameObject.SetActive(data1.isBuildDone);
 

@@ -49,9 +49,9 @@ public class ItemDataGetUI : MonoBehaviour
 
 
 
-    public void UpdateUI(ItemDataGetUIDomain data3)
+    public void UpdateUI(ItemDataGetUIDomain data)
     {
-        data1 = data3;
+        data1 = data;
         txtGrade.text = data1.txtLV;
         txtJiaGongNum.text = data1.txtJiaGongNum + "/" + EZSingleton<ConfigManager>.Instance.LiuShuiXianNumMax;
         BigInteger b = EZNumber.DeserializeNumber(data1.txtShouyi);

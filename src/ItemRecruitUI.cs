@@ -170,41 +170,41 @@ public class ItemRecruitUI : MonoBehaviour,IRewardAdCallBack
         buyDoneBtnObj.SetActive(!isCan);
     }
 
-    public void UpdateUI(RecuitData data3)
+    public void UpdateUI(RecuitData data)
     {
 
         
-        dataC = data3;
-        txtTitle.SetTextWithSpacing(EZLocalization.Instance.GetRightLanguage(data3.NameKey));
-        txtDes.text = EZLocalization.Instance.GetRightLanguage(data3.DesKey);
-        if (data3.DesPiPei.IndexOf("临时工") != -1)
+        dataC = data;
+        txtTitle.SetTextWithSpacing(EZLocalization.Instance.GetRightLanguage(data.NameKey));
+        txtDes.text = EZLocalization.Instance.GetRightLanguage(data.DesKey);
+        if (data.DesPiPei.IndexOf("临时工") != -1)
         {
-            txtDes2.text = EZLocalization.Instance.GetRightLanguage(data3.Des2Key)+"+"+(int)GetShopEffectForRecruit();
+            txtDes2.text = EZLocalization.Instance.GetRightLanguage(data.Des2Key)+"+"+(int)GetShopEffectForRecruit();
         }
-        else if (data3.DesPiPei.IndexOf("瞬间") != -1)
+        else if (data.DesPiPei.IndexOf("瞬间") != -1)
         {
-            txtDes2.text = EZLocalization.Instance.GetRightLanguage(data3.Des2Key);
+            txtDes2.text = EZLocalization.Instance.GetRightLanguage(data.Des2Key);
         }
         else
         {
-            txtDes2.text = EZLocalization.Instance.GetRightLanguage(data3.Des2Key)+ "+" +GetShopEffectForRecruit().ToString("P0");
+            txtDes2.text = EZLocalization.Instance.GetRightLanguage(data.Des2Key)+ "+" +GetShopEffectForRecruit().ToString("P0");
         }
       
         
-        var path = path1 + data3.pic + "-yanse";
+        var path = path1 + data.pic + "-yanse";
         yanSePic = EZResource.Instance.LoadRes<Sprite>(path);
         if (yanSePic != null)
         {
             imgIcon.sprite = yanSePic;
         }
-        string path2 = path1 + data3.picBg + "-yansebg";
+        string path2 = path1 + data.picBg + "-yansebg";
         Sprite richang = EZResource.Instance.LoadRes<Sprite>(path2);
         if (richang != null)
         {
             imgIconBg.sprite = richang;
         }
         //灰色图片
-        string path3 = path1 + data3.pic + "-hui";
+        string path3 = path1 + data.pic + "-hui";
         imggray = EZResource.Instance.LoadRes<Sprite>(path3);
         string path4 = path1 + "hui";
         imgBgGray = EZResource.Instance.LoadRes<Sprite>(path4);

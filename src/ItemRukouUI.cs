@@ -215,14 +215,14 @@ public class ItemRukouUI : MonoBehaviour
             return (int)GlobalData.Instance.RuKouPassThroughPerMin(data1.lv, Convert.ToInt32(str));
     }
 
-    public void UpdateUI(ItemRukouDomain data3)
+    public void UpdateUI(ItemRukouDomain data)
     {
         //总数据
-        data1 = data3;
+        data1 = data;
       
         data1.time = GetRukouXiaoLv();
         //取出对应的config;
-        dataC = EZSingleton<ConfigManager>.Instance.GetJianZhuConfig("入口" + data3.idK);
+        dataC = EZSingleton<ConfigManager>.Instance.GetJianZhuConfig("入口" + data.idK);
 
 
 

@@ -66,9 +66,9 @@ public class ItemShopUI : MonoBehaviour, Core.Utilities.IRewardAdCallBack
 		}
 	}
 
-	public void UpdateUI(ShopData data3)
+	public void UpdateUI(ShopData data)
 	{
-		dataC = data3;
+		dataC = data;
 
 		GlobalData.Instance.saveDomain.shopDict.TryGetValue(dataC.ID, out dataSave);
 		if (dataSave == null)
@@ -83,7 +83,7 @@ public class ItemShopUI : MonoBehaviour, Core.Utilities.IRewardAdCallBack
 		txtDes.text = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.Deskey);
 		txtDes2.text = dataSave.lv.ToString("P0");
 
-		string path = "ui/商店icon/" + data3.ID;
+		string path = "ui/商店icon/" + data.ID;
 		var spr = EZSingletonMono<EZResource>.Instance.LoadRes<Sprite>(path, false);
 		if (spr != null)
 		{

@@ -69,9 +69,9 @@ public class ItemTaskUI : MonoBehaviour
 
 
 	}
-	public void UpdateUI(TabToySpace.TaskData data2)
+	public void UpdateUI(TabToySpace.TaskData data)
 	{
-		data1 = data2;
+		data1 = data;
 		taskDes.text = EZLocalization.Instance.GetRightLanguage(data1.desKey);
 		taskName.text = EZLocalization.Instance.GetRightLanguage(data1.titleKey);
 		txtReward.text = EZNumber.serializeNumber((System.Numerics.BigInteger)data1.Reward);
