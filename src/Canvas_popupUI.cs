@@ -38,9 +38,9 @@ public class Canvas_popupUI : MonoBehaviour, IRewardAdCallBack,EnableDisableK
         InitInfo(GlobalData.Instance.GetPopupKey());
     }
 
-    public void InitInfo(string t3)
+    public void InitInfo(string popupKey)
     {
-        dataC = ConfigManager.Instance.GetPopupData(t3);
+        dataC = ConfigManager.Instance.GetPopupData(popupKey);
         UpdateUI();
     }
 

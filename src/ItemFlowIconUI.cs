@@ -76,7 +76,7 @@ public class ItemFlowIconUI : MonoBehaviour
         this.gameObject.SetActive(false);
     }
 
-    public void UpdateUI(int timeCD, Sprite pic,RecruitItemTypeEnum showType3)
+    public void UpdateUI(int timeCD, Sprite pic,RecruitItemTypeEnum itemType)
     {
         cDTime = timeCD;
         txtCD.text = cDTime + "s";
@@ -84,7 +84,7 @@ public class ItemFlowIconUI : MonoBehaviour
 
         imgIcon.sprite = pic;
         canCD = true;
-        showType = showType3;
+        showType = itemType;
 
     }
 }
