@@ -92,52 +92,52 @@ public class Canvas_DataGetUI : MonoBehaviour
 
     public void CreateItem(string nameDL)
     {
-        UpgradeCanavsConfigData data1 = EZSingleton<ConfigManager>.Instance.GetUpgradeItemData(nameDL, 1);
-        UpgradeCanavsConfigData data4 = EZSingleton<ConfigManager>.Instance.GetUpgradeItemData(nameDL, 1);
-        if (data1 != null && !itemObjDict.ContainsKey(data1.idDL))
+        UpgradeCanavsConfigData dataC = EZSingleton<ConfigManager>.Instance.GetUpgradeItemData(nameDL, 1);
+        UpgradeCanavsConfigData dataFirst = EZSingleton<ConfigManager>.Instance.GetUpgradeItemData(nameDL, 1);
+        if (dataC != null && !itemObjDict.ContainsKey(dataC.idDL))
         {
             ItemDataGetUIDomain itemData = new ItemDataGetUIDomain();
-            itemData.idXL = data1.idXL;
-            itemData.nameDL = data1.nameDaLei;
+            itemData.idXL = dataC.idXL;
+            itemData.nameDL = dataC.nameDaLei;
             itemData.txtLV = "1";
-            itemData.txtNameDL = data1.nameDaLei;
-            itemData.txtNameXL = data1.nameXiaoLei;
+            itemData.txtNameDL = dataC.nameDaLei;
+            itemData.txtNameXL = dataC.nameXiaoLei;
             itemData.txtJiaGongNum = "1";
-            itemData.imgIconPath = GetPicPath(data1);
-            itemData.idDL = data1.idDL;
-            itemData.txtShouyi = RuleManager.GetUpgradeCanavsDanJian(1, data1).ToString();
-            itemData.txtMakeEfficiency = RuleManager.GetUpgradeCanavsCarMakeTime(1, data1, data4).ToString() + "/" + EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(LocalEnum.DataGettxtMoney2);
+            itemData.imgIconPath = GetPicPath(dataC);
+            itemData.idDL = dataC.idDL;
+            itemData.txtShouyi = RuleManager.GetUpgradeCanavsDanJian(1, dataC).ToString();
+            itemData.txtMakeEfficiency = RuleManager.GetUpgradeCanavsCarMakeTime(1, dataC, dataFirst).ToString() + "/" + EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(LocalEnum.DataGettxtMoney2);
 
-            itmesDict.Add(data1.idDL, itemData);
-            ItemDataGetUI itemObj2 = Instantiate(itemObj, content).GetComponent<ItemDataGetUI>();
-            itemObj2.UpdateUI(itemData);
-            itemObjDict.Add(data1.idDL, itemObj2);
+            itmesDict.Add(dataC.idDL, itemData);
+            ItemDataGetUI itemUI = Instantiate(itemObj, content).GetComponent<ItemDataGetUI>();
+            itemUI.UpdateUI(itemData);
+            itemObjDict.Add(dataC.idDL, itemUI);
         }
     }
 
-    public void Upgarde(ItemUpgradeUIDomain data2)
+    public void Upgarde(ItemUpgradeUIDomain data)
     {
-        if (data2.idXL > EZSingleton<ConfigManager>.Instance.GetUpgradeLastItemData(data2.nameDL).idXL)
+        if (data.idXL > EZSingleton<ConfigManager>.Instance.GetUpgradeLastItemData(data.nameDL).idXL)
         {
-            data2.idXL = EZSingleton<ConfigManager>.Instance.GetUpgradeLastItemData(data2.nameDL).idXL;
+            data.idXL = EZSingleton<ConfigManager>.Instance.GetUpgradeLastItemData(data.nameDL).idXL;
         }
-        UpgradeCanavsConfigData data1 = EZSingleton<ConfigManager>.Instance.GetUpgradeItemData(data2.nameDL, data2.idXL);
-        UpgradeCanavsConfigData data4 = EZSingleton<ConfigManager>.Instance.GetUpgradeItemData(data2.nameDL, 1);
+        UpgradeCanavsConfigData dataC = EZSingleton<ConfigManager>.Instance.GetUpgradeItemData(data.nameDL, data.idXL);
+        UpgradeCanavsConfigData dataFirst = EZSingleton<ConfigManager>.Instance.GetUpgradeItemData(data.nameDL, 1);
         ItemDataGetUIDomain itemData = null;
-        itmesDict.TryGetValue(data1.idDL, out itemData);
+        itmesDict.TryGetValue(dataC.idDL, out itemData);
 
         if (itemData != null)
         {
-            itemData.txtLV = data2.lvPart.ToString();
-            itemData.txtNameDL = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(data1.daleiKey);
-            itemData.imgIconPath = GetPicPath(data1);
-            itemData.idDL = data2.idDL;
-            itemData.txtNameXL = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(data1.biaoti1key);
-            itemData.txtJiaGongNum = data2.liuShuiNum.ToString();
-            itemData.txtShouyi = RuleManager.GetUpgradeCanavsDanJian(data2.lvPart, data1).ToString();
-            itemData.txtMakeEfficiency = RuleManager.GetUpgradeCanavsCarMakeTime(data2.lvRuanJian, data1, data4).ToString() + "/" + EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(LocalEnum.DataGettxtMoney2);
+            itemData.txtLV = data.lvPart.ToString();
+            itemData.txtNameDL = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.daleiKey);
+            itemData.imgIconPath = GetPicPath(dataC);
+            itemData.idDL = data.idDL;
+            itemData.txtNameXL = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.biaoti1key);
+            itemData.txtJiaGongNum = data.liuShuiNum.ToString();
+            itemData.txtShouyi = RuleManager.GetUpgradeCanavsDanJian(data.lvPart, dataC).ToString();
+            itemData.txtMakeEfficiency = RuleManager.GetUpgradeCanavsCarMakeTime(data.lvRuanJian, dataC, dataFirst).ToString() + "/" + EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(LocalEnum.DataGettxtMoney2);
 
-            itemObjDict[data1.idDL].UpdateUI(itemData);
+            itemObjDict[dataC.idDL].UpdateUI(itemData);
         }
     }
 
@@ -185,11 +185,11 @@ public class Canvas_DataGetUI : MonoBehaviour
         return result;
     }
 
-    private string GetPicPath(UpgradeCanavsConfigData data2)
+    private string GetPicPath(UpgradeCanavsConfigData dataC)
     {
-        if (GetRightPicName(data2.imgIcon) != null)
+        if (GetRightPicName(dataC.imgIcon) != null)
         {
-            return EZSingleton<ConfigManager>.Instance.pathUpgradeXL + data2.nameDaLei + "/" + data2.imgIcon;
+            return EZSingleton<ConfigManager>.Instance.pathUpgradeXL + dataC.nameDaLei + "/" + dataC.imgIcon;
         }
         else
         {
