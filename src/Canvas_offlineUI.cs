@@ -58,10 +58,10 @@ public class Canvas_offlineUI : MonoBehaviour, IRewardAdCallBack,EnableDisableK
 
     public void UpdateUI()
     {
-        string t1 = "<color=#07C1CD>" + GlobalData.Instance.TimeFormat() + "</color>";
-        string t2 = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(TabToySpace.LocalEnum.offlineDesLeft);
-        string t3 = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(TabToySpace.LocalEnum.offlineDesRight);
-        txtDes.text=string.Format(t2+t1+t3);
+        string timeText = "<color=#07C1CD>" + GlobalData.Instance.TimeFormat() + "</color>";
+        string desLeft = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(TabToySpace.LocalEnum.offlineDesLeft);
+        string desRight = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(TabToySpace.LocalEnum.offlineDesRight);
+        txtDes.text=string.Format(desLeft+timeText+desRight);
         numReward = RuleManager.GetOfflineReward(GlobalData.Instance.OfflineInterval / 60);
         txtReward.text = "+" + EZNumber.serializeNumber(numReward.ToString());
 
