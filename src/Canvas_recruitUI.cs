@@ -54,8 +54,8 @@ public class Canvas_recruitUI : MonoBehaviour,EnableDisableK
             }
             if (itemData != null)
             {
-                GameObject ac = GameObject.Instantiate(itemObj, content);
-                ItemRecruitUI item = ac.GetComponent<ItemRecruitUI>();
+                GameObject obj = GameObject.Instantiate(itemObj, content);
+                ItemRecruitUI item = obj.GetComponent<ItemRecruitUI>();
                 item.UpdateUI(itemData);
                 itemsDictUI.Add(itemData.ID, item);
             }
@@ -68,8 +68,8 @@ public class Canvas_recruitUI : MonoBehaviour,EnableDisableK
     RecuitData RandomRecuit()
     {
         int idPiC = -1;
-        int num2 = 1000;
-        int num=Random.Range(1, num2 + 1);
+        int weightTotal = 1000;
+        int num=Random.Range(1, weightTotal + 1);
         if(num <= 260)
         {
             idPiC = 1;
@@ -93,11 +93,11 @@ public class Canvas_recruitUI : MonoBehaviour,EnableDisableK
 
         List<RecuitData> listData =new List<RecuitData>();
         listData.Clear();
-        foreach (RecuitData I in MelroNia.EZSingleton<TabToySpace.MelroNia.EZTable>.Instance.GameTable.RecuitDataByID.Values)
+        foreach (RecuitData data in MelroNia.EZSingleton<TabToySpace.MelroNia.EZTable>.Instance.GameTable.RecuitDataByID.Values)
         {
-            if (I.picBg == idPiC + "")
+            if (data.picBg == idPiC + "")
             {
-                listData.Add(I);
+                listData.Add(data);
 
             }
         }
