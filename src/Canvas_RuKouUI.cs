@@ -31,11 +31,11 @@ public class Canvas_RuKouUI : MonoBehaviour
 		if (dataList.Count > 0)
 		{
 			ItemRukouUI item;
-			foreach (ItemRukouDomain item1 in dataList)
+			foreach (ItemRukouDomain data in dataList)
 			{
 				item = Instantiate(rukouItemObj, parent).GetComponent<ItemRukouUI>();
 				rukouItemUIList.Add(item);
-				item.UpdateUI(item1);
+				item.UpdateUI(data);
 				nowCreateNum++;
 			}
 		}
