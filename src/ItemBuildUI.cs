@@ -59,9 +59,9 @@ public class ItemBuildUI : MonoBehaviour
         if (EZSingleton<ConfigManager>.Instance.CanClickBuildItem(data1.idK) == false)
             return;
 
-        BigInteger cost1 = EZNumber.DeserializeNumber(config1.cost);
+        BigInteger cost = EZNumber.DeserializeNumber(config1.cost);
 
-        if (GlobalData.Instance.MinusMoneyK(cost1))
+        if (GlobalData.Instance.MinusMoneyK(cost))
         {
             EZMessageT.Instance.SendMessage(TypeOfMessage.switchLevel, config1.id + "");
             data1.isBuildDone = true;
@@ -109,9 +109,9 @@ public class ItemBuildUI : MonoBehaviour
         txtCost.text = EZNumber.serializeNumber(config1.cost);
         txtName.text = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(config1.localKey);
         txtDes.text = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(config1.des);
-        string path1 = "ui/图标/" + config1.nameK + "/" + config1.imgIcon;
-        Sprite sprite1 = MelroNia.EZSingletonMono<MelroNia.EZResource>.Instance.LoadRes<Sprite>(path1);
-        imgIcon.sprite = sprite1;
+        string path = "ui/图标/" + config1.nameK + "/" + config1.imgIcon;
+        Sprite sprite = MelroNia.EZSingletonMono<MelroNia.EZResource>.Instance.LoadRes<Sprite>(path);
+        imgIcon.sprite = sprite;
     }
 
     private void TellTJANDSJ()
