@@ -66,14 +66,14 @@ public class ItemDataGetUI : MonoBehaviour
     private void SetRightPic()
     {
         BuildCanavsConfigData config = MelroNia.EZSingleton<TabToySpace.MelroNia.EZTable>.Instance.GameTable.BuildCanavsConfigDataByid[data1.idDL];
-        string path1 = "ui/图标/" + config.nameK + "/" + config.imgIconBg;
-        Sprite sprite2 = MelroNia.EZSingletonMono<MelroNia.EZResource>.Instance.LoadRes<Sprite>(path1);
-        imgBg.sprite = sprite2;
+        string pathBg = "ui/图标/" + config.nameK + "/" + config.imgIconBg;
+        Sprite spriteBg = MelroNia.EZSingletonMono<MelroNia.EZResource>.Instance.LoadRes<Sprite>(pathBg);
+        imgBg.sprite = spriteBg;
 
-        Sprite sprite1 = MelroNia.EZSingletonMono<MelroNia.EZResource>.Instance.LoadRes<Sprite>(data1.imgIconPath);
-        if (sprite1 != null)
+        Sprite spriteXL = MelroNia.EZSingletonMono<MelroNia.EZResource>.Instance.LoadRes<Sprite>(data1.imgIconPath);
+        if (spriteXL != null)
         {
-            imgXL.sprite = sprite1;
+            imgXL.sprite = spriteXL;
         }
         else
         {
