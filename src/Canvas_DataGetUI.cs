@@ -26,7 +26,7 @@ public class Canvas_DataGetUI : MonoBehaviour
     [HideInInspector]
     public bool showUpgrade;
 
-    private Dictionary<int, ItemDataGetUIDomain> itmesDict = new Dictionary<int, ItemDataGetUIDomain>();
+    private Dictionary<int, ItemDataGetUIDomain> itemsDict = new Dictionary<int, ItemDataGetUIDomain>();
 
     private Dictionary<int, ItemDataGetUI> itemObjDict = new Dictionary<int, ItemDataGetUI>();
 
@@ -49,7 +49,7 @@ public class Canvas_DataGetUI : MonoBehaviour
             foreach (var item in saves)
             {
                 CreateItem(item.Value.nameDL);
-                Upgarde(item.Value);
+                Upgrade(item.Value);
             }
         }
 
@@ -57,7 +57,7 @@ public class Canvas_DataGetUI : MonoBehaviour
         {
             foreach (ItemUpgradeUIDomain item in Canvas_UpgradeUI.Instance.itemData1Dict.Values)
             {
-                this.Upgarde(item);
+                this.Upgrade(item);
             }
             RecordManager.Instance.needUpdateByHand = false;
         }
@@ -108,14 +108,14 @@ public class Canvas_DataGetUI : MonoBehaviour
             itemData.txtShouyi = RuleManager.GetUpgradeCanavsDanJian(1, dataC).ToString();
             itemData.txtMakeEfficiency = RuleManager.GetUpgradeCanavsCarMakeTime(1, dataC, dataFirst).ToString() + "/" + EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(LocalEnum.DataGettxtMoney2);
 
-            itmesDict.Add(dataC.idDL, itemData);
+            itemsDict.Add(dataC.idDL, itemData);
             ItemDataGetUI itemUI = Instantiate(itemObj, content).GetComponent<ItemDataGetUI>();
             itemUI.UpdateUI(itemData);
             itemObjDict.Add(dataC.idDL, itemUI);
         }
     }
 
-    public void Upgarde(ItemUpgradeUIDomain data)
+    public void Upgrade(ItemUpgradeUIDomain data)
     {
         if (data.idXL > EZSingleton<ConfigManager>.Instance.GetUpgradeLastItemData(data.nameDL).idXL)
         {
@@ -124,7 +124,7 @@ public class Canvas_DataGetUI : MonoBehaviour
         UpgradeCanavsConfigData dataC = EZSingleton<ConfigManager>.Instance.GetUpgradeItemData(data.nameDL, data.idXL);
         UpgradeCanavsConfigData dataFirst = EZSingleton<ConfigManager>.Instance.GetUpgradeItemData(data.nameDL, 1);
         ItemDataGetUIDomain itemData = null;
-        itmesDict.TryGetValue(dataC.idDL, out itemData);
+        itemsDict.TryGetValue(dataC.idDL, out itemData);
 
         if (itemData != null)
         {

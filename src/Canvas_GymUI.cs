@@ -99,7 +99,7 @@ public class Canvas_GymUI : MonoBehaviour
 	{
 	}
 
-	public void SetShoWhichGym(int num)
+	public void SetShowWhichGym(int num)
 	{
 		nowShowNum = num;
 		if (!gymRoomDict.ContainsKey(nowShowNum))

@@ -122,7 +122,7 @@ public class Canvas_RestUIMap2 : MonoBehaviour
     /// 从外部设置要显示哪个休息室1,2,3
     /// </summary>
     /// <param name="num"></param>
-    public void SetShoWhichRest(int num)
+    public void SetShowWhichRest(int num)
     {
         if (!isInit)
         {

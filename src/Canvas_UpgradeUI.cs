@@ -164,7 +164,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
                 UIManagerK.Instance.Show(CanvasTypeK.DATAGET);
                 Canvas_DataGetUI.Instance.showUpgrade = false;
             }
-            Canvas_DataGetUI.Instance.Upgarde(data1);
+            Canvas_DataGetUI.Instance.Upgrade(data1);
         }
     }
 

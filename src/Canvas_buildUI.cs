@@ -6,19 +6,19 @@ public class Canvas_buildUI : MelroNia.EZSingletonMono<Canvas_buildUI>
     public Transform content;
     public GameObject itemObj;
     //存储类
-    private Dictionary<int, ItemBuildUIDomain> itmesDict;
+    private Dictionary<int, ItemBuildUIDomain> itemsDict;
     public int itemNum = 9;
     private Dictionary<int, ItemBuildUI> itemsDictUI = new Dictionary<int, ItemBuildUI>();
 
 
     private void Start()
     {
-        itmesDict = RecordManager.Instance.Domain.buildDict;
+        itemsDict = RecordManager.Instance.Domain.buildDict;
 
         //如果含有值 
-        if (itmesDict.Count > 0)
+        if (itemsDict.Count > 0)
         {
-            foreach (var item in itmesDict.Values)
+            foreach (var item in itemsDict.Values)
             {
                 ItemBuildUI obj;
                 obj = Instantiate(itemObj, content).GetComponent<ItemBuildUI>();
@@ -52,7 +52,7 @@ public class Canvas_buildUI : MelroNia.EZSingletonMono<Canvas_buildUI>
             }
             ItemBuildUI obj = Instantiate(itemObj, content).GetComponent<ItemBuildUI>();
             obj.UpdateUI(tmpData);
-            itmesDict.Add(tmpData.idK, tmpData);
+            itemsDict.Add(tmpData.idK, tmpData);
             itemsDictUI.Add(tmpData.idK, obj);
         }
         itemsDictUI[1].First_Build_Click();
@@ -65,7 +65,7 @@ public class Canvas_buildUI : MelroNia.EZSingletonMono<Canvas_buildUI>
     {
         idk++;
         ItemBuildUIDomain tmpData = null;
-        itmesDict.TryGetValue(idk, out tmpData);
+        itemsDict.TryGetValue(idk, out tmpData);
         if(tmpData != null)
         {
             tmpData.isCanClick = true;

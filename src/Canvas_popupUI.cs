@@ -33,8 +33,8 @@ public class Canvas_popupUI : MonoBehaviour, IRewardAdCallBack,EnableDisableK
     {
         imgBtnClose = btnCLose.GetComponent<Image>();
         btnAD.onClick.AddListener(Btn_AD_Click);
-        btnNo.onClick.AddListener(Btn_No_CLick);
-        btnCLose.onClick.AddListener(Btn_No_CLick);
+        btnNo.onClick.AddListener(Btn_No_Click);
+        btnCLose.onClick.AddListener(Btn_No_Click);
         InitInfo(GlobalData.Instance.GetPopupKey());
     }
 
@@ -44,7 +44,7 @@ public class Canvas_popupUI : MonoBehaviour, IRewardAdCallBack,EnableDisableK
         UpdateUI();
     }
 
-    void Btn_No_CLick()
+    void Btn_No_Click()
     {
         imgBtnClose.raycastTarget = false;
         if (dataC.ID == 3)//直升机
@@ -75,7 +75,7 @@ public class Canvas_popupUI : MonoBehaviour, IRewardAdCallBack,EnableDisableK
                 ShouYeCanvasUI.Instance.ShowOrHideAdDia(false);
                 EffectsManager.Instance.ShowMoneyAndDiaBoom(BoomAwardType.Diamond);
             }
-            Btn_No_CLick();
+            Btn_No_Click();
         }
         else
         {
@@ -160,7 +160,7 @@ public class Canvas_popupUI : MonoBehaviour, IRewardAdCallBack,EnableDisableK
             EZNetworkUtil.Instance.PostAD(1,plf, 1, 0, "", 1);
             EffectsManager.Instance.ShowMoneyAndDiaBoom(BoomAwardType.Diamond);
         }
-        Btn_No_CLick();
+        Btn_No_Click();
     }
 
     public void WatchFailed(int opt, int errorCode, int plf)

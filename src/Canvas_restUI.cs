@@ -120,7 +120,7 @@ public class Canvas_restUI : MonoBehaviour {
     }
 
     //展示对应索引的数据
-    public void SetShoWhichRest(int num) {
+    public void SetShowWhichRest(int num) {
 
         if (!isInit) {
             return;

@@ -21,7 +21,7 @@ public class ItemBuildUI : MonoBehaviour
 
     void Start()
     {
-        AddUIBUttonEvent();
+        AddUIButtonEvent();
         if (config1.id != 2)
         {
             Destroy(GetComponentInChildren<FingerPointObj>());
@@ -91,7 +91,7 @@ public class ItemBuildUI : MonoBehaviour
         EZSingletonMono<Canvas_buildUI>.Instance.SetNextItemCanClick(data1.idK);
     }
 
-    public void AddUIBUttonEvent()
+    public void AddUIButtonEvent()
     {
         if (btnBuild != null)
             btnBuild.onClick.AddListener(Btn_Build_Click);

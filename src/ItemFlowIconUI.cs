@@ -39,13 +39,13 @@ public class ItemFlowIconUI : MonoBehaviour
             if (cDTime<=0)
             {
                 canCD = false;
-                ReomveCDObj();
+                RemoveCDObj();
             }
         }
         
     }
 
-    private void ReomveCDObj()
+    private void RemoveCDObj()
     {
         string typeMsg = TypeOfMessage.UpdateNPCSpeed.ToString();
         if (GlobalData.Instance.saveDomain.recruitDict.ContainsKey(showType))

@@ -36,7 +36,7 @@ public class MachineClickByEasy : MonoBehaviour
 				RecordManager.Instance.restNum = restRoomNum;
 				if (Canvas_restUI.InstanceK != null)
 				{
-					Canvas_restUI.InstanceK.SetShoWhichRest(restRoomNum);
+					Canvas_restUI.InstanceK.SetShowWhichRest(restRoomNum);
 				}
 			}
 			if (type3 == CanvasTypeK.Canvas_restMap2)
@@ -44,7 +44,7 @@ public class MachineClickByEasy : MonoBehaviour
 				RecordManager.Instance.restNum = restRoomNum;
 				if (Canvas_RestUIMap2.InstanceK != null)
 				{
-					Canvas_RestUIMap2.InstanceK.SetShoWhichRest(restRoomNum);
+					Canvas_RestUIMap2.InstanceK.SetShowWhichRest(restRoomNum);
 				}
 			}
 
@@ -53,7 +53,7 @@ public class MachineClickByEasy : MonoBehaviour
 				RecordManager.Instance.gymNum = gymRoomNum;
 				if (Canvas_GymUI.InstanceK != null)
 				{
-					Canvas_GymUI.InstanceK.SetShoWhichGym(gymRoomNum);
+					Canvas_GymUI.InstanceK.SetShowWhichGym(gymRoomNum);
 				}
 			}
 			MelroNia.EZSingletonMono<UIManagerK>.Instance.Show(type3);

@@ -53,10 +53,10 @@ public class SettingCanvasUI : UIBaseK, EnableDisableK
 
     private void Btn_Music_Click()
     {
-        SwicthMusic();
+        SwitchMusic();
     }
 
-    private void SwicthMusic()
+    private void SwitchMusic()
     {
         musicOn = !musicOn;
 
@@ -87,10 +87,10 @@ public class SettingCanvasUI : UIBaseK, EnableDisableK
 
     private void Btn_FX_Click()
     {
-        SwicthFX();
+        SwitchFX();
     }
 
-    private void SwicthFX()
+    private void SwitchFX()
     {
         fxOn = !fxOn;
 
