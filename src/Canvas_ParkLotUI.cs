@@ -126,10 +126,10 @@ public class Canvas_ParkLotUI : MonoBehaviour
 	/// </summary>
 	private void CheckMoneyEnough()
 	{
-		BigInteger cost1 = RuleManager.GetTCCUpgradeTccCost(dataC, data1.lvPark);
-		BigInteger cost2 = RuleManager.GetTCCUpgradeEnterCost(dataC, data1.lvEnter);
-		BigInteger cost3 = RuleManager.GetTCCUpgradeEnterWokerCost(dataC, data1.lvEnterWoker);
-		if (GlobalData.Instance.GetMoneyInt() >= cost1)
+		BigInteger costPark = RuleManager.GetTCCUpgradeTccCost(dataC, data1.lvPark);
+		BigInteger costEnter = RuleManager.GetTCCUpgradeEnterCost(dataC, data1.lvEnter);
+		BigInteger costWorker = RuleManager.GetTCCUpgradeEnterWokerCost(dataC, data1.lvEnterWoker);
+		if (GlobalData.Instance.GetMoneyInt() >= costPark)
 		{
 			btnUpgradeTCC.enabled = true;
 			btnUpgradeTCC.GetComponent<Image>().color = UIManagerK.Instance.red;
@@ -139,7 +139,7 @@ public class Canvas_ParkLotUI : MonoBehaviour
 			btnUpgradeTCC.enabled = false;
 			btnUpgradeTCC.GetComponent<Image>().color = UIManagerK.Instance.gray;
 		}
-		if (GlobalData.Instance.GetMoneyInt() >= cost2)
+		if (GlobalData.Instance.GetMoneyInt() >= costEnter)
 		{
 			btnUpgradeEnterCar.enabled = true;
 			btnUpgradeEnterCar.GetComponent<Image>().color = UIManagerK.Instance.red;
@@ -149,7 +149,7 @@ public class Canvas_ParkLotUI : MonoBehaviour
 			btnUpgradeEnterCar.enabled = false;
 			btnUpgradeEnterCar.GetComponent<Image>().color = UIManagerK.Instance.gray;
 		}
-		if (GlobalData.Instance.GetMoneyInt() >= cost3)
+		if (GlobalData.Instance.GetMoneyInt() >= costWorker)
 		{
 			btnUpgradeEnterWoker.enabled = true;
 			btnUpgradeEnterWoker.GetComponent<Image>().color = UIManagerK.Instance.red;
