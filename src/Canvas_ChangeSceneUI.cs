@@ -83,10 +83,10 @@ public class Canvas_ChangeSceneUI : MonoBehaviour
         int count = 1;
         foreach (SceneData item in EZSingleton<TabToySpace.MelroNia.EZTable>.Instance.GameTable.SceneDataByID.Values)
         {
-            itemCarUI itemdata = Instantiate(itemObj, content).GetComponent<itemCarUI>();
-            itemdata.sceneNum = count;
-            itemdata.UpdateUI(item);
-            allItemsDict.Add(count++, itemdata);
+            itemCarUI itemUI = Instantiate(itemObj, content).GetComponent<itemCarUI>();
+            itemUI.sceneNum = count;
+            itemUI.UpdateUI(item);
+            allItemsDict.Add(count++, itemUI);
         }
     }
 
