@@ -172,7 +172,7 @@ public class Canvas_GengYiShiUI : MonoBehaviour
         }
         else
         {
-            slider3.value = (float)(data1.lv / (float)dataC.maxLV);
+            slider3.value = data1.lv / (float)dataC.maxLV;
         }
     }
 
