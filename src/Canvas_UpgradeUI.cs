@@ -416,8 +416,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
         dataFirst = ConfigManager.Instance.GetUpgradeItemData(data1.nameDL, 1);
 
         //界面文本
-        string str = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.daleiKey);
-        txtTitle.text = str;
+        txtTitle.text = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.daleiKey);
         txtTitleItem.text = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.biaoti1key);
         txtDesItem.text = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.miaoshu1key);
         txtSJTitle.text = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.biaoti2key);

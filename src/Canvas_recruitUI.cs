@@ -37,8 +37,7 @@ public class Canvas_recruitUI : MonoBehaviour,EnableDisableK
     {
         for (int i = 1; i <= showMaxCount; i++)
         {
-            RecuitData itemData = null;
-            itemData =RandomRecuit();
+            RecuitData itemData = RandomRecuit();
             if (GlobalData.Instance.saveDomain.recruitDict.ContainsKey((RecruitItemTypeEnum)itemData.itemType) == true)
             {
                 if (GlobalData.Instance.saveDomain.recruitDict[(RecruitItemTypeEnum)itemData.itemType].idK == itemData.ID)

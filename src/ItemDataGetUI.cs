@@ -54,8 +54,7 @@ public class ItemDataGetUI : MonoBehaviour
         data1 = data;
         txtGrade.text = data1.txtLV;
         txtJiaGongNum.text = data1.txtJiaGongNum + "/" + EZSingleton<ConfigManager>.Instance.LiuShuiXianNumMax;
-        BigInteger b = EZNumber.DeserializeNumber(data1.txtShouyi);
-        txtShouyi.text = EZNumber.serializeNumber(b);
+        txtShouyi.text = EZNumber.serializeNumber(EZNumber.DeserializeNumber(data1.txtShouyi));
         txtMakeEfficiency.text = data1.txtMakeEfficiency;
         txtTitle.text = data1.txtNameDL;
         txtDes.text = data1.txtNameXL;
