@@ -125,9 +125,9 @@ public class itemCarUI : MonoBehaviour
 		btnBuy.onClick.RemoveListener(Btn_Buy_Click);
 	}
 
-	public void SetCarPic(Sprite bgcar1, Sprite cartype1)
+	public void SetCarPic(Sprite bgcar, Sprite cartype)
 	{
-		bgCar.sprite = bgcar1;
+		bgCar.sprite = bgcar;
 	}
 
 	// Update is called once per frame
