@@ -164,7 +164,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
                 UIManagerK.Instance.Show(CanvasTypeK.DATAGET);
                 Canvas_DataGetUI.Instance.showUpgrade = false;
             }
-            Canvas_DataGetUI.Instance.Upgarde(data1);
+            Canvas_DataGetUI.Instance.Upgrade(data1);
         }
     }
 
@@ -194,16 +194,16 @@ public class Canvas_UpgradeUI : MonoBehaviour
     private void CheckMoneyEnough()
     {
         //价格的计算
-        System.Numerics.BigInteger needLVCost = RuleManager.GetUpgradeCanavRJCost(data1.lvRuanJian, dataC,dataFirst);
+        System.Numerics.BigInteger needRJCost = RuleManager.GetUpgradeCanavRJCost(data1.lvRuanJian, dataC,dataFirst);
         System.Numerics.BigInteger needBuyCost = RuleManager.GetUpgradeCanavBuyCost(data1.liuShuiNum, dataC,dataFirst);
-        System.Numerics.BigInteger needRJCost = (System.Numerics.BigInteger)RuleManager.GetUpgradeCanavLVCost(data1.lvPart, dataC,dataFirst);
+        System.Numerics.BigInteger needLVCost = (System.Numerics.BigInteger)RuleManager.GetUpgradeCanavLVCost(data1.lvPart, dataC,dataFirst);
 
-        var isUp = GlobalData.Instance.GetMoneyInt() >= needLVCost;
-        var isBuy = GlobalData.Instance.GetMoneyInt() >= needBuyCost;
         var isRJ = GlobalData.Instance.GetMoneyInt() >= needRJCost;
+        var isBuy = GlobalData.Instance.GetMoneyInt() >= needBuyCost;
+        var isUp = GlobalData.Instance.GetMoneyInt() >= needLVCost;
 
         //钱是否足够
-        if (isUp)
+        if (isRJ)
         {
             btnUpdate.enabled = true;
             btnUpdate.GetComponent<Image>().color = UIManagerK.Instance.red;
@@ -225,7 +225,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
             btnBuy.GetComponent<Image>().color = UIManagerK.Instance.gray;
         }
 
-        if (isRJ)
+        if (isUp)
         {
             btnUpgrade.enabled = true;
             btnUpgrade.GetComponent<Image>().color = UIManagerK.Instance.red;
@@ -416,8 +416,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
         dataFirst = ConfigManager.Instance.GetUpgradeItemData(data1.nameDL, 1);
 
         //界面文本
-        string str = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.daleiKey);
-        txtTitle.text = str;
+        txtTitle.text = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.daleiKey);
         txtTitleItem.text = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.biaoti1key);
         txtDesItem.text = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.miaoshu1key);
         txtSJTitle.text = MelroNia.EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.biaoti2key);
