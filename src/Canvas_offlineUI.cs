@@ -92,14 +92,14 @@ public class Canvas_offlineUI : MonoBehaviour, IRewardAdCallBack,EnableDisableK
     {
 
         GlobalData.Instance.AddMoneyK(RuleManager.GetOfflineADreward(numReward));
-        EZNetworkUtil.Instance.PostAD(4,plf, 1, 0, "",1);
+        EZNetworkUtil.Instance.PostAD((int)ADTypeEnum.offline,plf, 1, 0, "",1);
         MelroNia.EZSingletonMono<UIManagerK>.Instance.Hide(CanvasTypeK.OFFLINE, true, 0.4f);
         EffectsManager.Instance.ShowMoneyAndDiaBoom(BoomAwardType.Money);
     }
 
     public void WatchFailed(int opt, int errorCode, int plf)
     {
-        EZNetworkUtil.Instance.PostAD(4, plf,opt,errorCode,"",1);
+        EZNetworkUtil.Instance.PostAD((int)ADTypeEnum.offline, plf,opt,errorCode,"",1);
     }
 
     public void EnableK()

@@ -149,7 +149,7 @@ public class Canvas_popupUI : MonoBehaviour, IRewardAdCallBack,EnableDisableK
             GlobalData.Instance.AddMoneyK(awardCoin);
             EZMessageT.Instance.SendMessage(TypeOfMessage.HideHelicopterAD, "");//隐藏直升机
             ShouYeCanvasUI.Instance.ShowOrHideAdCoin(false);
-            EZNetworkUtil.Instance.PostAD(2,plf, 1, 0, "", 1);
+            EZNetworkUtil.Instance.PostAD((int)ADTypeEnum.Coin,plf, 1, 0, "", 1);
             EffectsManager.Instance.ShowMoneyAndDiaBoom(BoomAwardType.Money);
 
         }
@@ -157,7 +157,7 @@ public class Canvas_popupUI : MonoBehaviour, IRewardAdCallBack,EnableDisableK
         {
             GlobalData.Instance.AddDiamond(RuleManager.GetPopupADawardDia(dataC));
             ShouYeCanvasUI.Instance.ShowOrHideAdDia(false);
-            EZNetworkUtil.Instance.PostAD(1,plf, 1, 0, "", 1);
+            EZNetworkUtil.Instance.PostAD((int)ADTypeEnum.Dia,plf, 1, 0, "", 1);
             EffectsManager.Instance.ShowMoneyAndDiaBoom(BoomAwardType.Diamond);
         }
         Btn_No_Click();
@@ -167,11 +167,11 @@ public class Canvas_popupUI : MonoBehaviour, IRewardAdCallBack,EnableDisableK
     {
         if (dataC.typeMoney == 1)//金币
         {
-            EZNetworkUtil.Instance.PostAD(2, plf, opt, errorCode, "", 1);
+            EZNetworkUtil.Instance.PostAD((int)ADTypeEnum.Coin, plf, opt, errorCode, "", 1);
         }
         else
         {
-            EZNetworkUtil.Instance.PostAD(1, plf, opt, errorCode, "", 1);
+            EZNetworkUtil.Instance.PostAD((int)ADTypeEnum.Dia, plf, opt, errorCode, "", 1);
         }
     }
 

@@ -312,11 +312,11 @@ public class ItemRecruitUI : MonoBehaviour,IRewardAdCallBack
     public void WatchSuccess(int plf)
     {
         BuyItem();
-        EZNetworkUtil.Instance.PostAD(200 + dataC.ID, plf, 1, 0, "", 1);
+        EZNetworkUtil.Instance.PostAD((int)ADTypeEnum.Recruit + dataC.ID, plf, 1, 0, "", 1);
     }
 
     public void WatchFailed(int opt, int errorCode, int plf)
     {
-        EZNetworkUtil.Instance.PostAD(200 + dataC.ID, plf, opt, errorCode, "", 1);
+        EZNetworkUtil.Instance.PostAD((int)ADTypeEnum.Recruit + dataC.ID, plf, opt, errorCode, "", 1);
     }
 }

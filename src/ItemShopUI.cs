@@ -163,11 +163,11 @@ public class ItemShopUI : MonoBehaviour, Core.Utilities.IRewardAdCallBack
 		string typeKing = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.Deskey);
 		typeKing = TypeOfMessage.UpdateProgressTime.ToString() + typeKing.GetGongXuNumBgString();
 		EZMessageT.Instance.SendMessage(typeKing, "");
-		EZNetworkUtil.Instance.PostAD(100 + dataC.ID, plf, 1, 0, "", 1);
+		EZNetworkUtil.Instance.PostAD((int)ADTypeEnum.Shop + dataC.ID, plf, 1, 0, "", 1);
 	}
 
 	public void WatchFailed(int opt, int errorCode, int plf)
 	{
-		EZNetworkUtil.Instance.PostAD(100 + dataC.ID, plf, opt, errorCode, "", 1);
+		EZNetworkUtil.Instance.PostAD((int)ADTypeEnum.Shop + dataC.ID, plf, opt, errorCode, "", 1);
 	}
 }
