@@ -34,7 +34,7 @@ public class Canvas_ADUi : MonoBehaviour, IRewardAdCallBack, EnableDisableK
     {
         timer = 0;
 
-        danwei = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage((LocalEnum)Enum.Parse(typeof(LocalEnum), "ADtxtSliderNum"));
+        danwei = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(LocalEnum.ADtxtSliderNum);
         allSecTime = GlobalData.Instance.saveDomain.allHaveTimeAD;
         SetRightTimeFormat();
 
