@@ -5,59 +5,59 @@ using TabToySpace;
 public class TaskManager
 {
     // 静态方法判断任务是否完成
-    public static bool IsDone(TaskData data3,ref float sVal)
+    public static bool IsDone(TaskData data,ref float sVal)
     {
-        switch (data3.TaskType)
+        switch (data.TaskType)
         {
             case "建造":
-                return DealBuild(data3,ref  sVal);
+                return DealBuild(data,ref  sVal);
             case "升级":
-                return DealLevelUp(data3, ref sVal);
+                return DealLevelUp(data, ref sVal);
                 case "生产":
-                return DealMake(data3,ref sVal);
+                return DealMake(data,ref sVal);
 
         }
 
         return false;
     }
 
-    private static bool DealMake(TaskData data3,ref float sVal)
+    private static bool DealMake(TaskData data,ref float sVal)
     {
-        if (data3.TaskDes.LastIndexOf("轮胎") != -1)
+        if (data.TaskDes.LastIndexOf("轮胎") != -1)
         {
-            return MakeUpgradeItem(data3.TaskNum, ref sVal, 2);
+            return MakeUpgradeItem(data.TaskNum, ref sVal, 2);
         }
-        if (data3.TaskDes.LastIndexOf("底盘") != -1)
+        if (data.TaskDes.LastIndexOf("底盘") != -1)
         {
-            return  MakeUpgradeItem(data3.TaskNum, ref sVal,1);
+            return  MakeUpgradeItem(data.TaskNum, ref sVal,1);
         }
-        if (data3.TaskDes.LastIndexOf("车架") != -1)
+        if (data.TaskDes.LastIndexOf("车架") != -1)
         {
-            return MakeUpgradeItem(data3.TaskNum, ref sVal, 3);
+            return MakeUpgradeItem(data.TaskNum, ref sVal, 3);
         }
-        if (data3.TaskDes.LastIndexOf("引擎") != -1)
+        if (data.TaskDes.LastIndexOf("引擎") != -1)
         {
-            return MakeUpgradeItem(data3.TaskNum, ref sVal, 4);
+            return MakeUpgradeItem(data.TaskNum, ref sVal, 4);
         }
-        if (data3.TaskDes.LastIndexOf("内部") != -1)
+        if (data.TaskDes.LastIndexOf("内部") != -1)
         {
-            return MakeUpgradeItem(data3.TaskNum, ref sVal, 5);
+            return MakeUpgradeItem(data.TaskNum, ref sVal, 5);
         }
-        if (data3.TaskDes.LastIndexOf("门窗") != -1)
+        if (data.TaskDes.LastIndexOf("门窗") != -1)
         {
-            return MakeUpgradeItem(data3.TaskNum, ref sVal, 6);
+            return MakeUpgradeItem(data.TaskNum, ref sVal, 6);
         }
-        if (data3.TaskDes.LastIndexOf("涂装") != -1)
+        if (data.TaskDes.LastIndexOf("涂装") != -1)
         {
-            return MakeUpgradeItem(data3.TaskNum, ref sVal, 7);
+            return MakeUpgradeItem(data.TaskNum, ref sVal, 7);
         }
-        if (data3.TaskDes.LastIndexOf("质量检查") != -1)
+        if (data.TaskDes.LastIndexOf("质量检查") != -1)
         {
-            return MakeUpgradeItem(data3.TaskNum, ref sVal, 8);
+            return MakeUpgradeItem(data.TaskNum, ref sVal, 8);
         }
-        if (data3.TaskDes.LastIndexOf("性能改造") != -1)
+        if (data.TaskDes.LastIndexOf("性能改造") != -1)
         {
-            return MakeUpgradeItem(data3.TaskNum, ref sVal, 9);
+            return MakeUpgradeItem(data.TaskNum, ref sVal, 9);
         }
         return false;
     }
@@ -81,22 +81,22 @@ public class TaskManager
         return false;
     }
 
-    private static bool DealLevelUp(TaskData data3, ref float sVal)
+    private static bool DealLevelUp(TaskData data, ref float sVal)
     {
-        if (data3.TaskObj.LastIndexOf("停车场") != -1)
+        if (data.TaskObj.LastIndexOf("停车场") != -1)
         {
             
-            if (data3.TaskObj.LastIndexOf("的") != -1)
+            if (data.TaskObj.LastIndexOf("的") != -1)
             {
-                if (data3.TaskObj.LastIndexOf("车流量") != -1)
+                if (data.TaskObj.LastIndexOf("车流量") != -1)
                 {
                     float originV = GlobalData.Instance.saveDomain.parkLot.lvEnter;
-                    if (originV >= data3.TaskNum)
+                    if (originV >= data.TaskNum)
                     {
                         sVal = 1;
                         return true;
                     }
-                    sVal = (originV) * 1f / data3.TaskNum;
+                    sVal = (originV) * 1f / data.TaskNum;
                     return false;
                 }
                 
@@ -104,28 +104,28 @@ public class TaskManager
             else
             {
                 float originV = GlobalData.Instance.saveDomain.parkLot.lvPark;
-                if(originV >= data3.TaskNum )
+                if(originV >= data.TaskNum )
                 {
                     sVal = 1;
                     return true;
                 }
-                sVal = (originV*1f) / data3.TaskNum;
+                sVal = (originV*1f) / data.TaskNum;
                 return false;
             }
         }
 
-        if (data3.TaskObj.LastIndexOf("休息室") != -1)
+        if (data.TaskObj.LastIndexOf("休息室") != -1)
         {
             int k = 0;
-            if (data3.TaskDes.IndexOf("1")!=-1)
+            if (data.TaskDes.IndexOf("1")!=-1)
             {
                 k = 1;
             }
-           else if (data3.TaskDes.IndexOf("2")!=-1)
+           else if (data.TaskDes.IndexOf("2")!=-1)
             {
                 k = 2;
             }
-            else if (data3.TaskDes.IndexOf("3")!=-1)
+            else if (data.TaskDes.IndexOf("3")!=-1)
             {
                 k = 3;
             }
@@ -136,17 +136,17 @@ public class TaskManager
                 Debug.LogError("任务-没有找见你要升级的休息室："+k);
                 return false;
             }
-            if (data3.TaskObj.LastIndexOf("的") != -1)
+            if (data.TaskObj.LastIndexOf("的") != -1)
             {
-                if (data3.TaskObj.LastIndexOf("最大队列") != -1)
+                if (data.TaskObj.LastIndexOf("最大队列") != -1)
                 {
                     float originV = domain.lineNum;
-                    if (originV >= data3.TaskNum)
+                    if (originV >= data.TaskNum)
                     {
                         sVal = 1;
                         return true;
                     }
-                    sVal = (originV) * 1f / data3.TaskNum;
+                    sVal = (originV) * 1f / data.TaskNum;
                     return false;
                 }
 
@@ -154,28 +154,28 @@ public class TaskManager
             else
             {
                 float originV = domain.lv;
-                if (originV >= data3.TaskNum)
+                if (originV >= data.TaskNum)
                 {
                     sVal = 1;
                     return true;
                 }
-                sVal = (originV * 1f) / data3.TaskNum;
+                sVal = (originV * 1f) / data.TaskNum;
                 return false;
             }
         }
 
-        if (data3.TaskObj.LastIndexOf("健身房") != -1)
+        if (data.TaskObj.LastIndexOf("健身房") != -1)
         {
             int k = 0;
-            if (data3.TaskDes.IndexOf("1") != -1)
+            if (data.TaskDes.IndexOf("1") != -1)
             {
                 k = 1;
             }
-            else if (data3.TaskDes.IndexOf("2") != -1)
+            else if (data.TaskDes.IndexOf("2") != -1)
             {
                 k = 2;
             }
-            else if (data3.TaskDes.IndexOf("3") != -1)
+            else if (data.TaskDes.IndexOf("3") != -1)
             {
                 k = 3;
             }
@@ -187,17 +187,17 @@ public class TaskManager
                 Debug.LogError("任务-没有找见你要升级的健身房：" + k);
                 return false;
             }
-            if (data3.TaskObj.LastIndexOf("的") != -1)
+            if (data.TaskObj.LastIndexOf("的") != -1)
             {
-                if (data3.TaskObj.LastIndexOf("最大队列") != -1)
+                if (data.TaskObj.LastIndexOf("最大队列") != -1)
                 {
                     float originV = domain.lineNum;
-                    if (originV >= data3.TaskNum)
+                    if (originV >= data.TaskNum)
                     {
                         sVal = 1;
                         return true;
                     }
-                    sVal = (originV) * 1f / data3.TaskNum;
+                    sVal = (originV) * 1f / data.TaskNum;
                     return false;
                 }
 
@@ -205,31 +205,31 @@ public class TaskManager
             else
             {
                 float originV = domain.lv;
-                if (originV >= data3.TaskNum)
+                if (originV >= data.TaskNum)
                 {
                     sVal = 1;
                     return true;
                 }
-                sVal = (originV * 1f) / data3.TaskNum;
+                sVal = (originV * 1f) / data.TaskNum;
                 return false;
             }
         }
 
-        if (data3.TaskObj.LastIndexOf("入口") != -1)
+        if (data.TaskObj.LastIndexOf("入口") != -1)
         {
             int k = 0;
-            if (data3.TaskDes.IndexOf("4") != -1)
+            if (data.TaskDes.IndexOf("4") != -1)
             {
                 k = 4;
-            }else if (data3.TaskDes.IndexOf("2") != -1)
+            }else if (data.TaskDes.IndexOf("2") != -1)
             {
                 k = 2;
             }
-            else if (data3.TaskDes.IndexOf("3") != -1)
+            else if (data.TaskDes.IndexOf("3") != -1)
             {
                 k = 3;
             }
-            else if (data3.TaskDes.IndexOf("5") != -1)
+            else if (data.TaskDes.IndexOf("5") != -1)
             {
                 k = 5;
             }
@@ -240,16 +240,16 @@ public class TaskManager
                 return false;
             }
             float originV = domain.lv;
-            if (originV >= data3.TaskNum)
+            if (originV >= data.TaskNum)
             {
                 sVal = 1;
                 return true;
             }
-            sVal = (originV * 1f) / data3.TaskNum;
+            sVal = (originV * 1f) / data.TaskNum;
             return false;
         }
 
-        if (data3.TaskObj.LastIndexOf("更衣室") != -1)
+        if (data.TaskObj.LastIndexOf("更衣室") != -1)
         {
             GYSUIDomain domain = GlobalData.Instance.saveDomain.gysRoomDict[1];
             if (domain == null)
@@ -258,16 +258,16 @@ public class TaskManager
                 return false;
             }
             float originV = domain.lv;
-            if (originV >= data3.TaskNum)
+            if (originV >= data.TaskNum)
             {
                 sVal = 1;
                 return true;
             }
-            sVal = (originV * 1f) / data3.TaskNum;
+            sVal = (originV * 1f) / data.TaskNum;
             return false;
         }
 
-        if (data3.TaskObj.LastIndexOf("底盘") != -1)
+        if (data.TaskObj.LastIndexOf("底盘") != -1)
         {
             ItemUpgradeUIDomain itemDomain = null;
             GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(1, out itemDomain);
@@ -276,15 +276,15 @@ public class TaskManager
                 return false;
             }
             float originV = itemDomain.lvPart;
-            if (originV >= data3.TaskNum)
+            if (originV >= data.TaskNum)
             {
                 sVal = 1;
                 return true;
             }
-            sVal = (originV * 1f) / data3.TaskNum;
+            sVal = (originV * 1f) / data.TaskNum;
             return false;
         }
-        if (data3.TaskObj.LastIndexOf("轮胎") != -1)
+        if (data.TaskObj.LastIndexOf("轮胎") != -1)
         {
             ItemUpgradeUIDomain itemDomain = null;
             GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(2, out itemDomain);
@@ -293,15 +293,15 @@ public class TaskManager
                 return false;
             }
             float originV = itemDomain.lvPart;
-            if (originV >= data3.TaskNum)
+            if (originV >= data.TaskNum)
             {
                 sVal = 1;
                 return true;
             }
-            sVal = (originV * 1f) / data3.TaskNum;
+            sVal = (originV * 1f) / data.TaskNum;
             return false;
         }
-        if (data3.TaskObj.LastIndexOf("车架") != -1)
+        if (data.TaskObj.LastIndexOf("车架") != -1)
         {
             ItemUpgradeUIDomain itemDomain = null;
             GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(3, out itemDomain);
@@ -310,15 +310,15 @@ public class TaskManager
                 return false;
             }
             float originV = itemDomain.lvPart;
-            if (originV >= data3.TaskNum)
+            if (originV >= data.TaskNum)
             {
                 sVal = 1;
                 return true;
             }
-            sVal = (originV * 1f) / data3.TaskNum;
+            sVal = (originV * 1f) / data.TaskNum;
             return false;
         }
-        if (data3.TaskObj.LastIndexOf("引擎") != -1)
+        if (data.TaskObj.LastIndexOf("引擎") != -1)
         {
             ItemUpgradeUIDomain itemDomain = null;
             GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(4, out itemDomain);
@@ -327,15 +327,15 @@ public class TaskManager
                 return false;
             }
             float originV = itemDomain.lvPart;
-            if (originV >= data3.TaskNum)
+            if (originV >= data.TaskNum)
             {
                 sVal = 1;
                 return true;
             }
-            sVal = (originV * 1f) / data3.TaskNum;
+            sVal = (originV * 1f) / data.TaskNum;
             return false;
         }
-        if (data3.TaskObj.LastIndexOf("内部") != -1)
+        if (data.TaskObj.LastIndexOf("内部") != -1)
         {
             ItemUpgradeUIDomain itemDomain = null;
             GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(5, out itemDomain);
@@ -344,15 +344,15 @@ public class TaskManager
                 return false;
             }
             float originV = itemDomain.lvPart;
-            if (originV >= data3.TaskNum)
+            if (originV >= data.TaskNum)
             {
                 sVal = 1;
                 return true;
             }
-            sVal = (originV * 1f) / data3.TaskNum;
+            sVal = (originV * 1f) / data.TaskNum;
             return false;
         }
-        if (data3.TaskObj.LastIndexOf("门窗") != -1)
+        if (data.TaskObj.LastIndexOf("门窗") != -1)
         {
             ItemUpgradeUIDomain itemDomain = null;
             GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(6, out itemDomain);
@@ -361,15 +361,15 @@ public class TaskManager
                 return false;
             }
             float originV = itemDomain.lvPart;
-            if (originV >= data3.TaskNum)
+            if (originV >= data.TaskNum)
             {
                 sVal = 1;
                 return true;
             }
-            sVal = (originV * 1f) / data3.TaskNum;
+            sVal = (originV * 1f) / data.TaskNum;
             return false;
         }
-        if (data3.TaskObj.LastIndexOf("涂装") != -1)
+        if (data.TaskObj.LastIndexOf("涂装") != -1)
         {
             ItemUpgradeUIDomain itemDomain = null;
             GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(7, out itemDomain);
@@ -378,15 +378,15 @@ public class TaskManager
                 return false;
             }
             float originV = itemDomain.lvPart;
-            if (originV >= data3.TaskNum)
+            if (originV >= data.TaskNum)
             {
                 sVal = 1;
                 return true;
             }
-            sVal = (originV * 1f) / data3.TaskNum;
+            sVal = (originV * 1f) / data.TaskNum;
             return false;
         }
-        if (data3.TaskObj.LastIndexOf("质量检查") != -1)
+        if (data.TaskObj.LastIndexOf("质量检查") != -1)
         {
             ItemUpgradeUIDomain itemDomain = null;
             GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(8, out itemDomain);
@@ -395,15 +395,15 @@ public class TaskManager
                 return false;
             }
             float originV = itemDomain.lvPart;
-            if (originV >= data3.TaskNum)
+            if (originV >= data.TaskNum)
             {
                 sVal = 1;
                 return true;
             }
-            sVal = (originV * 1f) / data3.TaskNum;
+            sVal = (originV * 1f) / data.TaskNum;
             return false;
         }
-        if (data3.TaskObj.LastIndexOf("性能改造") != -1)
+        if (data.TaskObj.LastIndexOf("性能改造") != -1)
         {
             ItemUpgradeUIDomain itemDomain = null;
             GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(9, out itemDomain);
@@ -412,59 +412,59 @@ public class TaskManager
                 return false;
             }
             float originV = itemDomain.lvPart;
-            if (originV >= data3.TaskNum)
+            if (originV >= data.TaskNum)
             {
                 sVal = 1;
                 return true;
             }
-            sVal = (originV * 1f) / data3.TaskNum;
+            sVal = (originV * 1f) / data.TaskNum;
             return false;
         }
 
         return false;
     }
 
-    private static bool DealBuild(TaskData data3, ref float sVal)
+    private static bool DealBuild(TaskData data, ref float sVal)
     {
-        if (data3.TaskDes.LastIndexOf("轮胎") != -1)
+        if (data.TaskDes.LastIndexOf("轮胎") != -1)
         {
             return BuildUpgradeItem(ref sVal, 2);
         }
-        if (data3.TaskDes.LastIndexOf("车架") != -1)
+        if (data.TaskDes.LastIndexOf("车架") != -1)
         {
             return BuildUpgradeItem(ref sVal, 3);
         }
-        if (data3.TaskDes.LastIndexOf("引擎") != -1)
+        if (data.TaskDes.LastIndexOf("引擎") != -1)
         {
             return BuildUpgradeItem(ref sVal, 4);
         }
-        if (data3.TaskDes.LastIndexOf("内部") != -1)
+        if (data.TaskDes.LastIndexOf("内部") != -1)
         {
             return BuildUpgradeItem(ref sVal, 5);
         }
-        if (data3.TaskDes.LastIndexOf("门窗") != -1)
+        if (data.TaskDes.LastIndexOf("门窗") != -1)
         {
             return BuildUpgradeItem(ref sVal, 6);
         }
-        if (data3.TaskDes.LastIndexOf("涂装") != -1)
+        if (data.TaskDes.LastIndexOf("涂装") != -1)
         {
             return BuildUpgradeItem(ref sVal, 7);
         }
-        if (data3.TaskDes.LastIndexOf("质量检查") != -1)
+        if (data.TaskDes.LastIndexOf("质量检查") != -1)
         {
             return BuildUpgradeItem(ref sVal, 8);
         }
-        if (data3.TaskDes.LastIndexOf("性能改造") != -1)
+        if (data.TaskDes.LastIndexOf("性能改造") != -1)
         {
             return BuildUpgradeItem(ref sVal, 9);
         }
-        if (data3.TaskDes.LastIndexOf("休息室") != -1)
+        if (data.TaskDes.LastIndexOf("休息室") != -1)
         {
-            return BuildRest(data3.TaskDes,ref sVal);
+            return BuildRest(data.TaskDes,ref sVal);
         }
-        if (data3.TaskDes.LastIndexOf("入口") != -1)
+        if (data.TaskDes.LastIndexOf("入口") != -1)
         {
-            return BuildRuKou(data3.TaskDes, ref sVal);
+            return BuildRuKou(data.TaskDes, ref sVal);
         }
         return false;
         }
