@@ -16,7 +16,7 @@ public class Canvas_ADUi : MonoBehaviour, IRewardAdCallBack, EnableDisableK
     public Slider slider;
 
     public List<Image> dotsList;
-    private int num = -1;
+    private int dotIndex = -1;
     public Button btnClose;
 
     private float timer;
@@ -53,13 +53,13 @@ public class Canvas_ADUi : MonoBehaviour, IRewardAdCallBack, EnableDisableK
     {
         if (GlobalData.DEBUGEnoughMoney)
         {
-            this.num++;
-            if (this.num >= 2)
+            this.dotIndex++;
+            if (this.dotIndex >= 2)
             {
-                this.num = 2;
+                this.dotIndex = 2;
             }
-            dotsList[this.num].gameObject.SetActive(true);
-            if (this.num == 2)
+            dotsList[this.dotIndex].gameObject.SetActive(true);
+            if (this.dotIndex == 2)
             {
                 EffectsManager.Instance.ShowMoneyAndDiaBoom(BoomAwardType.Diamond);
                 GlobalData.Instance.AddDiamond(ConfigManager.ad3timeAddDiaNum);
@@ -91,7 +91,7 @@ public class Canvas_ADUi : MonoBehaviour, IRewardAdCallBack, EnableDisableK
 
     private void CheckADCanWatch()
     {
-        if (AdManager.instance.isRewardLoaded && this.num < 2)
+        if (AdManager.instance.isRewardLoaded && this.dotIndex < 2)
         {
             btnAD.enabled = true;
             btnAD.GetComponent<Image>().color = EZSingletonMono<UIManagerK>.Instance.red;
@@ -121,13 +121,13 @@ public class Canvas_ADUi : MonoBehaviour, IRewardAdCallBack, EnableDisableK
 
     public void WatchSuccess(int plf)
     {
-        this.num++;
-        if (this.num >= 2)
+        this.dotIndex++;
+        if (this.dotIndex >= 2)
         {
-            this.num = 2;
+            this.dotIndex = 2;
         }
-        dotsList[this.num].gameObject.SetActive(true);
-        if (this.num == 2)
+        dotsList[this.dotIndex].gameObject.SetActive(true);
+        if (this.dotIndex == 2)
         {
             EffectsManager.Instance.ShowMoneyAndDiaBoom(BoomAwardType.Diamond);
             GlobalData.Instance.AddDiamond(ConfigManager.ad3timeAddDiaNum);
@@ -159,7 +159,7 @@ public class Canvas_ADUi : MonoBehaviour, IRewardAdCallBack, EnableDisableK
     {
         btnAD.enabled = true;
 
-        this.num = -1;
+        this.dotIndex = -1;
         foreach (var item in dotsList)
         {
             item.gameObject.SetActive(false);
