@@ -61,7 +61,7 @@ public class VIPTuhao : MonoBehaviour
     {
     }
 
-    void ResetHolicopter()
+    void ResetHelicopter()
     {
         enableFlying = false;
         isDown = false;
@@ -80,7 +80,7 @@ public class VIPTuhao : MonoBehaviour
         MagicEffect.SetActive(false);
         copterAnimator = Helicopter.GetComponent<Animator>();
         feijiAnimator = Helicopter.transform.Find("fj").GetComponent<Animator>();
-        ResetHolicopter();
+        ResetHelicopter();
     }
 
     void Helicopter_ComeOn()
@@ -122,7 +122,7 @@ public class VIPTuhao : MonoBehaviour
 
     void Helicopter_Disapear()
     {
-        ResetHolicopter();
+        ResetHelicopter();
     }
 
     void SetFanActive(bool isShow)
