@@ -41,9 +41,9 @@ public class CameraK : MonoBehaviour
         newBound.maxZ = camBound.maxZ + baseSize;
     }
 
-    public void SetDesPos(Vector3 pos1)
+    public void SetDesPos(Vector3 pos)
     {
-        desPos = GetDesPos(pos1);
+        desPos = GetDesPos(pos);
         MoveToTarget(desPos);
     }
 
@@ -69,12 +69,12 @@ public class CameraK : MonoBehaviour
     Vector3 newPos;
 
     bool canGrag;
-    public void MoveCamEasy(float x3, float y3)
+    public void MoveCamEasy(float x, float y)
     {
         newPos = transform.position;
         // Offsets follow the camera's own right and up axes, not the world axes.
-        newPos += transform.right * x3;
-        newPos += transform.up * y3;
+        newPos += transform.right * x;
+        newPos += transform.up * y;
         ClampPos(ref newPos);
         canGrag = true;
     }
@@ -93,12 +93,12 @@ public class CameraK : MonoBehaviour
         newPos.z = Mathf.Clamp(newPos.z, newBound.minZ, newBound.maxZ);
     }
 
-    public float ClampSize(float size3)
+    public float ClampSize(float size)
     {
         // gragSpeed maps the size from 20 at minZoom to 120 at maxZoom, so halfway gives 70 and
         // drags are faster when zoomed out; it uses the size from before this change.
         gragSpeed = Mathf.Lerp(gragSpeedZoom, 120, (cam.orthographicSize - minZoom) / (maxZoom - minZoom));
-        return sizeDes = Mathf.Clamp(size3, minZoom, maxZoom);
+        return sizeDes = Mathf.Clamp(size, minZoom, maxZoom);
     }
 
 
@@ -122,9 +122,9 @@ public class CameraK : MonoBehaviour
 
 
 
-    Vector3 GetDesPos(Vector3 m_vector3)
+    Vector3 GetDesPos(Vector3 pos)
     {
-        return m_vector3 + offset;
+        return pos + offset;
     }
 
     public float sizeMoveSpeed = 10;
@@ -137,9 +137,9 @@ public class CameraK : MonoBehaviour
     /// <summary>
     /// 移动到目标点
     /// </summary>
-    public void MoveToTarget(Vector3 des1)
+    public void MoveToTarget(Vector3 destination)
     {
         // moveSpeed is passed as the tween's duration in seconds, not as a speed.
-        transform.DOLocalMove(des1, moveSpeed).SetEase(Ease.OutQuint);
+        transform.DOLocalMove(destination, moveSpeed).SetEase(Ease.OutQuint);
     }
 }

@@ -251,19 +251,19 @@ namespace Control
         void ScaleCamera()
         {
             //zoom
-            Vector2 newPositon1 = Input.GetTouch(0).position;//第一个触摸点的位置
-            Vector2 newPositon2 = Input.GetTouch(1).position;//第二个触摸点的位置
+            Vector2 newPosition1 = Input.GetTouch(0).position;//第一个触摸点的位置
+            Vector2 newPosition2 = Input.GetTouch(1).position;//第二个触摸点的位置
                                                              //求出前后两帧间两点的距离
-            float d1 = Vector3.Distance(newPositon1, newPositon2);
-            float d2 = Vector3.Distance(oldPosition1, oldPosition2);
-            // Spreading fingers shrinks distance: d1 = 220, d2 = 200, scaleFactor 2 and deltaTime
-            // 0.02 take 0.8 off before clamping.
-            distance -= ((d1 - d2) * scaleFactor * Time.deltaTime);
+            float newDistance = Vector3.Distance(newPosition1, newPosition2);
+            float oldDistance = Vector3.Distance(oldPosition1, oldPosition2);
+            // Spreading fingers shrinks distance: newDistance = 220, oldDistance = 200, scaleFactor 2
+            // and deltaTime 0.02 take 0.8 off before clamping.
+            distance -= ((newDistance - oldDistance) * scaleFactor * Time.deltaTime);
             //限制范围
             distance = Mathf.Clamp(distance, minZoom, maxZoom);
             //根据前后两防的位置差来实现缩放
-            oldPosition1 = newPositon1;
-            oldPosition2 = newPositon2;
+            oldPosition1 = newPosition1;
+            oldPosition2 = newPosition2;
         }
 
         /// <summary>
@@ -294,15 +294,14 @@ namespace Control
             startPos = scenePos;
         }
         /// <summary>
-        /// Builds the same right/up target as MoveKDown from an offset already split into x3 and
-        /// y3.
+        /// Builds the same right/up target as MoveKDown from an offset already split into x and y.
         /// </summary>
-        public void MoveCamEasy(float x3, float y3)
+        public void MoveCamEasy(float x, float y)
         {
             Debug.Log("在赋值");
             newPos = transform.position;
-            Vector3 addX = transform.right * x3;
-            Vector3 addZ = transform.up * y3;
+            Vector3 addX = transform.right * x;
+            Vector3 addZ = transform.up * y;
             newPos += addX;
             newPos += addZ;
             canGo = true;
@@ -351,20 +350,20 @@ namespace Control
             newPos.z = Mathf.Clamp(newPos.z, camBound.minZ, camBound.maxZ);
         }
         //偏移位置获得
-        Vector3 GetDesPos(Vector3 m_vector3)
+        Vector3 GetDesPos(Vector3 pos)
         {
-            return m_vector3 + offset;
+            return pos + offset;
         }
         //scroll speed
         public void SetMoveSpeed(float speed)
         {
             moveSpeed = speed;
         }
-        public void MoveToTarget(Vector3 des1)
+        public void MoveToTarget(Vector3 destination)
         {
             // DOLocalMove sets localPosition, which matches world position only when the camera
             // has no parent; OutQuint covers most of the path early.
-            transform.DOLocalMove(des1, moveSpeed).SetEase(Ease.OutQuint).OnComplete(TestPos);
+            transform.DOLocalMove(destination, moveSpeed).SetEase(Ease.OutQuint).OnComplete(TestPos);
         }
 
         public void CreateObj(GameObject obj ,Vector3 pos)
