@@ -13,7 +13,7 @@ public class CameraInching: MonoBehaviour
     private Camera m_Camera;
 
     public Vector3 vec3;
-    private Vector3 rot3;
+    private Vector3 rotation;
 
     private bool WINDOWS_B;
     private bool ANDROID_B;
@@ -27,7 +27,7 @@ public class CameraInching: MonoBehaviour
     void Start () {
         // Start overwrites any vec3 value set in the Inspector.
         vec3 = new Vector3(5, 610, -540);
-        rot3 = new Vector3(47f, 0, 0);
+        rotation = new Vector3(47f, 0, 0);
     }
 
     // Update is called once per frame
@@ -74,24 +74,24 @@ public class CameraInching: MonoBehaviour
         
     }
 
-    public void CheckClickObject(Transform colliderTraget)
+    public void CheckClickObject(Transform colliderTarget)
     {
-        string name = colliderTraget.name;
+        string name = colliderTarget.name;
         // Only a collider whose object has exactly this name reacts; all other hits are ignored.
         if (name.Equals("Cube (6)"))
         {
-            MoveToTarget(colliderTraget.localPosition);
+            MoveToTarget(colliderTarget.localPosition);
         }
 
     }
 
-    public void MoveToTarget(Vector3 m_vector3)
+    public void MoveToTarget(Vector3 targetPos)
     {
         // The target's local position plus vec3 becomes the camera's local position, and the move
         // and the rotation both last 0.5 seconds and run together.
-        Vector3 des1 = m_vector3 + vec3;
-        m_Camera.transform.DOLocalMove(des1, 0.5f);
-        m_Camera.transform.DOLocalRotate(rot3, 0.5f);
+        Vector3 destination = targetPos + vec3;
+        m_Camera.transform.DOLocalMove(destination, 0.5f);
+        m_Camera.transform.DOLocalRotate(rotation, 0.5f);
     }  
 
 }
