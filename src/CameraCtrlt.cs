@@ -145,23 +145,23 @@ public class CameraCtrlt : MonoBehaviour
     
     private void SetBounds(CamSizeEnum sizeEnum)
     {
-        CamSize s = default;
+        CamSize camSize = default;
         switch (sizeEnum)
         {
             case CamSizeEnum.Level1:
-                s = sizeList[0];
+                camSize = sizeList[0];
                 break;
             case CamSizeEnum.Level2:
-                s = sizeList[1];
+                camSize = sizeList[1];
                 break;
             case CamSizeEnum.Level3:
-                s = sizeList[2];
+                camSize = sizeList[2];
                 break;
             case CamSizeEnum.Level4:
-                s = sizeList[3];
+                camSize = sizeList[3];
                 break;
             case CamSizeEnum.LevelMax:
-                s = sizeList[4];
+                camSize = sizeList[4];
                 break;
         }
 
@@ -175,8 +175,8 @@ public class CameraCtrlt : MonoBehaviour
         camCol.enabled = true;
         // Only the x centre and the x width come from the level entry; the collider's transform
         // turns these local values into world bounds.
-        camCol.center = new Vector3(s.center, 0, -0.140869f);
-        camCol.size = new Vector3(s.size, 1, 0.364061f);
+        camCol.center = new Vector3(camSize.center, 0, -0.140869f);
+        camCol.size = new Vector3(camSize.size, 1, 0.364061f);
         _minBounds = camCol.bounds;
         camCol.enabled = false;
     }
@@ -284,11 +284,11 @@ public class CameraCtrlt : MonoBehaviour
         MoveToTarget(_targetPosition, onEndCallback);
     }
 
-    public void MoveToTarget(Vector3 des1, Action onEndCallback = null)
+    public void MoveToTarget(Vector3 destination, Action onEndCallback = null)
     {
         // jumpSpeed is passed as the tween's duration in seconds, so a larger value gives a slower
         // glide; the callback runs once the tween completes.
-        this._cameraTransform.DOLocalMove(des1, jumpSpeed).SetEase(Ease.OutQuint).OnComplete(() =>
+        this._cameraTransform.DOLocalMove(destination, jumpSpeed).SetEase(Ease.OutQuint).OnComplete(() =>
         {
             onEndCallback?.Invoke();
         });
@@ -343,11 +343,11 @@ public class CameraCtrlt : MonoBehaviour
 
         if (!IsFocus)
         {
-            var ms = _mainCamera.orthographicSize;
+            var size = _mainCamera.orthographicSize;
             // Setting the goal size to the current size leaves pinch zoom unopposed.
-            _targetSize = ms;
+            _targetSize = size;
 
-            var scale = (ms - _pinch.ClampMin) / (_pinch.ClampMax - _pinch.ClampMin);
+            var scale = (size - _pinch.ClampMin) / (_pinch.ClampMax - _pinch.ClampMin);
             _curBounds = new Bounds(_minBounds.center, _minBounds.size);
             _curBounds.Expand(-scale * MaxExtand);
             var ray0 = _mainCamera.ViewportPointToRay(new Vector3(0, 1));
@@ -385,8 +385,8 @@ public class CameraCtrlt : MonoBehaviour
             }
             else if (_curBounds.max.x < maxX)
             {
-                float minussX = maxX - _curBounds.max.x;
-                position.x -= minussX;
+                float minusX = maxX - _curBounds.max.x;
+                position.x -= minusX;
             }
 
             if (_curBounds.min.z > minZ)
@@ -411,13 +411,13 @@ public class CameraCtrlt : MonoBehaviour
     /// <summary>
     /// 返回 点击点 到 摄像机看向中心地面焦点的距离
     /// </summary>
-    /// <param name="vec3"></param>
+    /// <param name="worldPos"></param>
     /// <returns></returns>
-    public float GetDistanceFromCameraCenter(Vector3 vec3)
+    public float GetDistanceFromCameraCenter(Vector3 worldPos)
     {
-        var ray0 = _mainCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f));
+        var ray = _mainCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f));
         var plane = new Plane(Vector3.up, Vector3.zero);
-        plane.Raycast(ray0, out float distance);
-        return Vector3.Distance(ray0.GetPoint(distance), vec3);
+        plane.Raycast(ray, out float distance);
+        return Vector3.Distance(ray.GetPoint(distance), worldPos);
     }
 }

@@ -208,9 +208,9 @@ public class TestCameraCtrltK : MonoBehaviour
 
     #region test
     /// <summary>
-    /// World distance from the ground point under the screen centre to vec3.
+    /// World distance from the ground point under the screen centre to worldPos.
     /// </summary>
-    public float GetDistanceFromCameraCenter(Vector3 vec3)
+    public float GetDistanceFromCameraCenter(Vector3 worldPos)
     {
         Ray camCenterRay = _mainCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f));
 
@@ -219,7 +219,7 @@ public class TestCameraCtrltK : MonoBehaviour
         floor.Raycast(camCenterRay, out distance);
         var cameraCenterPoint = camCenterRay.GetPoint(distance);
 
-        return Vector3.Distance(cameraCenterPoint, vec3); 
+        return Vector3.Distance(cameraCenterPoint, worldPos); 
        
     }
 
