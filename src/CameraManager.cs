@@ -186,15 +186,15 @@ public class CameraManager : MonoBehaviour
         {
             CurCamera = WorldCameraObj.GetComponent<Camera>();
         }
-        // Each event adds 1 to the size until it reaches 30, and the pan bounds widen with it: num
-        // = 5 * (size / 10 - 1). For example, a size of 20 gives num 5, so X becomes -25..25 and Z
-        // becomes -20..20. These fixed numbers replace the inspector bounds.
+        // Each event adds 1 to the size until it reaches 30, and the pan bounds widen with it:
+        // widening = 5 * (size / 10 - 1). For example, a size of 20 gives widening 5, so X becomes
+        // -25..25 and Z becomes -20..20. These fixed numbers replace the inspector bounds.
         if (CurCamera.orthographicSize >= 30)
             return;
         CurCamera.orthographicSize += 1;
-        float num = 5 * (CurCamera.orthographicSize / 10 - 1);
-        BoundX = new RangeAttribute(-20 + (-num), 20 + (+num));
-        BoundZ = new RangeAttribute(-15 + (-num), 15 + (+num));
+        float widening = 5 * (CurCamera.orthographicSize / 10 - 1);
+        BoundX = new RangeAttribute(-20 + (-widening), 20 + (+widening));
+        BoundZ = new RangeAttribute(-15 + (-widening), 15 + (+widening));
     }
     private void EasyTouch_On_PinchOut(Gesture gesture)
     {
@@ -352,11 +352,11 @@ public class CameraManager : MonoBehaviour
     #endregion
 
     /// <summary> 设置事件可响应 </summary>
-    /// <param name="b"></param>
-    public static void SetTouchActive(bool b)
+    /// <param name="enable"></param>
+    public static void SetTouchActive(bool enable)
     {
         // Switches all EasyTouch input on or off, not only the gestures handled here.
-        EasyTouch.SetEnabled(b);
+        EasyTouch.SetEnabled(enable);
     }
 
     /// <summary> 获取和最底层相机的高度差 默认为OriginDistance </summary>
