@@ -51,7 +51,7 @@ public class TestCAM : MonoBehaviour
             // object is red at a time.
             if (gesture.pickedObject.name.IndexOf("m1") != -1)
             {
-                ResteColor();
+                ResetColor();
 
                 cube = gesture.pickedObject;
                 cube.GetComponent<Renderer>().material.color = Color.red;
@@ -60,7 +60,7 @@ public class TestCAM : MonoBehaviour
         }
     }
 
-    private void ResteColor()
+    private void ResetColor()
     {
         if (cube != null)
         {
@@ -153,12 +153,12 @@ public class TestCAM : MonoBehaviour
     }
 
 
-    void CreateRedBall(Vector3 pos, Color color3)
+    void CreateRedBall(Vector3 pos, Color color)
     {
         // Creates a sphere primitive at pos and tints its renderer with the given color.
         GameObject ball = GameObject.CreatePrimitive(PrimitiveType.Sphere);
         ball.transform.position = pos;
-        ball.transform.GetComponent<Renderer>().material.color = color3;
+        ball.transform.GetComponent<Renderer>().material.color = color;
     }
 
 }

@@ -89,7 +89,7 @@ public class TestCam2 : MonoBehaviour
             // The match is a case-sensitive substring test against "part1".
             if (gesture.pickedObject.name.IndexOf("part1") != -1)
             {
-                ResteColor();
+                ResetColor();
 
                 clickedObj = gesture.pickedObject;
                 clickedObj.GetComponent<Renderer>().material.color = Color.red;
@@ -98,7 +98,7 @@ public class TestCam2 : MonoBehaviour
         }
     }
 
-    private void ResteColor()
+    private void ResetColor()
     {
         if (clickedObj != null)
         {
@@ -144,12 +144,12 @@ public class TestCam2 : MonoBehaviour
             return;
         }
 
-        float _x = -gesture.deltaPosition.x / Screen.width * sensity;
-        float _y = -gesture.deltaPosition.y / Screen.height * sensity;
+        float x = -gesture.deltaPosition.x / Screen.width * sensity;
+        float y = -gesture.deltaPosition.y / Screen.height * sensity;
         // The direction is normalized, so each glide step has length autoMoveDis whatever the
         // speed of the drag.
-        dir = (camTransform.right * _x + camTransform.up * _y).normalized;//一会用来计算相机移动方向
-        camK.MoveCamEasy(_x, _y);
+        dir = (camTransform.right * x + camTransform.up * y).normalized;//一会用来计算相机移动方向
+        camK.MoveCamEasy(x, y);
 
     }
 
