@@ -188,10 +188,8 @@ namespace Control
                 if (canFuZhi)
                 {
                     newPos = transform.position;
-                    Vector3 addX = transform.right * x0;
-                    Vector3 addZ = transform.up * y0;
-                    newPos += addX;
-                    newPos += addZ;
+                    newPos += transform.right * x0;
+                    newPos += transform.up * y0;
                     canGo = true;
                 }
 
@@ -300,10 +298,8 @@ namespace Control
         {
             Debug.Log("在赋值");
             newPos = transform.position;
-            Vector3 addX = transform.right * x;
-            Vector3 addZ = transform.up * y;
-            newPos += addX;
-            newPos += addZ;
+            newPos += transform.right * x;
+            newPos += transform.up * y;
             canGo = true;
 
         }
