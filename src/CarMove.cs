@@ -35,9 +35,9 @@ public class CarMove : MonoBehaviour, IConversionVariable
 
 
     [System.NonSerialized]
-    public string state_1 = "未占用";
+    public string unOccupyState = "未占用";
     [System.NonSerialized]
-    public string state_2 = "已占用";
+    public string occupyState = "已占用";
 
     #region 汽车动画状态
     [System.NonSerialized]
@@ -238,85 +238,85 @@ public class CarMove : MonoBehaviour, IConversionVariable
             switch (progressSpeedInSall)
             {
                 case ProgressSpeedInSall.Link_1:
-                    if (GetAppointMachine_M().CompareTag("machine1") && dis < 1.2f && receiveMachine.GetComponent<Machine1>().MachineIsOccupied.Equals(state_1))
+                    if (GetAppointMachine_M().CompareTag("machine1") && dis < 1.2f && receiveMachine.GetComponent<Machine1>().MachineIsOccupied.Equals(unOccupyState))
                     {
                         Debug.Log("---------------------->" +        receiveMachine.GetComponent<Machine1>().MachineIsOccupied);
                         isRun = stop;
                         EZSingletonMono<EZMessageT>.Instance.SendMessage_M(Transformation_M<MachineType>(machineProperty.DetailMachineType), gameObject);
-                        receiveMachine.GetComponent<Machine1>().MachineIsOccupied = state_2;
+                        receiveMachine.GetComponent<Machine1>().MachineIsOccupied = occupyState;
                         receiveMachine.GetComponent<Machine1>().PlayAnim_M();
 
                     }
                     break;
                 case ProgressSpeedInSall.Link_2:
-                    if (GetAppointMachine_M().CompareTag("machine2") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine2>().MachineIsOccupied.Equals(state_1))
+                    if (GetAppointMachine_M().CompareTag("machine2") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine2>().MachineIsOccupied.Equals(unOccupyState))
                     {
                         isRun = stop;
                         EZSingletonMono<EZMessageT>.Instance.SendMessage_M(Transformation_M<MachineType>(machineProperty.DetailMachineType), gameObject);
-                        GetAppointMachine_M().GetComponent<Machine2>().MachineIsOccupied = state_2;
+                        GetAppointMachine_M().GetComponent<Machine2>().MachineIsOccupied = occupyState;
                         GetAppointMachine_M().GetComponent<Machine2>().PlayAnim_M();
                     }
                     break;
                 case ProgressSpeedInSall.Link_3:
-                    if (GetAppointMachine_M().CompareTag("machine3") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine3>().MachineIsOccupied.Equals(state_1))
+                    if (GetAppointMachine_M().CompareTag("machine3") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine3>().MachineIsOccupied.Equals(unOccupyState))
                     {
                         isRun = stop;
                         EZSingletonMono<EZMessageT>.Instance.SendMessage_M(Transformation_M<MachineType>(machineProperty.DetailMachineType), gameObject);
-                        GetAppointMachine_M().GetComponent<Machine3>().MachineIsOccupied = state_2;
+                        GetAppointMachine_M().GetComponent<Machine3>().MachineIsOccupied = occupyState;
                         GetAppointMachine_M().GetComponent<Machine3>().PlayAnim_M();
                     }
                     break;
                 case ProgressSpeedInSall.Link_4:
-                    if (GetAppointMachine_M().CompareTag("machine4") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine4>().MachineIsOccupied.Equals(state_1))
+                    if (GetAppointMachine_M().CompareTag("machine4") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine4>().MachineIsOccupied.Equals(unOccupyState))
                     {
                         isRun = stop;
                         EZSingletonMono<EZMessageT>.Instance.SendMessage_M(Transformation_M<MachineType>(machineProperty.DetailMachineType), gameObject);
-                        GetAppointMachine_M().GetComponent<Machine4>().MachineIsOccupied = state_2;
+                        GetAppointMachine_M().GetComponent<Machine4>().MachineIsOccupied = occupyState;
                         GetAppointMachine_M().GetComponent<Machine4>().PlayAnim_M();
                     }
                     break;
                 case ProgressSpeedInSall.Link_5:
-                    if (GetAppointMachine_M().CompareTag("machine5") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine5>().MachineIsOccupied.Equals(state_1))
+                    if (GetAppointMachine_M().CompareTag("machine5") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine5>().MachineIsOccupied.Equals(unOccupyState))
                     {
                         isRun = stop;
                         EZSingletonMono<EZMessageT>.Instance.SendMessage_M(Transformation_M<MachineType>(machineProperty.DetailMachineType), gameObject);
-                        GetAppointMachine_M().GetComponent<Machine5>().MachineIsOccupied = state_2;
+                        GetAppointMachine_M().GetComponent<Machine5>().MachineIsOccupied = occupyState;
                         GetAppointMachine_M().GetComponent<Machine5>().PlayAnim_M();
                     }
                     break;
                 case ProgressSpeedInSall.Link_6:
-                    if (GetAppointMachine_M().CompareTag("machine6") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine6>().MachineIsOccupied.Equals(state_1))
+                    if (GetAppointMachine_M().CompareTag("machine6") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine6>().MachineIsOccupied.Equals(unOccupyState))
                     {
                         isRun = stop;
                         EZSingletonMono<EZMessageT>.Instance.SendMessage_M(Transformation_M<MachineType>(machineProperty.DetailMachineType), gameObject);
-                        GetAppointMachine_M().GetComponent<Machine6>().MachineIsOccupied = state_2;
+                        GetAppointMachine_M().GetComponent<Machine6>().MachineIsOccupied = occupyState;
                         GetAppointMachine_M().GetComponent<Machine6>().PlayAnim_M();
                     }
                     break;
                 case ProgressSpeedInSall.Link_7:
-                    if (GetAppointMachine_M().CompareTag("machine7") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine7>().MachineIsOccupied.Equals(state_1))
+                    if (GetAppointMachine_M().CompareTag("machine7") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine7>().MachineIsOccupied.Equals(unOccupyState))
                     {
                         isRun = stop;
                         EZSingletonMono<EZMessageT>.Instance.SendMessage_M(Transformation_M<MachineType>(machineProperty.DetailMachineType), gameObject);
-                        GetAppointMachine_M().GetComponent<Machine7>().MachineIsOccupied = state_2;
+                        GetAppointMachine_M().GetComponent<Machine7>().MachineIsOccupied = occupyState;
                         GetAppointMachine_M().GetComponent<Machine7>().PlayAnim_M();
                     }
                     break;
                 case ProgressSpeedInSall.Link_8:
-                    if (GetAppointMachine_M().CompareTag("machine8") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine8>().MachineIsOccupied.Equals(state_1))
+                    if (GetAppointMachine_M().CompareTag("machine8") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine8>().MachineIsOccupied.Equals(unOccupyState))
                     {
                         isRun = stop;
                         EZSingletonMono<EZMessageT>.Instance.SendMessage_M(Transformation_M<MachineType>(machineProperty.DetailMachineType), gameObject);
-                        GetAppointMachine_M().GetComponent<Machine8>().MachineIsOccupied = state_2;
+                        GetAppointMachine_M().GetComponent<Machine8>().MachineIsOccupied = occupyState;
                         GetAppointMachine_M().GetComponent<Machine8>().PlayAnim_M();
                     }
                     break;
                 case ProgressSpeedInSall.Link_9:
-                    if (GetAppointMachine_M().CompareTag("machine9") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine9>().MachineIsOccupied.Equals(state_1))
+                    if (GetAppointMachine_M().CompareTag("machine9") && dis < 1.2f && GetAppointMachine_M().GetComponent<Machine9>().MachineIsOccupied.Equals(unOccupyState))
                     {
                         isRun = stop;
                         EZSingletonMono<EZMessageT>.Instance.SendMessage_M(Transformation_M<MachineType>(machineProperty.DetailMachineType), gameObject);
-                        GetAppointMachine_M().GetComponent<Machine9>().MachineIsOccupied = state_2;
+                        GetAppointMachine_M().GetComponent<Machine9>().MachineIsOccupied = occupyState;
                         GetAppointMachine_M().GetComponent<Machine9>().PlayAnim_M();
                     }
                     break;
