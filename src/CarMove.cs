@@ -144,13 +144,13 @@ public class CarMove : MonoBehaviour, IConversionVariable
 
     public Vector3 NextPoint()
     {
-        Vector3 vector = new Vector3(0,0,0);
+        Vector3 pointPosition = new Vector3(0,0,0);
         if (nextPointIndex < 33)
         {
             if (pointList[nextPointIndex].gameObject.activeInHierarchy)
             {
                 machineMoney = pointList[nextPointIndex];
-                vector = pointList[nextPointIndex].position;
+                pointPosition = pointList[nextPointIndex].position;
             }
             else
             {
@@ -165,7 +165,7 @@ public class CarMove : MonoBehaviour, IConversionVariable
         }
 
         
-        return vector;
+        return pointPosition;
     }
 
     void ResetState()
