@@ -40,8 +40,8 @@ public class Machine1_:MachineCallbackBase, IConversionVariable
         //点击刷漆工位，给汽车喷漆
         public void ShuaQi_M(Material mat_)
         {
-            int num = car.transform.childCount;
-            for (int i = 0; i < num; i++)
+            int childCount = car.transform.childCount;
+            for (int i = 0; i < childCount; i++)
             {
                 //动态的给需要刷漆的零件添加喷漆
                 car.transform.GetChild(i).GetComponent<MeshRenderer>().material = mat_;
