@@ -26,30 +26,30 @@ public class MoveWorker : MonoBehaviour
 			// The bool is cleared before the tween starts, so a later frame that still sees the
 			// flag set does not launch the route again.
 			this.canGotoZK = false;
-			Vector3[] waypoints = (from x in this.pathAJJ
+			Vector3[] waypointsAJJ = (from x in this.pathAJJ
 			select x.position).ToArray<Vector3>();
 			// The waypoints are read at the moment the route starts. The tween follows an open,
 			// linear Catmull-Rom path lasting 30 seconds, shown in green in the editor, and a
 			// timeScale of 10 makes it finish in about 3 seconds.
-			base.transform.DOPath(waypoints, 30f, PathType.CatmullRom, PathMode.Full3D, 100, new Color?(Color.green)).OnComplete(delegate
+			base.transform.DOPath(waypointsAJJ, 30f, PathType.CatmullRom, PathMode.Full3D, 100, new Color?(Color.green)).OnComplete(delegate
 			{
 			}).SetEase(Ease.Linear).SetOptions(false, AxisConstraint.None, AxisConstraint.None).timeScale = this.timeScale;
 		}
 		if (EZSingletonMono<GuidManagerK2>.Instance.worker2GYS && this.canGotoGYS)
 		{
 			this.canGotoGYS = false;
-			Vector3[] waypoints2 = (from x in this.pathGYS
+			Vector3[] waypointsGYS = (from x in this.pathGYS
 			select x.position).ToArray<Vector3>();
-			base.transform.DOPath(waypoints2, 30f, PathType.CatmullRom, PathMode.Full3D, 100, new Color?(Color.green)).OnComplete(delegate
+			base.transform.DOPath(waypointsGYS, 30f, PathType.CatmullRom, PathMode.Full3D, 100, new Color?(Color.green)).OnComplete(delegate
 			{
 			}).SetEase(Ease.Linear).SetOptions(false, AxisConstraint.None, AxisConstraint.None).timeScale = this.timeScale;
 		}
 		if (EZSingletonMono<GuidManagerK2>.Instance.worker2GZT && this.canGotoGZT)
 		{
 			this.canGotoGZT = false;
-			Vector3[] waypoints3 = (from x in this.pathGZT
+			Vector3[] waypointsGZT = (from x in this.pathGZT
 			select x.position).ToArray<Vector3>();
-			base.transform.DOPath(waypoints3, 30f, PathType.CatmullRom, PathMode.Full3D, 100, new Color?(Color.green)).OnComplete(delegate
+			base.transform.DOPath(waypointsGZT, 30f, PathType.CatmullRom, PathMode.Full3D, 100, new Color?(Color.green)).OnComplete(delegate
 			{
 			}).SetEase(Ease.Linear).SetOptions(false, AxisConstraint.None, AxisConstraint.None).timeScale = this.timeScale;
 		}
