@@ -16,11 +16,11 @@ public class TargetTakeOffGroup : TargetGroup
         {
             candidateList.Clear();
             //通过信号判断
-            foreach (var t in TargetList)
+            foreach (var target in TargetList)
             {
-                if (t.IsEmpty && t.LinkTarget.IsEmpty == false)
+                if (target.IsEmpty && target.LinkTarget.IsEmpty == false)
                 {
-                    candidateList.Add(t);
+                    candidateList.Add(target);
                 }
             }
             if (candidateList.Count > 0)
@@ -37,16 +37,16 @@ public class TargetTakeOffGroup : TargetGroup
     protected override int GetTotalAICount()
     {
         int allCount = 0;
-        foreach (var t in TargetList)
+        foreach (var target in TargetList)
         {
-            allCount += t.LinkTarget.IsEmpty ? 1 : 0;
+            allCount += target.LinkTarget.IsEmpty ? 1 : 0;
         }
 
         if (hasLinkTargetGroup && linkGroupMustPass.DependOnNext)
         {
-            foreach (var t in linkGroupMustPass.NextTargetGroupList)
+            foreach (var group in linkGroupMustPass.NextTargetGroupList)
             {
-                allCount += t.TotalAICount;
+                allCount += group.TotalAICount;
             }
         }
         return allCount;

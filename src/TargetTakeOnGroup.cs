@@ -17,11 +17,11 @@ public class TargetTakeOnGroup : TargetGroup
             candidateList.Clear();
 
             //通过信号判断
-            foreach (var t in TargetList)
+            foreach (var target in TargetList)
             {
-                if (t.IsEmpty && t.LinkTarget.IsEmpty)
+                if (target.IsEmpty && target.LinkTarget.IsEmpty)
                 {
-                    candidateList.Add(t);
+                    candidateList.Add(target);
                 }
             }
             if (candidateList.Count > 0)
@@ -37,16 +37,16 @@ public class TargetTakeOnGroup : TargetGroup
     protected override int GetTotalAICount()
     {
         int allCount = 0;
-        foreach (var t in TargetList)
+        foreach (var target in TargetList)
         {
-            allCount += t.LinkTarget.IsEmpty ? 0 : 1;
+            allCount += target.LinkTarget.IsEmpty ? 0 : 1;
         }
 
         if (hasLinkTargetGroup && linkGroupMustPass.DependOnNext)
         {
-            foreach (var t in linkGroupMustPass.NextTargetGroupList)
+            foreach (var group in linkGroupMustPass.NextTargetGroupList)
             {
-                allCount += t.TotalAICount;
+                allCount += group.TotalAICount;
             }
         }
         return allCount;
