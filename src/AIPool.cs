@@ -36,7 +36,7 @@ public class AIPool : MonoBehaviour
 
     string aiName;
     GameObject pooledAI;
-    int AICount;
+    int skinCount;
 
     WaitForSeconds waitForSeconds;
     WaitForSeconds delayWaitForSeconds;
@@ -54,10 +54,10 @@ public class AIPool : MonoBehaviour
     {
         aiName = SpawnType.ToString();
         aiName = "Prefabs/AI/" + aiName;
-        // Must come first, since AICount is 0 until set and the loop would register nothing; for
+        // Must come first, since skinCount is 0 until set and the loop would register nothing; for
         // Car the keys run from Prefabs/AI/Car1 to Car9.
         InitAISkin();
-        for (int i = 1; i < AICount + 1; i++)
+        for (int i = 1; i < skinCount + 1; i++)
         {
             EZSingletonMono<EZPool>.Instance.Regist(
                 aiName + i, EZSingletonMono<EZResource>.Instance.LoadRes<GameObject>(aiName + i), poolCountBase: 2, regisAutoScale: true);
@@ -81,19 +81,19 @@ public class AIPool : MonoBehaviour
         switch (SpawnType)
         {
             case AIEnum.Passenger:
-                AICount = 6;
+                skinCount = 6;
                 break;
             case AIEnum.Car:
-                AICount = 9;
+                skinCount = 9;
                 break;
             case AIEnum.LSG:
-                AICount = 6;
+                skinCount = 6;
                 break;
             case AIEnum.indiarw:
-                AICount = 3;
+                skinCount = 3;
                 break;
             default:
-                AICount = 1;
+                skinCount = 1;
                 break;
         }
     }
@@ -160,12 +160,12 @@ public class AIPool : MonoBehaviour
         if (EZSingletonMono<GuidCtrl>.Instance.isGuiding)
         {
             // Range(1, 1) returns 1, so only skin 1 spawns during guiding; otherwise the exclusive
-            // upper bound gives 1 to AICount.
+            // upper bound gives 1 to skinCount.
             pooledAI = EZSingletonMono<EZPool>.Instance.Create(aiName + UnityEngine.Random.Range(1, 1));
         }
         else
         {
-            pooledAI = EZSingletonMono<EZPool>.Instance.Create(aiName + UnityEngine.Random.Range(1, AICount + 1));
+            pooledAI = EZSingletonMono<EZPool>.Instance.Create(aiName + UnityEngine.Random.Range(1, skinCount + 1));
         }
         pooledAI.transform.position = transform.position;
         //隐藏 会闪 所以直接激活
@@ -184,11 +184,11 @@ public class AIPool : MonoBehaviour
     /// </summary>
     public EZAILerp CreateOneWithTargetGroup(TargetEnum targetEnum, int skinIndex = -1)
     {
-        // -1 picks a random skin; any other index is used as given, and only 1 to AICount were
+        // -1 picks a random skin; any other index is used as given, and only 1 to skinCount were
         // registered in Awake.
         if (skinIndex == -1)
         {
-            pooledAI = EZSingletonMono<EZPool>.Instance.Create(aiName + UnityEngine.Random.Range(1, AICount + 1));
+            pooledAI = EZSingletonMono<EZPool>.Instance.Create(aiName + UnityEngine.Random.Range(1, skinCount + 1));
         }
         else
         {
