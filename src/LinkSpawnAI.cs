@@ -31,7 +31,7 @@ public class LinkSpawnAI : LinkBase
         for (int i = 0; i < poolList.Count; i++)
         {
             poolList[i].RestorePool();
-            poolList[i].Create(DosAutoGoAway);
+            poolList[i].Create(DoAutoGoAway);
         }
     }
     public override void Next(EZAILerp ai)
@@ -82,7 +82,7 @@ public class LinkSpawnAI : LinkBase
         }
         curAI = null;
     }
-    void DosAutoGoAway()
+    void DoAutoGoAway()
     {
         if (AutoGoAway && curAI)
         {
