@@ -10,7 +10,7 @@ public class LinkGroupSelector : LinkBase
     public float WaitingTime = -1f;
     [Tooltip("无路可去时，是否原地等待。勾选：原地等待；不勾选，去往生气点")]
     public bool WaitWhileNoToGo;
-    int waittingCount;
+    int waitingCount;
     WaitForSeconds _waitForSeconds = new WaitForSeconds(0.1f);
     float addTime;
     bool isReached;
@@ -44,7 +44,7 @@ public class LinkGroupSelector : LinkBase
         targetGroupBase = linkGroupMustPass.transform.GetComponent<TargetGroupBase>();
         targetQueue = GetComponent<TargetQueue>();
         targetPoint = GetComponent<TargetPoint>();
-        waittingCount = (int)(WaitingTime * 10f);
+        waitingCount = (int)(WaitingTime * 10f);
     }
 
     void Start()
@@ -109,11 +109,11 @@ public class LinkGroupSelector : LinkBase
         do
         {
             yield return _waitForSeconds;
-            if (waittingCount > 0)
-                waittingCount--;
-            if (waittingCount == 0)
+            if (waitingCount > 0)
+                waitingCount--;
+            if (waitingCount == 0)
             {
-                waittingCount = (int)(WaitingTime * 10f);
+                waitingCount = (int)(WaitingTime * 10f);
                 ai.AddReachCount(Target.Group.IsParentArea ? Target.Group.Area.TargetType : Target.Group.TargetType);
                 curAI = ai;
                 var nextGroup = GetNextTargetGroupNormal();
@@ -128,7 +128,7 @@ public class LinkGroupSelector : LinkBase
             }
         } while (!machineBase.EnableAIProcess);
 
-        waittingCount = (int)(WaitingTime * 10f);
+        waitingCount = (int)(WaitingTime * 10f);
         RunReal(ai);
     }
 
