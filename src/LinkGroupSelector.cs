@@ -176,7 +176,7 @@ public class LinkGroupSelector : LinkBase
 
     public void WaitingAngryAction()
     {
-        TargetEnum nextTargetEnum = TargetEnum.None;
+        TargetEnum nextTargetEnum;
         if (curAI.chooseSecondAngry && linkGroupMustPass.SecondAngryTarget)
         {
             nextTargetEnum = linkGroupMustPass.SecondAngryTarget.TargetType;
