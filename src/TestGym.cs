@@ -42,13 +42,13 @@ public class TestGym : MonoBehaviour
     }
 
     /// <summary>
-    /// On key 1, passes v to Canvas_restUI.SetShowWhichRest.
+    /// On key 1, passes restRoomNum to Canvas_restUI.SetShowWhichRest.
     /// </summary>
-    void TestRest(int v)
+    void TestRest(int restRoomNum)
     {
         if (Input.GetKeyDown(KeyCode.Alpha1))
         {
-            Canvas_restUI.InstanceK.SetShowWhichRest(v);
+            Canvas_restUI.InstanceK.SetShowWhichRest(restRoomNum);
         }
     }
 
