@@ -51,8 +51,8 @@ public class EffectsManager : MonoBehaviour
     }
 
     void RegistAllEffects() {
-        foreach (var myEnum in System.Enum.GetValues(typeof(EffectEnum))) {
-            EZSingletonMono<EZPool>.Instance.Regist(myEnum.ToString(), Resources.Load(effectPrefabPath + myEnum.ToString()) as GameObject, 2, true);
+        foreach (var effect in System.Enum.GetValues(typeof(EffectEnum))) {
+            EZSingletonMono<EZPool>.Instance.Regist(effect.ToString(), Resources.Load(effectPrefabPath + effect.ToString()) as GameObject, 2, true);
         }
     }
 
