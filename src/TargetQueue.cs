@@ -62,10 +62,10 @@ public class TargetQueue : TargetBase
         InitAIQueuePosList();
 
         //查找讲座
-        var lg = GetComponent<LinkGetOnWaiting>();
-        if (lg)
+        var getOnWaiting = GetComponent<LinkGetOnWaiting>();
+        if (getOnWaiting)
         {
-            LinkGetOn = lg.WaitingTarget.GetComponent<LinkGetOnNotify>();
+            LinkGetOn = getOnWaiting.WaitingTarget.GetComponent<LinkGetOnNotify>();
         }
 
         aiCounter = GetComponent<ActionAICounter>();
