@@ -30,7 +30,7 @@ namespace MelroNia
 
         private List<TargetBase> tmpMustPassTargetList = new List<TargetBase>();
 
-        private TargetBase curMinTarget;
+        private TargetBase curMaxTarget;
 
         private new void Awake()
         {
@@ -134,22 +134,22 @@ namespace MelroNia
                     // is marked per call.
                     if (notFullTargetList[0].LinkObject is LinkGetOnNotify)
                     {
-                        curMinTarget = null;
+                        curMaxTarget = null;
                         foreach (var target in notFullTargetList)
                         {
-                            if (!curMinTarget)
+                            if (!curMaxTarget)
                             {
-                                curMinTarget = target;
+                                curMaxTarget = target;
                             }
                             else
                             {
-                                if (target.LinkTarget.TotalAICount > curMinTarget.LinkTarget.TotalAICount)
+                                if (target.LinkTarget.TotalAICount > curMaxTarget.LinkTarget.TotalAICount)
                                 {
-                                    curMinTarget = target;
+                                    curMaxTarget = target;
                                 }
                             }
                         }
-                        curMinTarget.IsConnectFull = true;
+                        curMaxTarget.IsConnectFull = true;
                     }
                     else
                     {
