@@ -94,7 +94,7 @@ public class CarMove : MonoBehaviour, IConversionVariable
     }
 
     float dis;
-    Transform machineMoney;
+    Transform moneyPoint;
     bool isFrontOfMe;
 
     public string CarName
@@ -149,7 +149,7 @@ public class CarMove : MonoBehaviour, IConversionVariable
         {
             if (pointList[nextPointIndex].gameObject.activeInHierarchy)
             {
-                machineMoney = pointList[nextPointIndex];
+                moneyPoint = pointList[nextPointIndex];
                 pointPosition = pointList[nextPointIndex].position;
             }
             else
@@ -187,7 +187,7 @@ public class CarMove : MonoBehaviour, IConversionVariable
         EZSingletonMono<LevelEndSoundController>.Instance.SoundEndLevel();
         EZSingletonMono<LevelEndEffect>.Instance.LevelEndEffectController();
         //这一关结果的时候进行金额爆炸
-        EffectsManager.Instance.ShowMoneyText(machineMoney, RuleManager.SaleMyCar(progressSpeedInSall));
+        EffectsManager.Instance.ShowMoneyText(moneyPoint, RuleManager.SaleMyCar(progressSpeedInSall));
 
     }
 
