@@ -216,7 +216,7 @@ public class LinkGroupSelector : LinkBase
                 {
                     if (!minGroup)
                         minGroup = item;
-                    else if (minGroup.IsFull || (minGroup.IsDepenOnConnectFull && minGroup.linkGroupMustPass.MustPassPhase == MustPassPhaseEnum.SelfConnectIsFull))
+                    else if (minGroup.IsFull || (minGroup.IsDependOnConnectFull && minGroup.linkGroupMustPass.MustPassPhase == MustPassPhaseEnum.SelfConnectIsFull))
                         minGroup = item;
                     else if (item.TotalAICount == minGroup.TotalAICount)
                     {

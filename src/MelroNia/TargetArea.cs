@@ -32,7 +32,7 @@ namespace MelroNia
                         minGroup = group;
                     }
                     else if (minGroup.IsFull ||
-                             ((minGroup.IsDepenOnConnectFull && minGroup.linkGroupMustPass.MustPassPhase == MustPassPhaseEnum.Block)))
+                             ((minGroup.IsDependOnConnectFull && minGroup.linkGroupMustPass.MustPassPhase == MustPassPhaseEnum.Block)))
                     {
                         minGroup = group;
                     }

@@ -144,7 +144,7 @@ namespace MelroNia
         {
             foreach (var group in TargetGroupList)
             {
-                if (!group.IsDepenOnConnectFull)
+                if (!group.IsDependOnConnectFull)
                 {
                     return false;
                 }

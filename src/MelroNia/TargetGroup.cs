@@ -194,7 +194,7 @@ namespace MelroNia
             {
                 foreach (var group in linkGroupMustPass.NextTargetGroupList)
                 {
-                    if (!group.IsDepenOnConnectFull)
+                    if (!group.IsDependOnConnectFull)
                     {
                         return false;
                     }

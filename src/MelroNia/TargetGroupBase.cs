@@ -2,7 +2,7 @@
  * Shared base for spot groups and for areas of groups. Awake caches the transform and resolves
  * TargetType from TargetName through EZPath, keeping the serialized value when the lookup gives
  * None. Start, which is skipped for areas, sets IsQueue from the type of the first spot and links
- * the group to a parent area if there is one. IsFull, IsLinkFullAndMark and IsDepenOnConnectFull
+ * the group to a parent area if there is one. IsFull, IsLinkFullAndMark and IsDependOnConnectFull
  * recompute through the protected checks on every read. Each read therefore costs a scan, and
  * reading IsLinkFullAndMark may also mark a spot.
  */
@@ -81,7 +81,7 @@ namespace MelroNia
 
         public bool IsFull { get { return IsGroupFull(); } }
         public bool IsLinkFullAndMark { get { return IsLinkGroupFullAndMark(); } }
-        public bool IsDepenOnConnectFull { get { return IsDependConnectFull(); } }
+        public bool IsDependOnConnectFull { get { return IsDependConnectFull(); } }
 
         public abstract TargetBase GetNextTarget();
         public abstract TargetBase GetNextAngryTarget();
