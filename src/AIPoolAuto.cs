@@ -53,7 +53,7 @@ public class AIPoolAuto : AIPool
     }
 
     // AI 到达目标点
-    public void AIAchiveTarget()
+    public void AIAchieveTarget()
     {
         CurTimeDown = SpawnTime;
     }
