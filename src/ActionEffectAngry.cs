@@ -15,7 +15,7 @@ public class ActionEffectAngry : ActionBase
     }
 
     void Angry(MelroNia.EZAILerp ai) {
-        effectAngry = EffectsManager.Instance.ShowWorldParticalEffect(ai.transform, AngryType, true).GetComponent<WorldEffectAngry>();
+        effectAngry = EffectsManager.Instance.ShowWorldParticleEffect(ai.transform, AngryType, true).GetComponent<WorldEffectAngry>();
         effectAngry.StartEffect(offset, 1f);
     }
 

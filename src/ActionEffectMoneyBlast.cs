@@ -35,7 +35,7 @@ public class ActionEffectMoneyBlast : ActionBase
 
     private void ShowMoneyBlast()
     {
-        effectMoneyBlast = EffectsManager.Instance.ShowWorldParticalEffect(Root, EffectEnum.MoneyBlast).GetComponent<WorldEffectMoneyBlast>();
+        effectMoneyBlast = EffectsManager.Instance.ShowWorldParticleEffect(Root, EffectEnum.MoneyBlast).GetComponent<WorldEffectMoneyBlast>();
         effectMoneyBlast.StartEffect();
     }
 }

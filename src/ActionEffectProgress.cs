@@ -60,7 +60,7 @@ public class ActionEffectProgress : ActionBase
     {
         if (isImmediately)
         {
-            effectInstanceProgress = EffectsManager.Instance.ShowWorldParticalEffect(ai.transform, EffectEnum.InstanceProgress).GetComponent<WorldEffectInstanceProgress>();
+            effectInstanceProgress = EffectsManager.Instance.ShowWorldParticleEffect(ai.transform, EffectEnum.InstanceProgress).GetComponent<WorldEffectInstanceProgress>();
             effectInstanceProgress.StartEffect(InstanceOffset, scale);
             effectInstanceProgress.StartTween();
             if (hasSelector)

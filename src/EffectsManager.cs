@@ -72,7 +72,7 @@ public class EffectsManager : MonoBehaviour
     /// <param name="followTransform"></param>
     /// <param name="effectEnum"></param>
     /// <param name="isFollow"></param>
-    public GameObject ShowWorldParticalEffect(Transform followTransform, EffectEnum effectEnum, bool isFollow = false) {
+    public GameObject ShowWorldParticleEffect(Transform followTransform, EffectEnum effectEnum, bool isFollow = false) {
         GameObject go = EZSingletonMono<EZPool>.Instance.Create(effectEnum.ToString());
         go.transform.position = followTransform.position;
         if (isFollow) {
