@@ -139,7 +139,7 @@ public class Canvas_GengYiShiUI : MonoBehaviour
             data1.lv++;
             UpdateUI();
             EffectsManager.Instance.ShowUIStarEffect(btnUpgrade.GetComponent<RectTransform>(), true);
-            EffectsManager.Instance.ShowUICirlceEffect(imgNumEF.GetComponent<RectTransform>());
+            EffectsManager.Instance.ShowUICircleEffect(imgNumEF.GetComponent<RectTransform>());
         }
         else
 
@@ -150,7 +150,7 @@ public class Canvas_GengYiShiUI : MonoBehaviour
             EZSingletonMono<EZMessageT>.Instance.SendMessage(TypeOfMessage.CreateNewWardrobe, "Wardrobe1");
             EffectsManager.Instance.ShowUIStarEffect(btnUpgrade.GetComponent<RectTransform>(), true);
 
-            EffectsManager.Instance.ShowUICirlceEffect(imgNumEF.GetComponent<RectTransform>());
+            EffectsManager.Instance.ShowUICircleEffect(imgNumEF.GetComponent<RectTransform>());
         }
 
         CheckIsUpgradeOver();

@@ -296,7 +296,7 @@ public class Canvas_GymUI : MonoBehaviour
 			CheckIsUpgradeOver();
 			UpdateUI();
 			EffectsManager.Instance.ShowUIStarEffect(btnBuy.GetComponent<RectTransform>(), true);
-			EffectsManager.Instance.ShowUICirlceEffect(imgNumEF.GetComponent<RectTransform>());
+			EffectsManager.Instance.ShowUICircleEffect(imgNumEF.GetComponent<RectTransform>());
 
 			EZNetworkUtil.Instance.PostGame();
 		}
@@ -320,7 +320,7 @@ public class Canvas_GymUI : MonoBehaviour
 			UpdateUI();
 			CheckIsUpgradeOver();
 			EffectsManager.Instance.ShowUIStarEffect(btnRest.GetComponent<RectTransform>(), true);
-			EffectsManager.Instance.ShowUICirlceEffect(imgTimeEF.GetComponent<RectTransform>());
+			EffectsManager.Instance.ShowUICircleEffect(imgTimeEF.GetComponent<RectTransform>());
 			// reset Apparatus time
 			EZMessageT.Instance.SendMessage(TypeOfMessage.UpdateProgressTime + "20" + nowShowNum, "");
 		}

@@ -100,7 +100,7 @@ public class Canvas_ParkLotUI : MonoBehaviour
 			UpdateUI();
 			EZMessageT.Instance.SendMessage(TypeOfMessage.PassengerSpawnTime, "");
 			EffectsManager.Instance.ShowUIStarEffect(btnUpgradeEnterWoker.GetComponent<RectTransform>(), true);
-			EffectsManager.Instance.ShowUICirlceEffect(imgEnterWokerEF.GetComponent<RectTransform>());
+			EffectsManager.Instance.ShowUICircleEffect(imgEnterWokerEF.GetComponent<RectTransform>());
 
 			EZNetworkUtil.Instance.PostGame();
 		}
@@ -210,7 +210,7 @@ public class Canvas_ParkLotUI : MonoBehaviour
 			UpdateUI();
 			EZMessageT.Instance.SendMessage(TypeOfMessage.CarSpawnTime, "");
 			EffectsManager.Instance.ShowUIStarEffect(btnUpgradeEnterCar.GetComponent<RectTransform>(), true);
-			EffectsManager.Instance.ShowUICirlceEffect(imgEnterCarEF.GetComponent<RectTransform>());
+			EffectsManager.Instance.ShowUICircleEffect(imgEnterCarEF.GetComponent<RectTransform>());
 
 			EZNetworkUtil.Instance.PostGame();
 		}
@@ -252,7 +252,7 @@ public class Canvas_ParkLotUI : MonoBehaviour
 				}
 				EZMessageT.Instance.SendMessage(TypeOfMessage.UpdateCarParkTargets, "");
 				EffectsManager.Instance.ShowUIStarEffect(btnUpgradeTCC.GetComponent<RectTransform>(), true);
-				EffectsManager.Instance.ShowUICirlceEffect(imgTCWEF.GetComponent<RectTransform>());
+				EffectsManager.Instance.ShowUICircleEffect(imgTCWEF.GetComponent<RectTransform>());
 
 				EZNetworkUtil.Instance.PostGame();
 				#endregion
@@ -281,7 +281,7 @@ public class Canvas_ParkLotUI : MonoBehaviour
 				}
 				EZMessageT.Instance.SendMessage(TypeOfMessage.UpdateCarParkTargets, "");
 				EffectsManager.Instance.ShowUIStarEffect(btnUpgradeTCC.GetComponent<RectTransform>(), true);
-				EffectsManager.Instance.ShowUICirlceEffect(imgTCWEF.GetComponent<RectTransform>());
+				EffectsManager.Instance.ShowUICircleEffect(imgTCWEF.GetComponent<RectTransform>());
 
 				EZNetworkUtil.Instance.PostGame();
 				#endregion

@@ -413,7 +413,7 @@ public class Canvas_RestUIMap2 : MonoBehaviour
 
             UpdateUI();
             EffectsManager.Instance.ShowUIStarEffect(btnBuy.GetComponent<RectTransform>());
-            EffectsManager.Instance.ShowUICirlceEffect(imgNumEF.GetComponent<RectTransform>());
+            EffectsManager.Instance.ShowUICircleEffect(imgNumEF.GetComponent<RectTransform>());
             EZNetworkUtil.Instance.PostGame();
 
         }
@@ -439,7 +439,7 @@ public class Canvas_RestUIMap2 : MonoBehaviour
 			UpdateUI();
 
 			EffectsManager.Instance.ShowUIStarEffect(btnRest.GetComponent<RectTransform>());
-			EffectsManager.Instance.ShowUICirlceEffect(imgTimeEF.GetComponent<RectTransform>());       
+			EffectsManager.Instance.ShowUICircleEffect(imgTimeEF.GetComponent<RectTransform>());       
 			EZMessageT.Instance.SendMessage(TypeOfMessage.UpdateProgressTime + "10" + nowShowNum, "");//发送消息，通知其他脚本处理manginEF
         }
     }

@@ -292,7 +292,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
             UpdateUI();
             //上秒相关
             EffectsManager.Instance.ShowUIStarEffect(btnUpdate.GetComponent<RectTransform>(),true);
-            EffectsManager.Instance.ShowUICirlceEffect(imgP3EF.GetComponent<RectTransform>());
+            EffectsManager.Instance.ShowUICircleEffect(imgP3EF.GetComponent<RectTransform>());
             string mess = TypeOfMessage.UpdateProgressTime.ToString() + dataC.nameDaLei.GetGongXuNumBgString();
             EZMessageT.Instance.SendMessage(mess, "");
         }
@@ -316,7 +316,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
             EZMessageT.Instance.SendMessage(TypeOfMessage.CreateNew, "Machine" + nowShowNum);   //地块上被动
             //上秒相关
             EffectsManager.Instance.ShowUIStarEffect(btnBuy.GetComponent<RectTransform>(),true);
-            EffectsManager.Instance.ShowUICirlceEffect(imgP2EF.GetComponent<RectTransform>());
+            EffectsManager.Instance.ShowUICircleEffect(imgP2EF.GetComponent<RectTransform>());
             EZNetworkUtil.Instance.PostGame();
         }
         CheckIsUpgradeOver();
@@ -347,7 +347,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
                 UpdateUI();
                 //上秒相关
                 EffectsManager.Instance.ShowUIStarEffect(btnUpgrade.GetComponent<RectTransform>(),true);
-                EffectsManager.Instance.ShowUICirlceEffect(imgP1EF.GetComponent<RectTransform>());
+                EffectsManager.Instance.ShowUICircleEffect(imgP1EF.GetComponent<RectTransform>());
             }
         }
         else
@@ -365,7 +365,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
                 UpdateUI();
                 //上秒相关
                 EffectsManager.Instance.ShowUIStarEffect(btnUpgrade.GetComponent<RectTransform>(),true);
-                EffectsManager.Instance.ShowUICirlceEffect(imgP1EF.GetComponent<RectTransform>());
+                EffectsManager.Instance.ShowUICircleEffect(imgP1EF.GetComponent<RectTransform>());
             }
         }
         CheckIsUpgradeOver();
@@ -474,7 +474,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
         {
             //SLIDER满了之后自动升级
             EZNetworkUtil.Instance.PostGame();
-             EffectsManager.Instance.ShowUICirlceEffect(imgIconTitle.GetComponent<RectTransform>());
+             EffectsManager.Instance.ShowUICircleEffect(imgIconTitle.GetComponent<RectTransform>());
             MelroNia.EZAudio.PlayOnShortSound(GlobalData.Instance.dirPathSound + GlobalData.Instance.soundBtnUpgrade, 1);
             //等级++
             var s = dataC;

@@ -306,7 +306,7 @@ public class Canvas_restUI : MonoBehaviour {
             UpdateUI();
 
             EffectsManager.Instance.ShowUIStarEffect(btnBuy.GetComponent<RectTransform>(), true);
-            EffectsManager.Instance.ShowUICirlceEffect(imgNumEF.GetComponent<RectTransform>());
+            EffectsManager.Instance.ShowUICircleEffect(imgNumEF.GetComponent<RectTransform>());
 
             EZNetworkUtil.Instance.PostGame(false, false, false);
         }
@@ -332,7 +332,7 @@ public class Canvas_restUI : MonoBehaviour {
             UpdateUI();
 
             EffectsManager.Instance.ShowUIStarEffect(btnRest.GetComponent<RectTransform>(), true);
-            EffectsManager.Instance.ShowUICirlceEffect(imgTimeEF.GetComponent<RectTransform>());
+            EffectsManager.Instance.ShowUICircleEffect(imgTimeEF.GetComponent<RectTransform>());
 
             //船不知道升等，发消息
             EZMessageT.Instance.SendMessage(TypeOfMessage.UpdateProgressTime + "10"+ nowShowNum, "");

@@ -181,12 +181,12 @@ public class EffectsManager : MonoBehaviour
     SkeletonGraphic _skeletonGraphicBuild;
     SkeletonGraphic _skeletonGraphicCircle;
     // 数值提升特效添加实现函数
-    public void ShowUICirlceEffect(RectTransform parent) {
-        ShowUICirlceEffect_Spine(parent);
+    public void ShowUICircleEffect(RectTransform parent) {
+        ShowUICircleEffect_Spine(parent);
     }
 
     // 2DSpine
-    public void ShowUICirlceEffect_Spine(RectTransform parent) {
+    public void ShowUICircleEffect_Spine(RectTransform parent) {
         GameObject effect = EZSingletonMono<EZPool>.Instance.Create("UICircleEffect");
         effect.transform.SetParent(parent, false);
         effect.transform.localPosition = parent.rect.center;

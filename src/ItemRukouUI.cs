@@ -174,7 +174,7 @@ public class ItemRukouUI : MonoBehaviour
                     EZMessageT.Instance.SendMessage(TypeOfMessage.UpdateProgressTime + "30" + data1.idK, "");
                     EffectsManager.Instance.ShowUIStarEffect(btnUpgrade.GetComponent<RectTransform>(), true);
             
-                    EffectsManager.Instance.ShowUICirlceEffect(Canvas_RuKouUI.Instance.imgRectPropertyEF.
+                    EffectsManager.Instance.ShowUICircleEffect(Canvas_RuKouUI.Instance.imgRectPropertyEF.
                         GetComponent<RectTransform>());
                 }
             }
@@ -196,7 +196,7 @@ public class ItemRukouUI : MonoBehaviour
                     Canvas_RuKouUI.Instance.UpdateUI();
                     EZMessageT.Instance.SendMessage(TypeOfMessage.UpdateProgressTime + "30" + data1.idK, "");
                     EffectsManager.Instance.ShowUIStarEffect(btnUpgrade.GetComponent<RectTransform>(), true);
-                    EffectsManager.Instance.ShowUICirlceEffect(Canvas_RuKouUI.Instance.imgRectPropertyEF.
+                    EffectsManager.Instance.ShowUICircleEffect(Canvas_RuKouUI.Instance.imgRectPropertyEF.
                         GetComponent<RectTransform>());
                 }
             }
