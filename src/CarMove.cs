@@ -410,16 +410,16 @@ public class CarMove : MonoBehaviour, IConversionVariable
     
     public string Transformation_M<T1>(T1 t1)
     {
-        string str="";
+        string result="";
         if (t1 is TypeOfMessage)
         {
-             str = t1.ToString();
+             result = t1.ToString();
         }
         else if (t1 is MachineType)
         {
-             str = t1.ToString();
+             result = t1.ToString();
         }
-         return str;
+         return result;
     }
 
    

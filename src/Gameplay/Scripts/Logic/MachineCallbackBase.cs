@@ -88,17 +88,17 @@ namespace Gameplay.Scripts.Logic
         /// </summary>
         public string Transformation<T1>(T1 t1)
         {
-            string str = "";
+            string result = "";
             if (t1 is TypeOfMessage)
             {
-                str = t1.ToString();
+                result = t1.ToString();
             }
             else if (t1 is MachineType)
             {
-                str = t1.ToString();
+                result = t1.ToString();
             }
 
-            return str;
+            return result;
         }
 
         public string Transformation_M<T1>(T1 t1) => Transformation(t1);
