@@ -76,19 +76,19 @@ public class IndiaMachineBase : MonoBehaviour
         if (GlobalData.Instance.CanPlaySound())
         {
             var machineStateDic = BuildingDataManager.Instance.MachineStateDic;
-            foreach (Transform go in machineStateDic.Keys)
+            foreach (Transform machine in machineStateDic.Keys)
             {
-                if (machineStateDic[go] == AreaMachineBuildState.AreaMaching) 
+                if (machineStateDic[machine] == AreaMachineBuildState.AreaMaching) 
                 {
-                    if (go.CompareTag("machine1"))
+                    if (machine.CompareTag("machine1"))
                     {
                         EZAudio.Play("", 1, EZAudioEnum.SOUND, 0.1f);
                     }
-                    else if (go.CompareTag("machine7"))
+                    else if (machine.CompareTag("machine7"))
                     {
                         EZAudio.Play("", 1, EZAudioEnum.SOUND, 0.5f);
                     }
-                    else if (!go.CompareTag("machine8") && !go.CompareTag("machine9"))
+                    else if (!machine.CompareTag("machine8") && !machine.CompareTag("machine9"))
                     {
                         EZAudio.Play("", 1, EZAudioEnum.SOUND, 0.5f);
                     }
