@@ -51,8 +51,8 @@ public class EffectsManager : MonoBehaviour
     }
 
     void RegistAllEffects() {
-        foreach (var myEnum in System.Enum.GetValues(typeof(EffectEnum))) {
-            EZSingletonMono<EZPool>.Instance.Regist(myEnum.ToString(), Resources.Load(effectPrefabPath + myEnum.ToString()) as GameObject, 2, true);
+        foreach (var effect in System.Enum.GetValues(typeof(EffectEnum))) {
+            EZSingletonMono<EZPool>.Instance.Regist(effect.ToString(), Resources.Load(effectPrefabPath + effect.ToString()) as GameObject, 2, true);
         }
     }
 
@@ -72,7 +72,7 @@ public class EffectsManager : MonoBehaviour
     /// <param name="followTransform"></param>
     /// <param name="effectEnum"></param>
     /// <param name="isFollow"></param>
-    public GameObject ShowWorldParticalEffect(Transform followTransform, EffectEnum effectEnum, bool isFollow = false) {
+    public GameObject ShowWorldParticleEffect(Transform followTransform, EffectEnum effectEnum, bool isFollow = false) {
         GameObject go = EZSingletonMono<EZPool>.Instance.Create(effectEnum.ToString());
         go.transform.position = followTransform.position;
         if (isFollow) {
@@ -181,12 +181,12 @@ public class EffectsManager : MonoBehaviour
     SkeletonGraphic _skeletonGraphicBuild;
     SkeletonGraphic _skeletonGraphicCircle;
     // 数值提升特效添加实现函数
-    public void ShowUICirlceEffect(RectTransform parent) {
-        ShowUICirlceEffect_Spine(parent);
+    public void ShowUICircleEffect(RectTransform parent) {
+        ShowUICircleEffect_Spine(parent);
     }
 
     // 2DSpine
-    public void ShowUICirlceEffect_Spine(RectTransform parent) {
+    public void ShowUICircleEffect_Spine(RectTransform parent) {
         GameObject effect = EZSingletonMono<EZPool>.Instance.Create("UICircleEffect");
         effect.transform.SetParent(parent, false);
         effect.transform.localPosition = parent.rect.center;
