@@ -100,8 +100,7 @@ public class RuleManager
     /// <returns></returns>
     public static float GetUpgradeCanavLVCost(int lv, UpgradeCanavsConfigData dataC, UpgradeCanavsConfigData dataFrist)
     {
-        float outNum = dataFrist.value1 * UnityEngine.Mathf.Pow(1.02f, lv - 1);
-        return outNum;
+        return dataFrist.value1 * UnityEngine.Mathf.Pow(1.02f, lv - 1);
     }
     public static System.Numerics.BigInteger GetUpgradeCanavLVCost2(int lv, UpgradeCanavsConfigData dataC, UpgradeCanavsConfigData dataFrist)
     {
@@ -109,8 +108,7 @@ public class RuleManager
         {
             lv = dataC.minLV;
         }
-        System.Numerics.BigInteger outNum = (System.Numerics.BigInteger)(dataFrist.value1 * UnityEngine.Mathf.Pow(1.02f, (lv - 1)));
-        return outNum;
+        return (System.Numerics.BigInteger)(dataFrist.value1 * UnityEngine.Mathf.Pow(1.02f, (lv - 1)));
     }
 
     /// <summary>
@@ -127,8 +125,7 @@ public class RuleManager
         {
             lv = dataC.minLV;
         }
-        float outNum = dataFrist.value8 - dataFrist.value9 * (lv - 1);
-        return outNum;
+        return dataFrist.value8 - dataFrist.value9 * (lv - 1);
     }
     /// <summary>
     /// 购买流水线的费用
@@ -140,8 +137,7 @@ public class RuleManager
     public static System.Numerics.BigInteger GetUpgradeCanavBuyCost(int lv,
         UpgradeCanavsConfigData dataC, UpgradeCanavsConfigData dataFrist)
     {
-        System.Numerics.BigInteger outNum = (System.Numerics.BigInteger)(dataFrist.value4 * UnityEngine.Mathf.Pow(1000, lv - 1));
-        return outNum;
+        return (System.Numerics.BigInteger)(dataFrist.value4 * UnityEngine.Mathf.Pow(1000, lv - 1));
     }
 
     /// <summary>
@@ -154,8 +150,7 @@ public class RuleManager
     public static System.Numerics.BigInteger GetUpgradeCanavRJCost(int lv,
         UpgradeCanavsConfigData dataC, UpgradeCanavsConfigData dataFrist)
     {
-        System.Numerics.BigInteger outNum = (System.Numerics.BigInteger)(dataFrist.value7 * UnityEngine.Mathf.Pow(10, lv - 1));
-        return outNum;
+        return (System.Numerics.BigInteger)(dataFrist.value7 * UnityEngine.Mathf.Pow(10, lv - 1));
     }
 
     internal static float GetGYSUpgradeCost(int lv)
