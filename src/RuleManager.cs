@@ -68,24 +68,24 @@ public class RuleManager
     /// <summary>
     /// 计算钻石招募的费用
     /// </summary>
-    /// <param name="data1"></param>
+    /// <param name="data"></param>
     /// <returns></returns>
-    public static System.Numerics.BigInteger GetRecruitCostByDia(RecuitData data1)
+    public static System.Numerics.BigInteger GetRecruitCostByDia(RecuitData data)
     {
-        return (data1.ID + 1) * 1000;
+        return (data.ID + 1) * 1000;
     }
 
-    internal static int GetSceneChangeCostByCoin(SceneData data1)
+    internal static int GetSceneChangeCostByCoin(SceneData data)
     {
-        return (data1.ID + 1) * 1000;
+        return (data.ID + 1) * 1000;
     }
 
     /// <summary>
     /// 计算商店购买所花的钻石
     /// </summary>
-    /// <param name="data1"></param>
+    /// <param name="data"></param>
     /// <returns></returns>
-    public static int GetShopCostByDia(ShopData data1)
+    public static int GetShopCostByDia(ShopData data)
     {
         return 100;
     }
@@ -332,13 +332,13 @@ public class RuleManager
     /// <returns></returns>
     public static float GetUpgradeCanavsNextLevelGet(UpgradeCanavsConfigData dataC)
     {
-        int l = dataC.idXL;
+        int nextIdXL = dataC.idXL;
         if (dataC.idXL + 1 <= 15)
         {
-            l = dataC.idXL + 1;
+            nextIdXL = dataC.idXL + 1;
         }
 
-        return (ConfigManager.Instance.GetUpgradeItemData(dataC.nameDaLei, l).value10) * 100;
+        return (ConfigManager.Instance.GetUpgradeItemData(dataC.nameDaLei, nextIdXL).value10) * 100;
     }
 
     /// <summary>
