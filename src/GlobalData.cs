@@ -233,15 +233,15 @@ public class GlobalData : MonoBehaviour
 		{
 			return -1;
 		}
-		int num = 0;
+		int boughtCount = 0;
 		for (int i = 0; i < GlobalData.Instance.saveDomain.rukouList.Count; i++)
 		{
 			if (!GlobalData.Instance.saveDomain.rukouList[i].isSHowBtnBuy)
 			{
-				num++;
+				boughtCount++;
 			}
 		}
-		return num;
+		return boughtCount;
 	}
 
 	internal BigInteger GetMoneyInt()
@@ -512,29 +512,29 @@ public class GlobalData : MonoBehaviour
 
 	private void RecoverMachineByRecord()
 	{
-		int num = 1;
+		int level = 1;
 		if (this.saveDomain.upgradeDict == null)
 		{
 			return;
 		}
 		foreach (ItemUpgradeUIDomain itemUpgradeUIDomain in this.saveDomain.upgradeDict.Values)
 		{
-			if (num == 1)
+			if (level == 1)
 			{
 				for (int i = 0; i < itemUpgradeUIDomain.liuShuiNum - 1; i++)
 				{
-					EZSingletonMono<EZMessageT>.Instance.SendMessage(TypeOfMessage.CreateNew, "Machine" + num);
+					EZSingletonMono<EZMessageT>.Instance.SendMessage(TypeOfMessage.CreateNew, "Machine" + level);
 				}
 			}
 			else
 			{
-				EZSingletonMono<EZMessageT>.Instance.SendMessage(TypeOfMessage.switchLevel, "" + num);
+				EZSingletonMono<EZMessageT>.Instance.SendMessage(TypeOfMessage.switchLevel, "" + level);
 				for (int j = 0; j < itemUpgradeUIDomain.liuShuiNum - 1; j++)
 				{
-					EZSingletonMono<EZMessageT>.Instance.SendMessage(TypeOfMessage.CreateNew, "Machine" + num);
+					EZSingletonMono<EZMessageT>.Instance.SendMessage(TypeOfMessage.CreateNew, "Machine" + level);
 				}
 			}
-			num++;
+			level++;
 		}
 	}
 
@@ -548,25 +548,25 @@ public class GlobalData : MonoBehaviour
 	public float GetActiveMachineValue()
 	{
 		int usedMachineOccupiedNum = this.UsedMachineOccupiedNum;
-		int num = 0;
+		int machineTotal = 0;
 		foreach (ItemUpgradeUIDomain itemUpgradeUIDomain in this.saveDomain.upgradeDict.Values)
 		{
-			num += itemUpgradeUIDomain.liuShuiNum;
+			machineTotal += itemUpgradeUIDomain.liuShuiNum;
 		}
-		return (float)usedMachineOccupiedNum / (float)num;
+		return (float)usedMachineOccupiedNum / (float)machineTotal;
 	}
 
 	public int GetRukouXiaoLv()
 	{
-		int num = 0;
+		int timeTotal = 0;
 		foreach (ItemRukouDomain itemRukouDomain in this.saveDomain.rukouList)
 		{
 			if (!itemRukouDomain.isSHowBtnBuy)
 			{
-				num += itemRukouDomain.time;
+				timeTotal += itemRukouDomain.time;
 			}
 		}
-		return num;
+		return timeTotal;
 	}
 
 	public string GetAllValue()
@@ -592,9 +592,9 @@ public class GlobalData : MonoBehaviour
 		{
 			total += restUIDomain.shouHJNum;
 		}
-		foreach (RestUIDomain restUIDomain2 in this.saveDomain.gymRoomDict.Values)
+		foreach (RestUIDomain gymDomain in this.saveDomain.gymRoomDict.Values)
 		{
-			total += restUIDomain2.shouHJNum;
+			total += gymDomain.shouHJNum;
 		}
 		return used + "/" + total;
 	}
@@ -641,37 +641,37 @@ public class GlobalData : MonoBehaviour
 
 	public BigInteger GetSaleMoney(int gongxuNum)
 	{
-		BigInteger bigInteger = 0;
+		BigInteger saleMoney = 0;
 		for (int i = 1; i <= gongxuNum; i++)
 		{
 			ItemUpgradeUIDomain itemUpgradeUIDomain = null;
 			GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(i, out itemUpgradeUIDomain);
 			if (itemUpgradeUIDomain != null)
 			{
-				bigInteger += this.GetGongXuSaleMoney(i);
+				saleMoney += this.GetGongXuSaleMoney(i);
 			}
 		}
-		return bigInteger;
+		return saleMoney;
 	}
 
 	public BigInteger GetAllBuyedMachinePriceSum()
 	{
-		BigInteger bigInteger = 0;
+		BigInteger priceSum = 0;
 		for (int i = 1; i <= 9; i++)
 		{
 			ItemUpgradeUIDomain itemUpgradeUIDomain = null;
 			GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(i, out itemUpgradeUIDomain);
 			if (itemUpgradeUIDomain != null)
 			{
-				bigInteger += EZNumber.DeserializeNumber(itemUpgradeUIDomain.priceSale);
+				priceSum += EZNumber.DeserializeNumber(itemUpgradeUIDomain.priceSale);
 			}
 		}
-		return bigInteger;
+		return priceSum;
 	}
 
 	private BigInteger GetGongXuSaleMoney(int gongXuNumi)
 	{
-		BigInteger bigInteger = 0;
+		BigInteger saleMoney = 0;
 		ItemUpgradeUIDomain itemUpgradeUIDomain = null;
 		GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(gongXuNumi, out itemUpgradeUIDomain);
 		UpgradeCanavsConfigData upgradeItemData = EZSingleton<ConfigManager>.Instance.GetUpgradeItemData(itemUpgradeUIDomain.nameDL, itemUpgradeUIDomain.idXL);
@@ -691,10 +691,10 @@ public class GlobalData : MonoBehaviour
 		if (itemUpgradeUIDomain != null && itemUpgradeUIDomain.priceSale != null && itemUpgradeUIDomain.priceSale != "")
 		{
 			int factorTimes10000 = (int)(shopFactor * recruitFactor * adFactor * 10000f);
-			bigInteger = EZNumber.DeserializeNumber(itemUpgradeUIDomain.priceSale) * new BigInteger(factorTimes10000);
-			bigInteger /= new BigInteger(10000);
+			saleMoney = EZNumber.DeserializeNumber(itemUpgradeUIDomain.priceSale) * new BigInteger(factorTimes10000);
+			saleMoney /= new BigInteger(10000);
 		}
-		return bigInteger;
+		return saleMoney;
 	}
 
 	public void SetPopupKey(string key)
@@ -798,12 +798,12 @@ public class GlobalData : MonoBehaviour
 
 	public int GetDiamond()
 	{
-		int num = 0;
+		int diamondTotal = 0;
 		foreach (GameDataDomain gameDataDomain in this.saveMultiDomain.sceneDomainDict.Values)
 		{
-			num += gameDataDomain.currency.diamond;
+			diamondTotal += gameDataDomain.currency.diamond;
 		}
-		return num;
+		return diamondTotal;
 	}
 
 	public int GetActualAddMoneyNum(int num)
@@ -1046,12 +1046,12 @@ public class GlobalData : MonoBehaviour
 		if (GlobalData.Instance.saveDomain.shopDict != null)
 		{
 			ItemShopDomain itemShopDomain = null;
-			foreach (ItemShopDomain itemShopDomain2 in GlobalData.Instance.saveDomain.shopDict.Values)
+			foreach (ItemShopDomain shop in GlobalData.Instance.saveDomain.shopDict.Values)
 			{
-				if (itemShopDomain2.piPei.IndexOf("招聘") != -1)
+				if (shop.piPei.IndexOf("招聘") != -1)
 				{
-					itemShopDomain = itemShopDomain2;
-					result = itemShopDomain2.lv;
+					itemShopDomain = shop;
+					result = shop.lv;
 					break;
 				}
 			}
@@ -1150,11 +1150,11 @@ public class GlobalData : MonoBehaviour
 			string gongXuNameBgNum = num.GetGongXuNameBgNum();
 			if (gongXuNameBgNum != "no")
 			{
-				foreach (ItemShopDomain itemShopDomain2 in GlobalData.Instance.saveDomain.shopDict.Values)
+				foreach (ItemShopDomain shop in GlobalData.Instance.saveDomain.shopDict.Values)
 				{
-					if (itemShopDomain2.piPei.IndexOf(gongXuNameBgNum) != -1 && itemShopDomain2.piPei.IndexOf("加工") != -1)
+					if (shop.piPei.IndexOf(gongXuNameBgNum) != -1 && shop.piPei.IndexOf("加工") != -1)
 					{
-						itemShopDomain = itemShopDomain2;
+						itemShopDomain = shop;
 						break;
 					}
 				}
@@ -1177,11 +1177,11 @@ public class GlobalData : MonoBehaviour
 			string gongXuNameBgNum = num.GetGongXuNameBgNum();
 			if (gongXuNameBgNum != "no")
 			{
-				foreach (ItemShopDomain itemShopDomain2 in GlobalData.Instance.saveDomain.shopDict.Values)
+				foreach (ItemShopDomain shop in GlobalData.Instance.saveDomain.shopDict.Values)
 				{
-					if (itemShopDomain2.piPei.IndexOf(gongXuNameBgNum) != -1 && itemShopDomain2.piPei.IndexOf("收益") != -1)
+					if (shop.piPei.IndexOf(gongXuNameBgNum) != -1 && shop.piPei.IndexOf("收益") != -1)
 					{
-						itemShopDomain = itemShopDomain2;
+						itemShopDomain = shop;
 						break;
 					}
 				}
@@ -1218,10 +1218,10 @@ public class GlobalData : MonoBehaviour
 
 	public int GetBuildDoneNum()
 	{
-		int num = 0;
+		int doneCount = 0;
 		if (this.saveDomain.buildDict == null)
 		{
-			num = 0;
+			doneCount = 0;
 		}
 		else
 		{
@@ -1229,11 +1229,11 @@ public class GlobalData : MonoBehaviour
 			{
 				if (itemBuildUIDomain.isBuildDone)
 				{
-					num++;
+					doneCount++;
 				}
 			}
 		}
-		return num;
+		return doneCount;
 	}
 
 	public static BigInteger Lerp(BigInteger a, BigInteger b, float t)
@@ -1245,8 +1245,8 @@ public class GlobalData : MonoBehaviour
 		}
 		else
 		{
-			int num = (int)(Mathf.Clamp01(t) * 10000f);
-			result = a * new BigInteger(10000) + (b - a) * new BigInteger(num);
+			int tTimes10000 = (int)(Mathf.Clamp01(t) * 10000f);
+			result = a * new BigInteger(10000) + (b - a) * new BigInteger(tTimes10000);
 			result /= new BigInteger(10000);
 		}
 		return result;
