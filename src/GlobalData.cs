@@ -542,7 +542,7 @@ public class GlobalData : MonoBehaviour
 	{
 		int value = Mathf.Clamp(this.UsedCarNum, 0, RuleManager.GetTCCTCW(this.saveDomain.parkLot.lvPark));
 		int tcctcw = RuleManager.GetTCCTCW(this.saveDomain.parkLot.lvPark);
-		return (float)value / (float)tcctcw;
+		return (float)value / tcctcw;
 	}
 
 	public float GetActiveMachineValue()
@@ -553,7 +553,7 @@ public class GlobalData : MonoBehaviour
 		{
 			machineTotal += itemUpgradeUIDomain.liuShuiNum;
 		}
-		return (float)usedMachineOccupiedNum / (float)machineTotal;
+		return (float)usedMachineOccupiedNum / machineTotal;
 	}
 
 	public int GetRukouXiaoLv()
