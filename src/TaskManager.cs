@@ -62,7 +62,7 @@ public class TaskManager
         return false;
     }
 
-    private static bool MakeUpgradeItem(int num, ref float sVal,int indexK)
+    private static bool MakeUpgradeItem(int taskNum, ref float sVal,int indexK)
     {
         ItemUpgradeUIDomain itemDomain = null;
         GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(indexK, out itemDomain);
@@ -71,13 +71,13 @@ public class TaskManager
             sVal = 0;
             return false;
         }
-        if (num <= itemDomain.madeNum)
+        if (taskNum <= itemDomain.madeNum)
         {
             sVal = 1;
             return true;
         }
 
-        sVal = itemDomain.madeNum * 1f / num;
+        sVal = itemDomain.madeNum * 1f / taskNum;
         return false;
     }
 
@@ -116,24 +116,24 @@ public class TaskManager
 
         if (data.TaskObj.LastIndexOf("休息室") != -1)
         {
-            int k = 0;
+            int roomId = 0;
             if (data.TaskDes.IndexOf("1")!=-1)
             {
-                k = 1;
+                roomId = 1;
             }
            else if (data.TaskDes.IndexOf("2")!=-1)
             {
-                k = 2;
+                roomId = 2;
             }
             else if (data.TaskDes.IndexOf("3")!=-1)
             {
-                k = 3;
+                roomId = 3;
             }
             RestUIDomain domain = null;
-            GlobalData.Instance.saveDomain.restRoomDict.TryGetValue(k, out domain);
+            GlobalData.Instance.saveDomain.restRoomDict.TryGetValue(roomId, out domain);
             if (domain == null)
             {
-                Debug.LogError("任务-没有找见你要升级的休息室："+k);
+                Debug.LogError("任务-没有找见你要升级的休息室："+roomId);
                 return false;
             }
             if (data.TaskObj.LastIndexOf("的") != -1)
@@ -166,25 +166,25 @@ public class TaskManager
 
         if (data.TaskObj.LastIndexOf("健身房") != -1)
         {
-            int k = 0;
+            int roomId = 0;
             if (data.TaskDes.IndexOf("1") != -1)
             {
-                k = 1;
+                roomId = 1;
             }
             else if (data.TaskDes.IndexOf("2") != -1)
             {
-                k = 2;
+                roomId = 2;
             }
             else if (data.TaskDes.IndexOf("3") != -1)
             {
-                k = 3;
+                roomId = 3;
             }
            
             RestUIDomain domain = null;
-            GlobalData.Instance.saveDomain.gymRoomDict.TryGetValue(k, out domain);
+            GlobalData.Instance.saveDomain.gymRoomDict.TryGetValue(roomId, out domain);
             if (domain == null)
             {
-                Debug.LogError("任务-没有找见你要升级的健身房：" + k);
+                Debug.LogError("任务-没有找见你要升级的健身房：" + roomId);
                 return false;
             }
             if (data.TaskObj.LastIndexOf("的") != -1)
@@ -217,26 +217,26 @@ public class TaskManager
 
         if (data.TaskObj.LastIndexOf("入口") != -1)
         {
-            int k = 0;
+            int index = 0;
             if (data.TaskDes.IndexOf("4") != -1)
             {
-                k = 4;
+                index = 4;
             }else if (data.TaskDes.IndexOf("2") != -1)
             {
-                k = 2;
+                index = 2;
             }
             else if (data.TaskDes.IndexOf("3") != -1)
             {
-                k = 3;
+                index = 3;
             }
             else if (data.TaskDes.IndexOf("5") != -1)
             {
-                k = 5;
+                index = 5;
             }
-            ItemRukouDomain domain =GlobalData.Instance.saveDomain.rukouList[k];
+            ItemRukouDomain domain =GlobalData.Instance.saveDomain.rukouList[index];
             if (domain == null)
             {
-                Debug.LogError("任务-没有找见你要升级的入口："+k);
+                Debug.LogError("任务-没有找见你要升级的入口："+index);
                 return false;
             }
             float originV = domain.lv;
@@ -494,17 +494,17 @@ public class TaskManager
         return false;
     }
 
-    private static bool RuKou(int num, ref float sVal)
+    private static bool RuKou(int needCount, ref float sVal)
     {
-        int k = 0;
+        int boughtCount = 0;
         for (int i = 0; i < GlobalData.Instance.saveDomain.rukouList.Count; i++)
         {
             if (!GlobalData.Instance.saveDomain.rukouList[i].isSHowBtnBuy)
-                k += 1;
+                boughtCount += 1;
         }
-        if (k < num)
+        if (boughtCount < needCount)
         {
-            sVal = k * 1f / num;
+            sVal = boughtCount * 1f / needCount;
             return false;
         }
         sVal = 1;
@@ -513,7 +513,7 @@ public class TaskManager
 
     static bool BuildRest(string des,ref float sVal)
     {
-        int k = 0;
+        int builtCount = 0;
         if (GlobalData.Instance.saveDomain.restRoomDict == null)
         {
             return false;
@@ -522,13 +522,13 @@ public class TaskManager
         {
             if (item.shouHJNum> 0)
             {
-                k++;
+                builtCount++;
             }
         }
 
         if (des.LastIndexOf("1") != -1)
         {
-            if (k < 1)
+            if (builtCount < 1)
             {
                 sVal = 0;
                 return false;
@@ -538,7 +538,7 @@ public class TaskManager
         }
         if (des.LastIndexOf("2") != -1)
         {
-            if (k < 2)
+            if (builtCount < 2)
             {
                 sVal = 0;
                 return false;
@@ -548,7 +548,7 @@ public class TaskManager
         }
         if (des.LastIndexOf("3") != -1)
         {
-            if (k < 3)
+            if (builtCount < 3)
             {
                 sVal = 0;
                 return false;
