@@ -44,10 +44,10 @@ public class RecordManager : MonoBehaviour {
 
 
     private void Init() {
-        SaveSceneDomain _domainRe = EZSingleton<EZSave>.Instance.LoadRecord<SaveSceneDomain>(saveKey);
+        SaveSceneDomain savedScenes = EZSingleton<EZSave>.Instance.LoadRecord<SaveSceneDomain>(saveKey);
 
-        if (_domainRe != null) {
-            scenesDomain = _domainRe;
+        if (savedScenes != null) {
+            scenesDomain = savedScenes;
         }
         else if (scenesDomain == null) {
             scenesDomain = new SaveSceneDomain();
@@ -55,12 +55,12 @@ public class RecordManager : MonoBehaviour {
 
         this._domain = new GameDataDomain();
 
-        GameDataDomain tmpDomain = null;
+        GameDataDomain savedDomain = null;
 
-        scenesDomain.sceneDomainDict.TryGetValue(scenesDomain.sceneNum, out tmpDomain);
+        scenesDomain.sceneDomainDict.TryGetValue(scenesDomain.sceneNum, out savedDomain);
 
-        if (tmpDomain != null) {
-            this._domain = tmpDomain;
+        if (savedDomain != null) {
+            this._domain = savedDomain;
         }
         else {
             scenesDomain.sceneDomainDict.Add(scenesDomain.sceneNum, this._domain);
@@ -78,21 +78,21 @@ public class RecordManager : MonoBehaviour {
             }
         }
 
-        Dictionary<int, ItemShopDomain> dictshopTmp = new Dictionary<int, ItemShopDomain>();
+        Dictionary<int, ItemShopDomain> mergedShopDict = new Dictionary<int, ItemShopDomain>();
 
         foreach (GameDataDomain itemDomain in scenesDomain.sceneDomainDict.Values) {
-            foreach (int idknum in itemDomain.shopDict.Keys) {
-                if (dictshopTmp.ContainsKey(idknum)) {
-                    dictshopTmp[idknum].lv = itemDomain.shopDict[idknum].lv;
+            foreach (int shopId in itemDomain.shopDict.Keys) {
+                if (mergedShopDict.ContainsKey(shopId)) {
+                    mergedShopDict[shopId].lv = itemDomain.shopDict[shopId].lv;
                 }
                 else {
-                    dictshopTmp.Add(idknum, itemDomain.shopDict[idknum]);
+                    mergedShopDict.Add(shopId, itemDomain.shopDict[shopId]);
                 }
             }
         }
 
         foreach (GameDataDomain itemDomain in scenesDomain.sceneDomainDict.Values) {
-            itemDomain.shopDict = dictshopTmp;
+            itemDomain.shopDict = mergedShopDict;
         }
 
 
