@@ -109,8 +109,7 @@ public class RecordManager : MonoBehaviour {
     }
 
     private void SetAudio() {
-        bool musicOn = _domain.music.musicOn;
-        if (musicOn) {
+        if (_domain.music.musicOn) {
             GlobalData.Instance.PlayBgm();
             EZAudio.ResumeAllMusics();
         }
