@@ -16,42 +16,42 @@ public static class EZNumber
 
     public static string serializeNumber(BigInteger currency)
     {
-        int i = 0;
+        int unitIndex = 0;
         string str = currency.ToString();
-        // The digit count divided by 3 gives a first unit index. For 1234567 (7 digits), i is 2
-        // and f becomes 1234567/1000000 = 1.234567, which is shown as 1.23 with unit 2.
-        i = str.Length / 3;
-        float f = 0;
-        if (i > 1)
+        // The digit count divided by 3 gives a first unit index. For 1234567 (7 digits), unitIndex
+        // is 2 and scaled becomes 1234567/1000000 = 1.234567, which is shown as 1.23 with unit 2.
+        unitIndex = str.Length / 3;
+        float scaled = 0;
+        if (unitIndex > 1)
         {
-            f = (float)(currency / (BigInteger)Math.Pow(1000, i - 2)) / 1000000;
+            scaled = (float)(currency / (BigInteger)Math.Pow(1000, unitIndex - 2)) / 1000000;
         }
         else
         {
-            f = (float)currency / (int)Math.Pow(1000, i);
+            scaled = (float)currency / (int)Math.Pow(1000, unitIndex);
         }
 
-        while (f > 500)
+        while (scaled > 500)
         {
-            if (i >= 30)
+            if (unitIndex >= 30)
                 break;
-            i++;
-            f /= 1000;
+            unitIndex++;
+            scaled /= 1000;
         }
-        // Steps back down when f fell below 1. For example, 999 gives i 1 and f 0.999, which
-        // becomes i 0 and plain 999.
-        while (f > 0 && f < 1 && i > 0)
+        // Steps back down when scaled fell below 1. For example, 999 gives unitIndex 1 and scaled
+        // 0.999, which becomes unitIndex 0 and plain 999.
+        while (scaled > 0 && scaled < 1 && unitIndex > 0)
         {
-            i--;
-            f *= 1000;
+            unitIndex--;
+            scaled *= 1000;
         }
-        if (i == 0)
+        if (unitIndex == 0)
         {
-            str = ((int)f).ToString();
+            str = ((int)scaled).ToString();
         }
         else
         {
-            str = (float)decimal.Round((decimal)f, 2) + ((MoneyUnit)i).ToString();
+            str = (float)decimal.Round((decimal)scaled, 2) + ((MoneyUnit)unitIndex).ToString();
         }
 
         return str;
@@ -79,21 +79,21 @@ public static class EZNumber
             allSec = allSec - (minute * 60);
         }
         int second1 = allSec;
-        string h1 = hour + "小时";
-        string m1 = minute + "分钟";
-        string s1 = second1 + "秒";
-        string timess = "";
+        string hourText = hour + "小时";
+        string minuteText = minute + "分钟";
+        string secondText = second1 + "秒";
+        string timeText = "";
         if (hour != 0)
         {
-            timess = timess + h1;
+            timeText = timeText + hourText;
         }
         // Minutes show whenever hours do, so 3605 gives 1小时0分钟5秒.
         if (minute != 0 || hour != 0)
         {
-            timess = timess + m1;
+            timeText = timeText + minuteText;
         }
-        timess = timess + s1;
+        timeText = timeText + secondText;
 
-        return timess;
+        return timeText;
     }
 }
