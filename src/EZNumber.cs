@@ -16,12 +16,11 @@ public static class EZNumber
 
     public static string serializeNumber(BigInteger currency)
     {
-        int unitIndex = 0;
         string str = currency.ToString();
         // The digit count divided by 3 gives a first unit index. For 1234567 (7 digits), unitIndex
         // is 2 and scaled becomes 1234567/1000000 = 1.234567, which is shown as 1.23 with unit 2.
-        unitIndex = str.Length / 3;
-        float scaled = 0;
+        int unitIndex = str.Length / 3;
+        float scaled;
         if (unitIndex > 1)
         {
             scaled = (float)(currency / (BigInteger)Math.Pow(1000, unitIndex - 2)) / 1000000;
@@ -78,10 +77,9 @@ public static class EZNumber
             minute = allSec / 60;
             allSec = allSec - (minute * 60);
         }
-        int second1 = allSec;
         string hourText = hour + "小时";
         string minuteText = minute + "分钟";
-        string secondText = second1 + "秒";
+        string secondText = allSec + "秒";
         string timeText = "";
         if (hour != 0)
         {
