@@ -32,7 +32,7 @@ public static class EZNumber
 
         while (scaled > 500)
         {
-            if (unitIndex >= 30)
+            if (unitIndex >= (int)MoneyUnit.zz)
                 break;
             unitIndex++;
             scaled /= 1000;
