@@ -16,11 +16,11 @@ public class EZMessageT : MelroNia.EZSingletonMono<EZMessageT>
 	}
 
 	/// <summary>
-	/// Only string keys are kept, whatever dt is. A second registration under the same key
+	/// Only string keys are kept, whatever delegateType is. A second registration under the same key
 	/// multicasts, so one send runs both delegates, and registering the same delegate twice makes
 	/// it run twice.
 	/// </summary>
-	public void RegisterEvent_M<T1, T2>(T1 eventType, T2 delegete, DelegeteType dt = DelegeteType.SINGULAR)
+	public void RegisterEvent_M<T1, T2>(T1 eventType, T2 delegete, DelegeteType delegateType = DelegeteType.SINGULAR)
 	{
 		if (eventType is string)
 		{

@@ -707,9 +707,9 @@ public class GlobalData : MonoBehaviour
 		return this.popupKey;
 	}
 
-	public void MadePart(int num)
+	public void MadePart(int gongxuNum)
 	{
-		for (int i = 1; i <= num; i++)
+		for (int i = 1; i <= gongxuNum; i++)
 		{
 			ItemUpgradeUIDomain itemUpgradeUIDomain = null;
 			GlobalData.Instance.saveDomain.upgradeDict.TryGetValue(i, out itemUpgradeUIDomain);

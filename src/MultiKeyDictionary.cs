@@ -18,17 +18,17 @@ public class MultiKeyDictionary<T1, T2,T3> : Dictionary<T1, Dictionary<T2,T3>>
                 Add(key, new Dictionary<T2,T3>());//creates inner hashtable if it does not exist
             }
 
-            Dictionary<T2, T3> t;
-            TryGetValue(key, out t);
-            return t;
+            Dictionary<T2, T3> inner;
+            TryGetValue(key, out inner);
+            return inner;
         }
     }
     public bool ContainsKey(T1 key1, T2 key2) // to support ContainsKey(key1, key2)
     {
-        Dictionary<T2,T3> t;
-        TryGetValue(key1, out t);
-        if (t == null)
+        Dictionary<T2,T3> inner;
+        TryGetValue(key1, out inner);
+        if (inner == null)
             return false;
-        return t.ContainsKey(key2);
+        return inner.ContainsKey(key2);
     }
 }

@@ -13,9 +13,9 @@ using UnityEngine;
 public class ReadAnimationNameDtatCsv
 {
     //readCsv方法，filePath为csv文件路径
-    //n为标题行，以该行值开头往后的内容存储至DataTable中
+    //headerLine为标题行，以该行值开头往后的内容存储至DataTable中
     //excel数据无论有多行或多列,在进行excel转csv时,数据的背后都会被添加256个逗号（csv文件会自动填补256列，256是csv默认最大列数）,所以必须进行判空操作
-    public static DataTable ReadCsv(string filePath, int n)//这个n代表第几行开始读取  默认读取第一行为columns
+    public static DataTable ReadCsv(string filePath, int headerLine)//这个headerLine代表第几行开始读取  默认读取第一行为columns
     {
         if (string.IsNullOrEmpty(filePath))
         {
@@ -33,7 +33,7 @@ public class ReadAnimationNameDtatCsv
             // Split is a plain comma split, so a quoted field that contains a comma is cut in two.
             // Each data line must yield no more fields than the header row has columns.
             string[] strs = sr.ReadLine().Split(',');
-            if (index == n)
+            if (index == headerLine)
             {
                 for (int i = 0; i < strs.Length; i++)
                 {
@@ -50,9 +50,9 @@ public class ReadAnimationNameDtatCsv
                 }
             }
 
-            // Lines before n are skipped and line n only supplies column names. Every later line
-            // becomes a row, and cells past the fields a line supplies stay DBNull.
-            if (index >= n + 1)
+            // Lines before headerLine are skipped and line headerLine only supplies column names.
+            // Every later line becomes a row, and cells past the fields a line supplies stay DBNull.
+            if (index >= headerLine + 1)
             {
                 DataRow dr = dt.NewRow();
                 for (int i = 0; i < strs.Length; i++)
