@@ -547,13 +547,12 @@ public class GlobalData : MonoBehaviour
 
 	public float GetActiveMachineValue()
 	{
-		int usedMachineOccupiedNum = this.UsedMachineOccupiedNum;
 		int machineTotal = 0;
 		foreach (ItemUpgradeUIDomain itemUpgradeUIDomain in this.saveDomain.upgradeDict.Values)
 		{
 			machineTotal += itemUpgradeUIDomain.liuShuiNum;
 		}
-		return (float)usedMachineOccupiedNum / machineTotal;
+		return (float)this.UsedMachineOccupiedNum / machineTotal;
 	}
 
 	public int GetRukouXiaoLv()
