@@ -124,8 +124,8 @@ public class RecordManager : MonoBehaviour {
         SaveData();
     }
 
-    public void OnApplicationPause(bool focus) {
-        if (focus) {
+    public void OnApplicationPause(bool paused) {
+        if (paused) {
 
             //记录离线时间并且保存
             _domain.offLineSecond = GlobalData.GetTimeStamp(true);
