@@ -44,10 +44,10 @@ public class RecordManager : MonoBehaviour {
 
 
     private void Init() {
-        SaveSceneDomain _domainRe = EZSingleton<EZSave>.Instance.LoadRecord<SaveSceneDomain>(saveKey);
+        SaveSceneDomain savedScenes = EZSingleton<EZSave>.Instance.LoadRecord<SaveSceneDomain>(saveKey);
 
-        if (_domainRe != null) {
-            scenesDomain = _domainRe;
+        if (savedScenes != null) {
+            scenesDomain = savedScenes;
         }
         else if (scenesDomain == null) {
             scenesDomain = new SaveSceneDomain();
@@ -55,12 +55,12 @@ public class RecordManager : MonoBehaviour {
 
         this._domain = new GameDataDomain();
 
-        GameDataDomain tmpDomain = null;
+        GameDataDomain savedDomain = null;
 
-        scenesDomain.sceneDomainDict.TryGetValue(scenesDomain.sceneNum, out tmpDomain);
+        scenesDomain.sceneDomainDict.TryGetValue(scenesDomain.sceneNum, out savedDomain);
 
-        if (tmpDomain != null) {
-            this._domain = tmpDomain;
+        if (savedDomain != null) {
+            this._domain = savedDomain;
         }
         else {
             scenesDomain.sceneDomainDict.Add(scenesDomain.sceneNum, this._domain);
@@ -78,21 +78,21 @@ public class RecordManager : MonoBehaviour {
             }
         }
 
-        Dictionary<int, ItemShopDomain> dictshopTmp = new Dictionary<int, ItemShopDomain>();
+        Dictionary<int, ItemShopDomain> mergedShopDict = new Dictionary<int, ItemShopDomain>();
 
         foreach (GameDataDomain itemDomain in scenesDomain.sceneDomainDict.Values) {
-            foreach (int idknum in itemDomain.shopDict.Keys) {
-                if (dictshopTmp.ContainsKey(idknum)) {
-                    dictshopTmp[idknum].lv = itemDomain.shopDict[idknum].lv;
+            foreach (int shopId in itemDomain.shopDict.Keys) {
+                if (mergedShopDict.ContainsKey(shopId)) {
+                    mergedShopDict[shopId].lv = itemDomain.shopDict[shopId].lv;
                 }
                 else {
-                    dictshopTmp.Add(idknum, itemDomain.shopDict[idknum]);
+                    mergedShopDict.Add(shopId, itemDomain.shopDict[shopId]);
                 }
             }
         }
 
         foreach (GameDataDomain itemDomain in scenesDomain.sceneDomainDict.Values) {
-            itemDomain.shopDict = dictshopTmp;
+            itemDomain.shopDict = mergedShopDict;
         }
 
 
@@ -109,8 +109,7 @@ public class RecordManager : MonoBehaviour {
     }
 
     private void SetAudio() {
-        bool musicOn = _domain.music.musicOn;
-        if (musicOn) {
+        if (_domain.music.musicOn) {
             GlobalData.Instance.PlayBgm();
             EZAudio.ResumeAllMusics();
         }
@@ -125,8 +124,8 @@ public class RecordManager : MonoBehaviour {
         SaveData();
     }
 
-    public void OnApplicationPause(bool focus) {
-        if (focus) {
+    public void OnApplicationPause(bool paused) {
+        if (paused) {
 
             //记录离线时间并且保存
             _domain.offLineSecond = GlobalData.GetTimeStamp(true);

@@ -68,24 +68,24 @@ public class RuleManager
     /// <summary>
     /// 计算钻石招募的费用
     /// </summary>
-    /// <param name="data1"></param>
+    /// <param name="data"></param>
     /// <returns></returns>
-    public static System.Numerics.BigInteger GetRecruitCostByDia(RecuitData data1)
+    public static System.Numerics.BigInteger GetRecruitCostByDia(RecuitData data)
     {
-        return (data1.ID + 1) * 1000;
+        return (data.ID + 1) * 1000;
     }
 
-    internal static int GetSceneChangeCostByCoin(SceneData data1)
+    internal static int GetSceneChangeCostByCoin(SceneData data)
     {
-        return (data1.ID + 1) * 1000;
+        return (data.ID + 1) * 1000;
     }
 
     /// <summary>
     /// 计算商店购买所花的钻石
     /// </summary>
-    /// <param name="data1"></param>
+    /// <param name="data"></param>
     /// <returns></returns>
-    public static int GetShopCostByDia(ShopData data1)
+    public static int GetShopCostByDia(ShopData data)
     {
         return 100;
     }
@@ -100,8 +100,7 @@ public class RuleManager
     /// <returns></returns>
     public static float GetUpgradeCanavLVCost(int lv, UpgradeCanavsConfigData dataC, UpgradeCanavsConfigData dataFrist)
     {
-        float outNum = dataFrist.value1 * UnityEngine.Mathf.Pow(1.02f, lv - 1);
-        return outNum;
+        return dataFrist.value1 * UnityEngine.Mathf.Pow(1.02f, lv - 1);
     }
     public static System.Numerics.BigInteger GetUpgradeCanavLVCost2(int lv, UpgradeCanavsConfigData dataC, UpgradeCanavsConfigData dataFrist)
     {
@@ -109,8 +108,7 @@ public class RuleManager
         {
             lv = dataC.minLV;
         }
-        System.Numerics.BigInteger outNum = (System.Numerics.BigInteger)(dataFrist.value1 * UnityEngine.Mathf.Pow(1.02f, (lv - 1)));
-        return outNum;
+        return (System.Numerics.BigInteger)(dataFrist.value1 * UnityEngine.Mathf.Pow(1.02f, (lv - 1)));
     }
 
     /// <summary>
@@ -127,8 +125,7 @@ public class RuleManager
         {
             lv = dataC.minLV;
         }
-        float outNum = dataFrist.value8 - dataFrist.value9 * (lv - 1);
-        return outNum;
+        return dataFrist.value8 - dataFrist.value9 * (lv - 1);
     }
     /// <summary>
     /// 购买流水线的费用
@@ -140,8 +137,7 @@ public class RuleManager
     public static System.Numerics.BigInteger GetUpgradeCanavBuyCost(int lv,
         UpgradeCanavsConfigData dataC, UpgradeCanavsConfigData dataFrist)
     {
-        System.Numerics.BigInteger outNum = (System.Numerics.BigInteger)(dataFrist.value4 * UnityEngine.Mathf.Pow(1000, lv - 1));
-        return outNum;
+        return (System.Numerics.BigInteger)(dataFrist.value4 * UnityEngine.Mathf.Pow(1000, lv - 1));
     }
 
     /// <summary>
@@ -154,8 +150,7 @@ public class RuleManager
     public static System.Numerics.BigInteger GetUpgradeCanavRJCost(int lv,
         UpgradeCanavsConfigData dataC, UpgradeCanavsConfigData dataFrist)
     {
-        System.Numerics.BigInteger outNum = (System.Numerics.BigInteger)(dataFrist.value7 * UnityEngine.Mathf.Pow(10, lv - 1));
-        return outNum;
+        return (System.Numerics.BigInteger)(dataFrist.value7 * UnityEngine.Mathf.Pow(10, lv - 1));
     }
 
     internal static float GetGYSUpgradeCost(int lv)
@@ -337,13 +332,13 @@ public class RuleManager
     /// <returns></returns>
     public static float GetUpgradeCanavsNextLevelGet(UpgradeCanavsConfigData dataC)
     {
-        int l = dataC.idXL;
+        int nextIdXL = dataC.idXL;
         if (dataC.idXL + 1 <= 15)
         {
-            l = dataC.idXL + 1;
+            nextIdXL = dataC.idXL + 1;
         }
 
-        return (ConfigManager.Instance.GetUpgradeItemData(dataC.nameDaLei, l).value10) * 100;
+        return (ConfigManager.Instance.GetUpgradeItemData(dataC.nameDaLei, nextIdXL).value10) * 100;
     }
 
     /// <summary>
