@@ -363,12 +363,12 @@ public class Canvas_GymUI : MonoBehaviour
 
 	private void UpdateArrow()
 	{
-		int num = 0;
+		int maxID = 0;
 		foreach (RestUIDomain item in gymRoomDict.Values)
 		{
-			if (item.idk > num)
+			if (item.idk > maxID)
 			{
-				num = item.idk;
+				maxID = item.idk;
 			}
 		}
 		if (gymRoomDict.Count < 2)
@@ -383,13 +383,13 @@ public class Canvas_GymUI : MonoBehaviour
 			btnRightArrow.gameObject.SetActive(true);
 			return;
 		}
-		else if (nowShowNum > 1 && nowShowNum < num)
+		else if (nowShowNum > 1 && nowShowNum < maxID)
 		{
 			btnLeftArrow.gameObject.SetActive(true);
 			btnRightArrow.gameObject.SetActive(true);
 			return;
 		}
-		else if (nowShowNum == num)
+		else if (nowShowNum == maxID)
 		{
 			btnLeftArrow.gameObject.SetActive(true);
 			btnRightArrow.gameObject.SetActive(false);

@@ -478,12 +478,12 @@ public class Canvas_RestUIMap2 : MonoBehaviour
     }
     private void UpdateArrow()
     {
-        int num = 0;//有几张hurest表，那么最大表示有几个休息室
+        int maxID = 0;//有几张hurest表，那么最大表示有几个休息室
         foreach (var item in restRoomDict.Values)
         {
-            if (item.idk > num)
+            if (item.idk > maxID)
             {
-                num = item.idk;
+                maxID = item.idk;
             }
         }
 
@@ -499,12 +499,12 @@ public class Canvas_RestUIMap2 : MonoBehaviour
             btnLeftArrow.gameObject.SetActive(false);
             btnRightArrow.gameObject.SetActive(true);
         }
-        else if (nowShowNum > 1 && nowShowNum < num)
+        else if (nowShowNum > 1 && nowShowNum < maxID)
         {
             btnLeftArrow.gameObject.SetActive(true);
             btnRightArrow.gameObject.SetActive(true);
         }
-        else if (nowShowNum == num)
+        else if (nowShowNum == maxID)
         {
             btnLeftArrow.gameObject.SetActive(true);
             btnRightArrow.gameObject.SetActive(false);
