@@ -467,7 +467,7 @@ public class Canvas_RestUIMap2 : MonoBehaviour
         }
         else
         {
-            slider.value = (float)data1.lv / (float)dataC.maxLV;
+            slider.value = (float)data1.lv / dataC.maxLV;
         }
         txtSellNum.text = data1.shouHJNum.ToString() + "/" + dataC.yinShuiJi;
         txtLineNum.text = usedRestRoomShow.ToString();

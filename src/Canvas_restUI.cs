@@ -356,7 +356,7 @@ public class Canvas_restUI : MonoBehaviour {
         if (data1.lv == 1) {
             slider.value = 0;
         } else {
-            slider.value = (float)data1.lv / (float)dataC.maxLV;
+            slider.value = (float)data1.lv / dataC.maxLV;
         }
 
         txtSellNum.text = data1.shouHJNum + "/" + dataC.yinShuiJi;

@@ -53,7 +53,7 @@ public class ItemRukouUI : MonoBehaviour
         int nowNum = GetNowNumLine();
         if (nowNum == -1)
             return;
-        float setSlider = (float)nowNum / (float)maxNum;
+        float setSlider = (float)nowNum / maxNum;
         slider1.value = setSlider;
         if (setSlider < 0.4)
             sliderImg.color = green;
