@@ -55,8 +55,8 @@ public class Canvas_RuKouUI : MonoBehaviour
 		data.isSHowBtnBuy = true;
 		data.isSHowBtnUpgrade = true;
 		data.idK = nowCreateNum;
-		ItemRukouUI temp = Instantiate(rukouItemObj, parent).GetComponent<ItemRukouUI>();
-		temp.UpdateUI(data);
+		ItemRukouUI itemUI = Instantiate(rukouItemObj, parent).GetComponent<ItemRukouUI>();
+		itemUI.UpdateUI(data);
 		dataList.Add(data);
 		nowCreateNum++;
 		UpdateUI();

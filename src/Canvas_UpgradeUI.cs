@@ -477,7 +477,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
              EffectsManager.Instance.ShowUICirlceEffect(imgIconTitle.GetComponent<RectTransform>());
             MelroNia.EZAudio.PlayOnShortSound(GlobalData.Instance.dirPathSound + GlobalData.Instance.soundBtnUpgrade, 1);
             //等级++
-            var s = dataC;
+            var prevDataC = dataC;
             dataC = ConfigManager.Instance.GetUpgradeItemData(data1.nameDL, ++data1.idXL);
             if (dataC != null)
             {
@@ -485,7 +485,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
             }
             else
             {
-                dataC = s;
+                dataC = prevDataC;
                 data1.idXL--;
             }
 

@@ -63,14 +63,14 @@ public class Canvas_taskUI : MonoBehaviour {
                 else {
                     // 实例化任务
                     GameObject obj = Instantiate(gameObj, parent);
-                    ItemTaskUI objS = null;
+                    ItemTaskUI itemUI = null;
                     //稍后判断出生条件
                     //用于更新
                     if (dataC != null) {
-                        objS = obj.GetComponent<ItemTaskUI>();
+                        itemUI = obj.GetComponent<ItemTaskUI>();
                         //更新UI
-                        objS.UpdateUI(dataC);
-                        allTaskItemList.Add(objS);
+                        itemUI.UpdateUI(dataC);
+                        allTaskItemList.Add(itemUI);
                     }
                     startID++;
                 }

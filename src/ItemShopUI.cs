@@ -121,8 +121,8 @@ public class ItemShopUI : MonoBehaviour, Core.Utilities.IRewardAdCallBack
 
 	private void CheckMoneyEnough()
 	{
-		var tempCost = RuleManager.GetShopCostByDia(dataC);
-		if (GlobalData.Instance.saveDomain.currency.diamond >= tempCost)
+		var cost = RuleManager.GetShopCostByDia(dataC);
+		if (GlobalData.Instance.saveDomain.currency.diamond >= cost)
 		{
 			btnBuyDiamond.enabled = true;
 			btnBuyDiamond.GetComponent<Image>().color = EZSingletonMono<UIManagerK>.Instance.purple;

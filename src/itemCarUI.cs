@@ -138,8 +138,8 @@ public class itemCarUI : MonoBehaviour
 
 	private void CheckMoneyEnough()
 	{
-		var tempCost = EZNumber.DeserializeNumber(dataC.BuyCost);
-		if (EZNumber.DeserializeNumber(GlobalData.Instance.saveDomain.currency.money) >= tempCost)
+		var cost = EZNumber.DeserializeNumber(dataC.BuyCost);
+		if (EZNumber.DeserializeNumber(GlobalData.Instance.saveDomain.currency.money) >= cost)
 		{
 			btnBuy.enabled = true;
 			btnBuy.GetComponent<Image>().color = EZSingletonMono<UIManagerK>.Instance.red;
