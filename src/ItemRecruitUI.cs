@@ -14,7 +14,7 @@ public class ItemRecruitUI : MonoBehaviour,IRewardAdCallBack
     public TextMeshProUGUI txtTitle, txtDes, txtDes2, txtCost;
 
     public Image imgIcon, imgIconBg;
-    string path1 = "ui/招聘市场icon/";
+    string iconFolder = "ui/招聘市场icon/";
     public Button btnBuyDiamond, btnBuyAD;
     public TextMeshProUGUI txtBtnDes;
     [HideInInspector]
@@ -191,23 +191,23 @@ public class ItemRecruitUI : MonoBehaviour,IRewardAdCallBack
         }
       
         
-        var path = path1 + data.pic + "-yanse";
+        var path = iconFolder + data.pic + "-yanse";
         yanSePic = EZResource.Instance.LoadRes<Sprite>(path);
         if (yanSePic != null)
         {
             imgIcon.sprite = yanSePic;
         }
-        string path2 = path1 + data.picBg + "-yansebg";
-        Sprite richang = EZResource.Instance.LoadRes<Sprite>(path2);
-        if (richang != null)
+        string pathBg = iconFolder + data.picBg + "-yansebg";
+        Sprite spriteBg = EZResource.Instance.LoadRes<Sprite>(pathBg);
+        if (spriteBg != null)
         {
-            imgIconBg.sprite = richang;
+            imgIconBg.sprite = spriteBg;
         }
         //灰色图片
-        string path3 = path1 + data.pic + "-hui";
-        imggray = EZResource.Instance.LoadRes<Sprite>(path3);
-        string path4 = path1 + "hui";
-        imgBgGray = EZResource.Instance.LoadRes<Sprite>(path4);
+        string pathGray = iconFolder + data.pic + "-hui";
+        imggray = EZResource.Instance.LoadRes<Sprite>(pathGray);
+        string pathBgGray = iconFolder + "hui";
+        imgBgGray = EZResource.Instance.LoadRes<Sprite>(pathBgGray);
 
 
     }
@@ -232,23 +232,23 @@ public class ItemRecruitUI : MonoBehaviour,IRewardAdCallBack
         {
             txtDes2.text = EZLocalization.Instance.GetRightLanguage(dataC.Des2Key) + "+" + GetShopEffectForRecruit().ToString("P0");
         }
-        var path = path1 + dataC.pic + "-yanse";
+        var path = iconFolder + dataC.pic + "-yanse";
         yanSePic = EZResource.Instance.LoadRes<Sprite>(path);
         if (yanSePic != null)
         {
             imgIcon.sprite = yanSePic;
         }
-        string path2 = path1 + dataC.picBg + "-yansebg";
-        Sprite richang = EZResource.Instance.LoadRes<Sprite>(path2);
-        if (richang != null)
+        string pathBg = iconFolder + dataC.picBg + "-yansebg";
+        Sprite spriteBg = EZResource.Instance.LoadRes<Sprite>(pathBg);
+        if (spriteBg != null)
         {
-            imgIconBg.sprite = richang;
+            imgIconBg.sprite = spriteBg;
         }
         //灰色图片
-        string path3 = path1 + dataC.pic + "-hui";
-        imggray = EZResource.Instance.LoadRes<Sprite>(path3);
-        string path4 = path1 + "hui";
-        imgBgGray = EZResource.Instance.LoadRes<Sprite>(path4);
+        string pathGray = iconFolder + dataC.pic + "-hui";
+        imggray = EZResource.Instance.LoadRes<Sprite>(pathGray);
+        string pathBgGray = iconFolder + "hui";
+        imgBgGray = EZResource.Instance.LoadRes<Sprite>(pathBgGray);
 
     }
 
