@@ -65,23 +65,23 @@ public class Canvas_ParkLotUI : MonoBehaviour
 			GlobalData.Instance.saveDomain.parkLot = data1;
 		}
 		dataC = ConfigManager.Instance.GetJianZhuConfig("停车场");
-		ConfigMaxLvData tccMaxLV1 = null;
-		ConfigMaxLvData enterCarMaxLV1 = null;
-		ConfigMaxLvData enterWorkerMaxLV1 = null;
-		ConfigManager.Instance.config.ConfigMaxLvDataBynameK.TryGetValue("停车场", out tccMaxLV1);
-		if (tccMaxLV1 != null)
+		ConfigMaxLvData tccMaxLvData = null;
+		ConfigMaxLvData enterCarMaxLvData = null;
+		ConfigMaxLvData enterWorkerMaxLvData = null;
+		ConfigManager.Instance.config.ConfigMaxLvDataBynameK.TryGetValue("停车场", out tccMaxLvData);
+		if (tccMaxLvData != null)
 		{
-			tccMaxLV = tccMaxLV1.MaxLv;
+			tccMaxLV = tccMaxLvData.MaxLv;
 		}
-		ConfigManager.Instance.config.ConfigMaxLvDataBynameK.TryGetValue("停车场车流量", out enterCarMaxLV1);
-		if (enterCarMaxLV1 != null)
+		ConfigManager.Instance.config.ConfigMaxLvDataBynameK.TryGetValue("停车场车流量", out enterCarMaxLvData);
+		if (enterCarMaxLvData != null)
 		{
-			enterCarMaxLV = enterCarMaxLV1.MaxLv;
+			enterCarMaxLV = enterCarMaxLvData.MaxLv;
 		}
-		ConfigManager.Instance.config.ConfigMaxLvDataBynameK.TryGetValue("停车场人流量", out enterWorkerMaxLV1);
-		if (enterWorkerMaxLV1 != null)
+		ConfigManager.Instance.config.ConfigMaxLvDataBynameK.TryGetValue("停车场人流量", out enterWorkerMaxLvData);
+		if (enterWorkerMaxLvData != null)
 		{
-			enterWorkerMaxLV = enterWorkerMaxLV1.MaxLv;
+			enterWorkerMaxLV = enterWorkerMaxLvData.MaxLv;
 		}
 		UpdateUI();
 	}
