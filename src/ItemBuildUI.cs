@@ -17,12 +17,12 @@ public class ItemBuildUI : MonoBehaviour
     public Button btnBuild;
 
     private ItemBuildUIDomain data1;
-    private BuildCanavsConfigData config1;
+    private BuildCanavsConfigData dataC;
 
     void Start()
     {
         AddUIButtonEvent();
-        if (config1.id != 2)
+        if (dataC.id != 2)
         {
             Destroy(GetComponentInChildren<FingerPointObj>());
         }
@@ -35,7 +35,7 @@ public class ItemBuildUI : MonoBehaviour
 
     void CheckMoneyEnough()
     {
-        BigInteger cost = EZNumber.DeserializeNumber(config1.cost);
+        BigInteger cost = EZNumber.DeserializeNumber(dataC.cost);
         if (EZNumber.DeserializeNumber(GlobalData.Instance.saveDomain.currency.money) >= cost&&data1.isCanClick)
         {
             btnBuild.enabled = true;
@@ -59,11 +59,11 @@ public class ItemBuildUI : MonoBehaviour
         if (EZSingleton<ConfigManager>.Instance.CanClickBuildItem(data1.idK) == false)
             return;
 
-        BigInteger cost = EZNumber.DeserializeNumber(config1.cost);
+        BigInteger cost = EZNumber.DeserializeNumber(dataC.cost);
 
         if (GlobalData.Instance.MinusMoneyK(cost))
         {
-            EZMessageT.Instance.SendMessage(TypeOfMessage.switchLevel, config1.id + "");
+            EZMessageT.Instance.SendMessage(TypeOfMessage.switchLevel, dataC.id + "");
             data1.isBuildDone = true;
             if (data1.idK == 9)//由于第9个花费是0
             {
@@ -104,12 +104,12 @@ public class ItemBuildUI : MonoBehaviour
         btnBuild.gameObject.SetActive(!data1.isBuildDone);
         imgBuildDone.gameObject.SetActive(data1.isBuildDone);
 
-        config1 = EZSingleton<TabToySpace.MelroNia.EZTable>.Instance.GameTable.BuildCanavsConfigDataByid[data1.idK];
-        if (config1 == null) return;
-        txtCost.text = EZNumber.serializeNumber(config1.cost);
-        txtName.text = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(config1.localKey);
-        txtDes.text = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(config1.des);
-        string path = "ui/图标/" + config1.nameK + "/" + config1.imgIcon;
+        dataC = EZSingleton<TabToySpace.MelroNia.EZTable>.Instance.GameTable.BuildCanavsConfigDataByid[data1.idK];
+        if (dataC == null) return;
+        txtCost.text = EZNumber.serializeNumber(dataC.cost);
+        txtName.text = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.localKey);
+        txtDes.text = EZSingletonMono<EZLocalization>.Instance.GetRightLanguage(dataC.des);
+        string path = "ui/图标/" + dataC.nameK + "/" + dataC.imgIcon;
         Sprite sprite = MelroNia.EZSingletonMono<MelroNia.EZResource>.Instance.LoadRes<Sprite>(path);
         imgIcon.sprite = sprite;
     }
@@ -118,9 +118,9 @@ public class ItemBuildUI : MonoBehaviour
     {
         Dictionary<int, ItemUpgradeUIDomain> itemData1Dict = RecordManager.Instance.Domain.upgradeDict;
         ItemUpgradeUIDomain newItemData1 = new ItemUpgradeUIDomain();//创建一个新的数据，整理消息
-        newItemData1.nameDL = config1.nameK;
+        newItemData1.nameDL = dataC.nameK;
         newItemData1.idXL = 1;
-        newItemData1.idDL = config1.id;
+        newItemData1.idDL = dataC.id;
 
         //如果升级字典里面不存在，那么执行
 
