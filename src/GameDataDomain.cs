@@ -63,19 +63,19 @@ public class GameDataDomain {
 
 
         gymRoomDict = new Dictionary<int, RestUIDomain>();
-        RestUIDomain r = new RestUIDomain();
-        r.idk = 1;
-        this.gymRoomDict.Add(1, r);
+        RestUIDomain room = new RestUIDomain();
+        room.idk = 1;
+        this.gymRoomDict.Add(1, room);
 
 
         restRoomDict = new Dictionary<int, RestUIDomain>();
-        r = new RestUIDomain();
-        r.idk = 1;
-        this.restRoomDict.Add(1, r);
+        room = new RestUIDomain();
+        room.idk = 1;
+        this.restRoomDict.Add(1, room);
 
         this.gysRoomDict = new Dictionary<int, GYSUIDomain>();
-        GYSUIDomain g = new GYSUIDomain();
-        this.gysRoomDict.Add(1, g);
+        GYSUIDomain gysRoom = new GYSUIDomain();
+        this.gysRoomDict.Add(1, gysRoom);
 
         InitRuKou();
 
@@ -107,18 +107,18 @@ public class GameDataDomain {
     }
     private void InitRuKou() {
         rukouList = new List<ItemRukouDomain>();
-        ItemRukouDomain item = new ItemRukouDomain();
-        item.isSHowBtnBuy = false;
-        item.isSHowBtnUpgrade = true;
-        item.idK = 1;
+        ItemRukouDomain firstEntrance = new ItemRukouDomain();
+        firstEntrance.isSHowBtnBuy = false;
+        firstEntrance.isSHowBtnUpgrade = true;
+        firstEntrance.idK = 1;
 
 
-        ItemRukouDomain item2 = new ItemRukouDomain();
-        item2.isSHowBtnBuy = true;
-        item2.isSHowBtnUpgrade = true;
-        item2.idK = 2;
-        this.rukouList.Add(item);
-        this.rukouList.Add(item2);       
+        ItemRukouDomain secondEntrance = new ItemRukouDomain();
+        secondEntrance.isSHowBtnBuy = true;
+        secondEntrance.isSHowBtnUpgrade = true;
+        secondEntrance.idK = 2;
+        this.rukouList.Add(firstEntrance);
+        this.rukouList.Add(secondEntrance);       
     }
 
 
