@@ -68,24 +68,24 @@ public class Canvas_recruitUI : MonoBehaviour,EnableDisableK
     {
         int idPiC = -1;
         int weightTotal = 1000;
-        int num=Random.Range(1, weightTotal + 1);
-        if(num <= 260)
+        int roll=Random.Range(1, weightTotal + 1);
+        if(roll <= 260)
         {
             idPiC = 1;
         }
-        else if(num <= 530)
+        else if(roll <= 530)
         {
             idPiC = 2;
         }
-        else if(num <= 800)
+        else if(roll <= 800)
         {
             idPiC = 3;
         }
-        else if(num <=950)
+        else if(roll <=950)
         {
             idPiC = 4;
         }
-        else if(num <= 1000)
+        else if(roll <= 1000)
         {
             idPiC = 5;
         }
@@ -100,8 +100,8 @@ public class Canvas_recruitUI : MonoBehaviour,EnableDisableK
 
             }
         }
-        num = Random.Range(0, listData.Count);
-        return listData[num];
+        roll = Random.Range(0, listData.Count);
+        return listData[roll];
     }
     // Update is called once per frame
     void Update()

@@ -123,24 +123,24 @@ public class UIManagerK : EZSingletonMono<UIManagerK>
                 Debug.LogError("你没有这个类型的画布预制体:  " + type);
                 return null;
             }
-            GameObject tmp = null;
+            GameObject newCanvas = null;
             if (type == CanvasTypeK.POPUP
                 || type == CanvasTypeK.OFFLINE
                 || type == CanvasTypeK.SETTING
                 )
             {
-                 tmp =  GameObject.Instantiate(prefabRes, popupParent);
-                tmp.SetActive(true);
-                canvasObjDict.Add(type, tmp);
+                 newCanvas =  GameObject.Instantiate(prefabRes, popupParent);
+                newCanvas.SetActive(true);
+                canvasObjDict.Add(type, newCanvas);
             }
             else
             {
-                 tmp = GameObject.Instantiate(prefabRes, normalParent);
-                tmp.SetActive(true);
-                canvasObjDict.Add(type, tmp);
+                 newCanvas = GameObject.Instantiate(prefabRes, normalParent);
+                newCanvas.SetActive(true);
+                canvasObjDict.Add(type, newCanvas);
             }
          
-            return tmp;
+            return newCanvas;
         }
         canvasObjDict[type].SetActive(true);
         return canvasObjDict[type];
