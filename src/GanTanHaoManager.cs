@@ -15,19 +15,19 @@ public class GanTanHaoManager : MonoBehaviour
 
 	}
 
-	void CurrencyChangeEventFunc(string m, string d)
+	void CurrencyChangeEventFunc(string money, string diamond)
 	{
-		CanShowMe(m);
+		CanShowMe(money);
 	}
-	private void CanShowMe(string m)
+	private void CanShowMe(string money)
 	{
 		isOver = true;
-		ItemBuildUIDomain tempBuildItemOver = null;
+		ItemBuildUIDomain unbuiltItem = null;
 		foreach (var i in GlobalData.Instance.saveDomain.buildDict.Values)
 		{
 			if (i.isBuildDone == false)
 			{
-				tempBuildItemOver = i;
+				unbuiltItem = i;
 				isOver = false;
 				break;
 			}
@@ -39,9 +39,9 @@ public class GanTanHaoManager : MonoBehaviour
 		}
 		else
 		{
-			System.Numerics.BigInteger moneyValue = EZNumber.DeserializeNumber(m);
+			System.Numerics.BigInteger moneyValue = EZNumber.DeserializeNumber(money);
 			var cost = EZSingleton<EZTable>.Instance
-							.GameTable.BuildCanavsConfigDataByid[tempBuildItemOver.idK].cost;
+							.GameTable.BuildCanavsConfigDataByid[unbuiltItem.idK].cost;
 			System.Numerics.BigInteger costValue = EZNumber.DeserializeNumber(cost);
 			if (moneyValue >= costValue)
 			{
