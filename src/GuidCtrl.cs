@@ -407,9 +407,9 @@ public class GuidCtrl : EZSingletonMono<GuidCtrl>
                     DealBtnClick();
                     GoNextGuid();
                     fingerObj.SetActive(false);
-                    TalkData td = null;
-                    EZSingleton<EZTable>.Instance.GameTable.TalkDataByid.TryGetValue(guidID + 1, out td);
-                    if (td != null && td.fingerPointName.IndexOf("返回") != -1)
+                    TalkData nextTalk = null;
+                    EZSingleton<EZTable>.Instance.GameTable.TalkDataByid.TryGetValue(guidID + 1, out nextTalk);
+                    if (nextTalk != null && nextTalk.fingerPointName.IndexOf("返回") != -1)
                     {
                         fingerObj.transform.localScale = new Vector3(-1f, 1f, 1f);
                     }
@@ -772,9 +772,9 @@ public class GuidManagerK2 : EZSingletonMono<GuidManagerK2>
         {
             if (followCar && car == null)
             {
-                var c1 = GameObject.Find("CarGuid1(Clone)");
-                if (c1)
-                    car = c1.transform;
+                var guideCar = GameObject.Find("CarGuid1(Clone)");
+                if (guideCar)
+                    car = guideCar.transform;
 
                 if (car)
                     EZSingletonMono<GuidCtrl>.Instance.GoNextGuid();
@@ -782,16 +782,16 @@ public class GuidManagerK2 : EZSingletonMono<GuidManagerK2>
 
             if (followWorker && worker == null && followCar == false)
             {
-                var c1 = GameObject.Find("Passenger1(Clone)");
-                if (c1)
-                    worker = c1.transform;
+                var guideWorker = GameObject.Find("Passenger1(Clone)");
+                if (guideWorker)
+                    worker = guideWorker.transform;
             }
 
             if (followSaleCar && saleCar == null && followCar == false && followWorker == false)
             {
-                var c1 = GameObject.Find("Car1");
-                if (c1)
-                    saleCar = c1.transform.Find("YiChuLiDiPan").transform;
+                var saleCarObj = GameObject.Find("Car1");
+                if (saleCarObj)
+                    saleCar = saleCarObj.transform.Find("YiChuLiDiPan").transform;
             }
 
         }
@@ -823,15 +823,15 @@ public class GuidManagerK2 : EZSingletonMono<GuidManagerK2>
     /// <summary>
     /// 设置方向移动
     /// </summary>
-    /// <param name="t"></param>
-    public void SetDirMovePos(CamPosJumpDirEnum t)
+    /// <param name="jumpDir"></param>
+    public void SetDirMovePos(CamPosJumpDirEnum jumpDir)
     {
         //连续同样指向，不多次移动点
-        if (lastJumpPos == t)
+        if (lastJumpPos == jumpDir)
             return;
 
-        lastJumpPos = t;
-        CameraCtrlt.Instance.OnCameraJump(camPosJumpDict[t].position, null, CameraCtrlt.FocusPos.Custom);
+        lastJumpPos = jumpDir;
+        CameraCtrlt.Instance.OnCameraJump(camPosJumpDict[jumpDir].position, null, CameraCtrlt.FocusPos.Custom);
     }
 
     private void InitPosDicts()
@@ -866,20 +866,20 @@ public class GuidManagerK2 : EZSingletonMono<GuidManagerK2>
     /// <summary>
     /// 显示某个位置的箭头
     /// </summary>
-    /// <param name="type1"></param>
-    public void ShowArrow(ArrowPosEnum type1)
+    /// <param name="arrowPos"></param>
+    public void ShowArrow(ArrowPosEnum arrowPos)
     {
-        arrowPosDict[type1].SetActive(true);
+        arrowPosDict[arrowPos].SetActive(true);
     }
 
 
     /// <summary>
     /// 隐藏某个方向的箭头
     /// </summary>
-    /// <param name="type1"></param>
-    public void HideArrow(ArrowPosEnum type1)
+    /// <param name="arrowPos"></param>
+    public void HideArrow(ArrowPosEnum arrowPos)
     {
-        arrowPosDict[type1].SetActive(false);
+        arrowPosDict[arrowPos].SetActive(false);
     }
 }
 
