@@ -12,7 +12,7 @@ public class BtnLongTap : MonoBehaviour, IPointerDownHandler, IEventSystemHandle
 	private void Start()
 	{
 		this._timer = 0f;
-		this._flagTime = 0.5f;
+		this._fireInterval = 0.5f;
 	}
 
 	private void Update()
@@ -37,14 +37,14 @@ public class BtnLongTap : MonoBehaviour, IPointerDownHandler, IEventSystemHandle
 		if (this.isPress)
 		{
 			this._timer += Time.deltaTime;
-			if (this._timer >= this._flagTime)
+			if (this._timer >= this._fireInterval)
 			{
 				this._timer = 0f;
 				this.longTap.Invoke();
 				// Each fire halves the distance to longClickInterval. With the defaults the gaps
 				// are 0.5, 0.3, 0.2 and 0.15 seconds, approaching 0.1, and the first fire comes
 				// about 0.6 seconds after the press.
-				this._flagTime = Mathf.Lerp(this._flagTime, this.longClickInterval, 0.5f);
+				this._fireInterval = Mathf.Lerp(this._fireInterval, this.longClickInterval, 0.5f);
 			}
 		}
 	}
@@ -60,7 +60,7 @@ public class BtnLongTap : MonoBehaviour, IPointerDownHandler, IEventSystemHandle
 		this.isDown = false;
 		this.isPress = false;
 		this._timer = 0f;
-		this._flagTime = 0.5f;
+		this._fireInterval = 0.5f;
 	}
 
 	public float pressDurationTime = 0.1f;
@@ -80,5 +80,5 @@ public class BtnLongTap : MonoBehaviour, IPointerDownHandler, IEventSystemHandle
 
 	private float _timer;
 
-	private float _flagTime;
+	private float _fireInterval;
 }
