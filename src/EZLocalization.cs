@@ -20,12 +20,12 @@ public class EZLocalization : EZSingletonMono<EZLocalization>
     /// <summary>
     /// 设置语言类型
     /// </summary>
-    /// <param name="t"></param>
-    public void SetLocalType(LocalTypeEnum t)
+    /// <param name="localType"></param>
+    public void SetLocalType(LocalTypeEnum localType)
     {
        // Only changes the stored type; labels pick up the new language when their own refresh
        // runs.
-       type= t;
+       type= localType;
     }
     /// <summary>
     /// 引导说话人的名字

@@ -18,16 +18,16 @@ public class LocalizeK2 : MonoBehaviour
    
     private void Start()
     {
-        string s = "";
+        string enumName = "";
         if (GlobalData.Instance.canLocalization)
         {
-            s = panelType.ToString() + this.name;
-            if ("DataGettxtProperTitle5" == s)
+            enumName = panelType.ToString() + this.name;
+            if ("DataGettxtProperTitle5" == enumName)
             {
                 Debug.Log("find");
             }
             // Enum.Parse throws when no LocalEnum member has exactly this combined name.
-            localEnum = (LocalEnum)Enum.Parse(typeof(LocalEnum), s);
+            localEnum = (LocalEnum)Enum.Parse(typeof(LocalEnum), enumName);
             txt = this.GetComponent<TextMeshProUGUI>();
             GetWord();
            
