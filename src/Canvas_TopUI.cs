@@ -101,9 +101,9 @@ public class Canvas_TopUI : MonoBehaviour
 
     #region 自用方法
     /// <summary> 货币变化时</summary>
-    private void CurrencyChangeEventFunc(string m ,string d)
+    private void CurrencyChangeEventFunc(string money ,string diamond)
     {
-        System.Numerics.BigInteger intM = EZNumber.DeserializeNumber(m);
+        System.Numerics.BigInteger moneyValue = EZNumber.DeserializeNumber(money);
     }
 
     public void ShowWithBg(bool res)
