@@ -20,10 +20,10 @@ public class Canvas_buildUI : MelroNia.EZSingletonMono<Canvas_buildUI>
         {
             foreach (var item in itemsDict.Values)
             {
-                ItemBuildUI obj;
-                obj = Instantiate(itemObj, content).GetComponent<ItemBuildUI>();
-                obj.UpdateUI(item);
-                itemsDictUI.Add(item.idK, obj);
+                ItemBuildUI itemUI;
+                itemUI = Instantiate(itemObj, content).GetComponent<ItemBuildUI>();
+                itemUI.UpdateUI(item);
+                itemsDictUI.Add(item.idK, itemUI);
             }
         }
         else
@@ -43,17 +43,17 @@ public class Canvas_buildUI : MelroNia.EZSingletonMono<Canvas_buildUI>
         for (int i = 0; i < itemNum; i++)
         {
             //新建数据
-            ItemBuildUIDomain tmpData = new ItemBuildUIDomain();
-            tmpData.idK = i + 1;
+            ItemBuildUIDomain data = new ItemBuildUIDomain();
+            data.idK = i + 1;
             //第一个可以点击
-            if (tmpData.idK == 1)
+            if (data.idK == 1)
             {
-                tmpData.isCanClick = true;
+                data.isCanClick = true;
             }
-            ItemBuildUI obj = Instantiate(itemObj, content).GetComponent<ItemBuildUI>();
-            obj.UpdateUI(tmpData);
-            itemsDict.Add(tmpData.idK, tmpData);
-            itemsDictUI.Add(tmpData.idK, obj);
+            ItemBuildUI itemUI = Instantiate(itemObj, content).GetComponent<ItemBuildUI>();
+            itemUI.UpdateUI(data);
+            itemsDict.Add(data.idK, data);
+            itemsDictUI.Add(data.idK, itemUI);
         }
         itemsDictUI[1].First_Build_Click();
     }
@@ -64,12 +64,12 @@ public class Canvas_buildUI : MelroNia.EZSingletonMono<Canvas_buildUI>
     public void SetNextItemCanClick(int idk)
     {
         idk++;
-        ItemBuildUIDomain tmpData = null;
-        itemsDict.TryGetValue(idk, out tmpData);
-        if(tmpData != null)
+        ItemBuildUIDomain data = null;
+        itemsDict.TryGetValue(idk, out data);
+        if(data != null)
         {
-            tmpData.isCanClick = true;
-            itemsDictUI[idk].UpdateUI(tmpData);
+            data.isCanClick = true;
+            itemsDictUI[idk].UpdateUI(data);
         }
     }
 
