@@ -209,10 +209,10 @@ public class ItemRukouUI : MonoBehaviour
     {
 
         //实际优化等级
-        string str = "30" + data1.idK;
+        string entranceId = "30" + data1.idK;
 
      
-            return (int)GlobalData.Instance.RuKouPassThroughPerMin(data1.lv, Convert.ToInt32(str));
+            return (int)GlobalData.Instance.RuKouPassThroughPerMin(data1.lv, Convert.ToInt32(entranceId));
     }
 
     public void UpdateUI(ItemRukouDomain data)
