@@ -559,8 +559,7 @@ public class Canvas_UpgradeUI : MonoBehaviour
     {
         float l = float.Parse(left);
         float rAllLength = float.Parse(right) - l;
-        float val = (l - rAllLength) / rAllLength;
-        return val;
+        return (l - rAllLength) / rAllLength;
     }
     /// <summary>
     /// 计数
