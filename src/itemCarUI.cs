@@ -125,9 +125,9 @@ public class itemCarUI : MonoBehaviour
 		btnBuy.onClick.RemoveListener(Btn_Buy_Click);
 	}
 
-	public void SetCarPic(Sprite bgcar, Sprite cartype)
+	public void SetCarPic(Sprite bgSprite, Sprite carTypeSprite)
 	{
-		bgCar.sprite = bgcar;
+		bgCar.sprite = bgSprite;
 	}
 
 	// Update is called once per frame
